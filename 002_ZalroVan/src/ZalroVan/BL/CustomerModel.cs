@@ -1,0 +1,9 @@
+namespace ZalroVan.BL
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    class CustomerModel
+    {
+    }
+}

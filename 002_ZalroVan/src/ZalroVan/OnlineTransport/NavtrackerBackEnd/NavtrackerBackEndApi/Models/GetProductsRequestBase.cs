@@ -1,0 +1,48 @@
+using Newtonsoft.Json;
+
+namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
+{
+    #region Request classes
+
+    /// <summary>
+    /// The get products request base.
+    /// </summary>
+    public class GetProductsRequestBase
+    {
+        #region Constructors regions
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GetProductsRequestBase" /> class.
+        /// </summary>
+        public GetProductsRequestBase()
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="GetProductsRequestBase" /> class.
+        /// </summary>
+        /// <param name="request"> The request. </param>
+        public GetProductsRequestBase(object request = default(object))
+        {
+            // Both constructors take no required argument, so a call with no arguments binds to
+            // the parameterless one; this one runs only when a request object is passed
+            // explicitly.
+            Request = request;
+        }
+
+        #endregion
+
+        #region Properties region
+
+        /// <summary>
+        /// Gets or sets the Request.
+        /// </summary>
+        /// <value> The Request. </value>
+        [JsonProperty(PropertyName = "request")]
+        public object Request { get; set; }
+
+        #endregion
+    }
+
+    #endregion
+}

@@ -1,0 +1,9 @@
+namespace ZalroVan.UI.Controls
+{
+    public enum TimeSliderSelectionMode
+    {
+        Time,
+
+        TimeRange,
+    }
+}

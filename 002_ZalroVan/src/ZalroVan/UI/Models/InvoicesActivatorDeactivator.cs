@@ -1,0 +1,46 @@
+using System;
+using System.ComponentModel;
+
+namespace ZalroVan.UI.Models
+{
+    /// <summary>
+    /// Loads the vessel's invoices when the module activates and reloads them whenever the view
+    /// model switches to another vessel.
+    /// </summary>
+    internal class InvoicesActivatorDeactivator : ModuleActivatorDeactivator
+    {
+        private readonly VesselViewModel _vesselViewModel;
+
+        public InvoicesActivatorDeactivator(VesselViewModel vesselViewModel)
+        {
+            _vesselViewModel = vesselViewModel;
+        }
+
+        protected override void ActivateInternal()
+        {
+            // If any link in the chain is null, nothing loads and no handler is attached, so a
+            // later deactivation only removes a handler that was never added.
+            if (null == _vesselViewModel
+                || null == _vesselViewModel.VesselModel
+                || null == _vesselViewModel.VesselModel.VesselReportsSubModel)
+                return;
+            _vesselViewModel.PropertyChanged += OnVesselViewModelPropertyChanged;
+            _vesselViewModel.VesselModel.VesselReportsSubModel.UpdateInvoices();
+        }
+
+        protected override bool DeactivateInternal(Action postDeactivationAction, out Action reactivationAction)
+        {
+            reactivationAction = null;
+            // Detaching here keeps a deactivated module from reloading on later vessel changes.
+            _vesselViewModel.PropertyChanged -= OnVesselViewModelPropertyChanged;
+            return true;
+        }
+
+        private void OnVesselViewModelPropertyChanged(object sender, PropertyChangedEventArgs args)
+        {
+            if ("VesselModel" != args.PropertyName)
+                return;
+            _vesselViewModel.VesselModel.VesselReportsSubModel.UpdateInvoices();
+        }
+    }
+}

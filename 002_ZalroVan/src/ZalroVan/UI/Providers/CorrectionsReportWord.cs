@@ -1,0 +1,3 @@
+namespace ZalroVan.UI.Providers
+{
+}
