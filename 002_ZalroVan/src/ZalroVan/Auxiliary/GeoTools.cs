@@ -6,56 +6,12 @@ using ZalroVan.PortalService;
 
 namespace ZalroVan.Auxiliary
 {
-	class GeoTools
+	/// <summary>
+	/// The members shared with the map control (distances, great circles, longitude ranges) stand
+	/// in MapControl.GeoTools and are inherited here.
+	/// </summary>
+	class GeoTools : MapControl.GeoTools
 	{
-		/// <summary>
-		/// Equatorial radius in metres of the WGS84 ellipsoid; every distance here treats the earth
-		/// as a sphere of this radius.
-		/// </summary>
-		private const double	sm_a		= 6378137;
-
-
-		public static double DegToRad(
-			double	deg)
-		{
-			return (deg / 180.0 * Math.PI);
-		}
-
-		public static double RadToDeg(
-			double	rad)
-		{
-			return (rad / Math.PI * 180.0);
-		}
-
-		public static double GetRhumbDistance(
-			Location	start,
-			Location	end)
-		{
-			double dLat = DegToRad(end.Latitude - start.Latitude);
-			double dLon = DegToRad(end.Longitude - start.Longitude);
-			double latStart = DegToRad(start.Latitude);
-
-			// Difference in Mercator-stretched latitude; a rhumb line is a straight line in these
-			// coordinates.
-			double dPhi = Math.Log(Math.Tan(DegToRad(end.Latitude) / 2 + Math.PI / 4)
-					/ Math.Tan(latStart / 2 + Math.PI / 4));
-			
-			// On an east-west course dPhi is near zero, so the ratio is replaced by the cosine of
-			// the start latitude to avoid dividing zero by zero.
-			double q = Math.Abs(dLat) > 1E-10 ? dLat / dPhi : Math.Cos(latStart);
-
-			// Take the shorter way round the antimeridian: a 350 degree eastward span becomes 10
-			// degrees westward.
-			if (Math.Abs(dLon) > Math.PI)
-			{
-				dLon = dLon > 0
-					   ? -(2 * Math.PI - dLon)
-					   : (2 * Math.PI + dLon);
-			}
-
-			return Math.Sqrt(dLat * dLat + q	* q * dLon * dLon) * sm_a;
-		}
-
 		public static double GetRhumbBearing(
 			Location	start,
 			Location	end)
@@ -223,116 +179,6 @@ namespace ZalroVan.Auxiliary
 			return locations;
 		}
 
-		public static List<Location> GenerateGreatCircle(
-			Location				p1,
-			Location				p2,
-			bool					isIncludeExtremePoints = false)
-		{
-			double		distance		= GetGreatCircleDistance(p1, p2); 
-			// Fraction of the path between points, so the points fall about every 92600 m;
-			// coincident points give a distance of zero, and therefore an infinite step.
-			double		toPoint			= 926.0 * 100 / distance;
-			double		u				= GetDistanceAsRadians(p1, p2);
-
-			double		lat1			= DegToRad(p1.Latitude);
-			double		lon1			= DegToRad(p1.Longitude);
-
-			double		lat2			= DegToRad(p2.Latitude);
-			double		lon2			= DegToRad(p2.Longitude);
-
-			List<Location>	locations	= new List<Location>();
-			if (isIncludeExtremePoints)
-				locations.Add(p1);
-
-			for (double x = toPoint; x < 1; x += toPoint)
-			{
-				// Spherical interpolation weights; at fraction x the point lies x of the way along
-				// the arc between p1 and p2.
-				double	a		= Math.Sin((1 - x) * u)/Math.Sin(u);
-				double	b		= Math.Sin(x * u) / Math.Sin(u);
-
-				double	xLat	= a * Math.Cos(lat1) * Math.Cos(lon1) + b * Math.Cos(lat2) * Math.Cos(lon2);
-				double	yLat	= a * Math.Cos(lat1) * Math.Sin(lon1) + b * Math.Cos(lat2) * Math.Sin(lon2);
-
-				double	lat		= Math.Atan2(a*Math.Sin(lat1) + b*Math.Sin(lat2), Math.Sqrt(Math.Pow(xLat, 2) + Math.Pow(yLat, 2)));
-				double	lon		= Math.Atan2(yLat, xLat);
-
-				Location	point = new Location(RadToDeg(lat), RadToDeg(lon));
-				locations.Add(point);
-			}
-
-			if (isIncludeExtremePoints)
-				locations.Add(p2);
-
-			return locations;
-		}
-
-		/// <summary>
-		/// the returned value is in [0, 360)
-		/// </summary>
-		/// <param name="longitudeFrom"></param>
-		/// <param name="longitudeTo"></param>
-		/// <returns></returns>
-		public static double GeoLonDistance(
-			double				longitudeFrom,
-			double				longitudeTo)
-		{
-			longitudeFrom = MapLongitudeTo180_180(longitudeFrom);
-			longitudeTo = MapLongitudeTo180_180(longitudeTo);
-
-			// Longitudes that are equal within 1E-12 count as the same, so rounding noise does not
-			// turn into a distance of 360.
-			if (Math.Abs(longitudeFrom - longitudeTo) < 1E-12)
-				return 0.0;
-
-			// The result is measured eastward from longitudeFrom, so 170 to -170 gives 20.
-			if (longitudeFrom <= longitudeTo)
-				return longitudeTo - longitudeFrom;
-			else
-				return 360 - longitudeFrom + longitudeTo;
-		}
-
-		public static double GetGreatCircleDistance(
-			Location				start,
-			Location				end)
-		{
-			double lat1 = DegToRad(start.Latitude);
-			double lon1 = DegToRad(start.Longitude);
-			double lat2 = DegToRad(end.Latitude);
-			double lon2 = DegToRad(end.Longitude);
-
-			double dist = Math.Sin(lat1) * Math.Sin(lat2) + Math.Cos(lat1) * Math.Cos(lat2) * Math.Cos(lon1 - lon2);
-			// Rounding can push the cosine slightly outside [-1, 1], where Math.Acos would return
-			// NaN.
-			if (Math.Abs(dist) > 1)
-				dist = dist > 1 ? 1 : -1;
-
-			return Math.Acos(dist) * sm_a;
-		}
-
-		/// <summary>
-		/// [0; 360)
-		/// </summary>
-		/// <param name="longitude"></param>
-		/// <returns></returns>
-        public static double MapLongitudeTo0_360(double longitude)
-		{
-			// Truncation toward zero needs the extra -1 for negative input, so -10 gives 350.
-			return (longitude) - 360 * ((int)(longitude / 360) - ((longitude < 0) ? 1 : 0));
-		}
-
-		/// <summary>
-		/// [-180; 180]
-		/// </summary>
-		/// <param name="longitude"></param>
-		/// <returns></returns>
-        public static double MapLongitudeTo180_180(double longitude)
-		{
-			double lon = MapLongitudeTo0_360(longitude);
-			if (lon > 180)
-				lon -= 360;
-			return lon;
-		}
 
         public static Location TrackPointToLocation(TrackPoint trackPoint)
 	    {
@@ -517,26 +363,5 @@ namespace ZalroVan.Auxiliary
 
 			return result < 0;
 		}
-
-		/// <summary>
-		/// the input is in degrees, the result is in radians
-		/// 
-		/// The formula is:
-		/// L = 2*asin ( sqrt ( sin ^ 2 ( (a - c) / 2 ) + cos(a) * cos(c) * sin ^ 2 ((b - d) / 2) ) )
-		/// </summary>
-		/// <param name="point1"></param>
-		/// <param name="point2"></param>
-		/// <returns></returns>
-		private static double GetDistanceAsRadians(Location point1, Location point2)
-		{
-			double lat1 = DegToRad(point1.Latitude);
-			double lon1 = DegToRad(point1.Longitude);
-			double lat2 = DegToRad(point2.Latitude);
-			double lon2 = DegToRad(point2.Longitude);
-			// Haversine form, which keeps precision for short distances where the acos form loses
-			// it.
-			return 2 * Math.Asin(Math.Sqrt(Math.Pow(Math.Sin((lat1 - lat2) / 2), 2) + Math.Cos(lat1) * Math.Cos(lat2) * Math.Pow(Math.Sin((lon1 - lon2) / 2), 2)));
-		}
-
 	}
 }
