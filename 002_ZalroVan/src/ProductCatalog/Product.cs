@@ -79,10 +79,11 @@ namespace ProductCatalog
 
             public override int GetHashCode()
             {
-                // A null code or a missing edition date adds zero to the sum.
-                return (ProductGroupCode == null ? 0 : ProductGroupCode.GetHashCode())
-                     + (ProductTypeCode == null ? 0 : ProductTypeCode.GetHashCode())
-                     + (ProductCode == null ? 0 : ProductCode.GetHashCode())
+                // A null code or a missing edition date adds zero to the sum. The codes are hashed
+                // ignoring case, as Equals compares them.
+                return (ProductGroupCode == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ProductGroupCode))
+                     + (ProductTypeCode == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ProductTypeCode))
+                     + (ProductCode == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(ProductCode))
                      + (EditionDate.HasValue ? EditionDate.GetHashCode() : 0);
             }
 
@@ -505,18 +506,9 @@ namespace ProductCatalog
 
         public override int GetHashCode()
         {
-            var hash = 0;
-
-            // Sums the hash codes of every public property that is not null, the key included.
-            foreach (var propertyInfo in typeof(Product).GetProperties())
-            {
-                var propertyValue = propertyInfo.GetValue(this, null);
-
-                if (null != propertyValue)
-                    hash += propertyValue.GetHashCode();
-            }
-
-            return hash;
+            // Equal products have equal keys (Equals checks the key first), so the key's hash
+            // keeps equal products hashing alike, whatever their arrays and dictionaries hold.
+            return ProductKey.GetHashCode();
         }
 
         public static bool operator ==(Product product1, Product product2)

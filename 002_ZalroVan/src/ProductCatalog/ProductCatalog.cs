@@ -522,6 +522,13 @@ namespace ProductCatalog
         /// <returns>found product or null</returns>
         public Product FindProduct(string productCode, DateTime? editionDate)
         {
+            // No edition date: the latest edition, the last of the sorted edition list.
+            if (editionDate == null)
+            {
+                var editions = FindAllEditions(productCode);
+                return editions == null ? null : editions[editions.Count - 1];
+            }
+
             Product product;
             // The lookup key is rebuilt from this type's group and code, so the product is found
             // only if its own key used the same group and type codes.

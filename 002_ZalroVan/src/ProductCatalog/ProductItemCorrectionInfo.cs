@@ -50,7 +50,9 @@ namespace ProductCatalog
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Built from the fields that Equals compares, so equal infos hash alike.
+            return NmNumber ^ (Year << 20) ^ (PublicationWeekNumber << 8) ^ (PublicationYear << 12)
+                ^ ((int)Type << 28) ^ (IsCancelled ? 1 << 30 : 0);
         }
 
         public static bool operator ==(ProductItemCorrectionInfo info1, ProductItemCorrectionInfo info2)
