@@ -15,6 +15,8 @@ public static class BackEnd
         var app = builder.Build();
         AccountOps.Map(app);
         FleetOps.Map(app);
+        RouteOps.Map(app);
+        ReportOps.Map(app);
         return app;
     }
 }
