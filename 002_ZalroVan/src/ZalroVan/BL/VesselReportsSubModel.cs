@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using MapControl;
 using ZalroVan.Auxiliary;
+using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.Configurations;
 using ZalroVan.DAL;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;

@@ -1,6 +1,7 @@
 using MapControl;
 using Microsoft.SqlServer.Types;
 using ZalroVan.Auxiliary;
+using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.BL.ChartCatalog;
 using ZalroVan.BL.Portfolio;
 using ZalroVan.Configurations;

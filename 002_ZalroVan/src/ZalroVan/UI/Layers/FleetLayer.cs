@@ -11,6 +11,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using MapControl;
 using ZalroVan.Auxiliary;
+using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Controllers;

@@ -34,7 +34,7 @@ namespace ZalroVan.UI.Layers
         /// handler is registered even for null, so a later Redraw would then touch a null
         /// ParentMap.
         /// </summary>
-        public void Initialize(MapControl.Map parentMap)
+        public void Initialize(global::MapControl.Map parentMap)
         {
             if (parentMap != null)
             {

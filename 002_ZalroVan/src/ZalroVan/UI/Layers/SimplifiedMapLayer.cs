@@ -13,6 +13,7 @@ using MapControl;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZalroVan.Auxiliary;
+using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.UI.Helpers;
 using Size = System.Windows.Size;
 using Image = System.Windows.Controls.Image;

@@ -660,7 +660,7 @@ namespace ZalroVan.UI.Layers
                 if (null != rangeItems && 0 < rangeItems.Length && !isPointDummy)
                 {
                     // длина отрезка
-                    var length = GeoTools.MetersToNm(MapControl.GeoTools.GetRhumbDistance(new Location(currentPoint.Latitude.GetValueOrDefault(), currentPoint.Longitude.GetValueOrDefault()), new Location(nextPoint.Latitude.GetValueOrDefault(), nextPoint.Longitude.GetValueOrDefault())));
+                    var length = GeoTools.MetersToNm(global::MapControl.GeoTools.GetRhumbDistance(new Location(currentPoint.Latitude.GetValueOrDefault(), currentPoint.Longitude.GetValueOrDefault()), new Location(nextPoint.Latitude.GetValueOrDefault(), nextPoint.Longitude.GetValueOrDefault())));
                     // время на отрезке (требует обработки! точки могут быть слишком далеко и не содержать нужного пути - тогда обработать отдельно!)
                     TimeSpan time = nextPoint.TimeStamp.GetValueOrDefault() - currentPoint.TimeStamp.GetValueOrDefault();
                     // Short legs build up in tempPoints until the total time reaches one minute.

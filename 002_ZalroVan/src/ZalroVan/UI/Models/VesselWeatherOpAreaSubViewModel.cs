@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using MapControl;
 using ZalroVan.Auxiliary;
+using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.BL;
 using ZalroVan.BL.WeatherPackageSizeEstimator;
 using ZalroVan.Configurations;

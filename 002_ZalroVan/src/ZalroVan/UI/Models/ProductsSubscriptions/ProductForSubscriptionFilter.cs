@@ -91,7 +91,7 @@ namespace ZalroVan.UI.Models.ProductsSubscriptions
         /// »спользуетс¤ дл¤ прорисовки продуктов на карте
         /// </summary>
         /// <param name="parentProduct">product objects or its parent to stack products together</param>
-        public ProductCatalogFilterResults ProcessProduct(Product product, Product parentProduct, MapControl.LocationRect bounding, ProductCatalogFilterArguments arguments, ref System.Windows.Media.Color fillColor, ref System.Windows.Media.Color strokeColor, 
+        public ProductCatalogFilterResults ProcessProduct(Product product, Product parentProduct, global::MapControl.LocationRect bounding, ProductCatalogFilterArguments arguments, ref System.Windows.Media.Color fillColor, ref System.Windows.Media.Color strokeColor, 
             out IProductClip productClip )
         {
             productClip = null;

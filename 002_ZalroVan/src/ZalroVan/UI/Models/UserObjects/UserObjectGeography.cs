@@ -47,7 +47,7 @@ namespace ZalroVan.UI.Models.UserObjects
                             // Wkx holds longitude in X and latitude in Y, while LocationEx takes
                             // latitude first. A missing coordinate becomes 0, and longitude is
                             // brought into the -180..180 range.
-                            UpdateGeographyLocations(new[] { new LocationEx(point.Y.GetValueOrDefault(), MapControl.GeoTools.MapLongitudeTo180_180(point.X.GetValueOrDefault())) });
+                            UpdateGeographyLocations(new[] { new LocationEx(point.Y.GetValueOrDefault(), global::MapControl.GeoTools.MapLongitudeTo180_180(point.X.GetValueOrDefault())) });
                         }
                     }
                     break;
@@ -57,7 +57,7 @@ namespace ZalroVan.UI.Models.UserObjects
                         if (geography is Wkx.LineString)
                         {
                             var lineStr = (Wkx.LineString)geography;
-                            UpdateGeographyLocations(lineStr.Points.Select(p => new LocationEx(p.Y.GetValueOrDefault(), MapControl.GeoTools.MapLongitudeTo180_180(p.X.GetValueOrDefault()))));
+                            UpdateGeographyLocations(lineStr.Points.Select(p => new LocationEx(p.Y.GetValueOrDefault(), global::MapControl.GeoTools.MapLongitudeTo180_180(p.X.GetValueOrDefault()))));
                         }
                     }
                     break;
@@ -67,7 +67,7 @@ namespace ZalroVan.UI.Models.UserObjects
                         if (geography is Wkx.Polygon)
                         {
                             var polygon = (Wkx.Polygon)geography;
-                            UpdateGeographyLocations(((Wkx.LineString)polygon.ExteriorRing).Points.Select(p => new LocationEx(p.Y.GetValueOrDefault(), MapControl.GeoTools.MapLongitudeTo180_180(p.X.GetValueOrDefault()))));
+                            UpdateGeographyLocations(((Wkx.LineString)polygon.ExteriorRing).Points.Select(p => new LocationEx(p.Y.GetValueOrDefault(), global::MapControl.GeoTools.MapLongitudeTo180_180(p.X.GetValueOrDefault()))));
                         }
                     }
                     break;
@@ -83,7 +83,7 @@ namespace ZalroVan.UI.Models.UserObjects
 
         #region Public
 
-        public BindingList<MapControl.LocationEx> GeographyLocations
+        public BindingList<global::MapControl.LocationEx> GeographyLocations
         {
             get { return _geographyLocations; }
             set
@@ -169,7 +169,7 @@ namespace ZalroVan.UI.Models.UserObjects
         /// closed a second time by the list handler. No change event is raised, so the caller must
         /// run UpdateValidity afterwards.
         /// </summary>
-        private void UpdateGeographyLocations(IEnumerable<MapControl.LocationEx> locations)
+        private void UpdateGeographyLocations(IEnumerable<global::MapControl.LocationEx> locations)
         {
             GeographyLocations.RaiseListChangedEvents = false;
 
@@ -466,7 +466,7 @@ namespace ZalroVan.UI.Models.UserObjects
             {
                 // The smallest valid ring is a closed triangle: three vertices plus the closing
                 // copy of the first.
-                get { return _locations != null && _locations.Count > 3 && MapControl.GeoTools.IsLocationEquals(_locations[0], _locations[_locations.Count - 1]); }
+                get { return _locations != null && _locations.Count > 3 && global::MapControl.GeoTools.IsLocationEquals(_locations[0], _locations[_locations.Count - 1]); }
             }
 
             public override Geometry Geometry
