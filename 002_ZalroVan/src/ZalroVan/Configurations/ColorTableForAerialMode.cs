@@ -25,7 +25,7 @@ namespace ZalroVan.Configurations
 			//Layers
 			Colors[FeatureType.MapGrid] = Color.FromArgb(92, 255, 255, 255);
 			Colors[FeatureType.ErblReference] = Color.FromArgb(255, 224, 255, 134);
-			Colors[FeatureType.ErblVector] = Colors.White;
+			Colors[FeatureType.ErblVector] = System.Windows.Media.Colors.White;
 
 			Colors[FeatureType.Vessel] = Color.FromArgb(240, 165, 255, 0);
 			Colors[FeatureType.VesselEditableValidTrack] = Color.FromArgb(255, 251, 130, 57);
@@ -51,15 +51,15 @@ namespace ZalroVan.Configurations
 			Colors[FeatureType.Route] = Color.FromArgb(200, 255, 0, 0);
 			Colors[FeatureType.RouteWaypointFill] = Color.FromArgb(255, 255, 255, 255);
 
-			Colors[FeatureType.HighlightedRoute] = Colors.Magenta;
-			Colors[FeatureType.HighlightedRouteStroke] = Colors.Cyan;
+			Colors[FeatureType.HighlightedRoute] = System.Windows.Media.Colors.Magenta;
+			Colors[FeatureType.HighlightedRouteStroke] = System.Windows.Media.Colors.Cyan;
 			Colors[FeatureType.HighlightedRouteWaypointFill] = Color.FromArgb(255, 218, 208, 178);
 
 			Colors[FeatureType.LicensedCell] = Color.FromArgb(255, 0, 186, 2);
 			Colors[FeatureType.ExpiringCell] = Color.FromArgb(255, 251, 130, 57);
 
 			//Misc
-			Colors[FeatureType.OrderingSelectionTool] = Colors.White;
+			Colors[FeatureType.OrderingSelectionTool] = System.Windows.Media.Colors.White;
 			Colors[FeatureType.DistMeasurementToolSecond] = Color.FromArgb(255, 255, 128, 0);
 			Colors[FeatureType.DistMeasurementToolThird] = Color.FromArgb(255, 255, 255, 255);
 

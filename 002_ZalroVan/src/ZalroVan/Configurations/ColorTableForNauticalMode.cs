@@ -22,8 +22,8 @@ namespace ZalroVan.Configurations
 		{
 			//Layers
 			Colors[FeatureType.MapGrid] = Color.FromArgb(128, 0, 0, 0);
-			Colors[FeatureType.ErblReference] = Colors.Black;
-			Colors[FeatureType.ErblVector] = Colors.Red;
+			Colors[FeatureType.ErblReference] = System.Windows.Media.Colors.Black;
+			Colors[FeatureType.ErblVector] = System.Windows.Media.Colors.Red;
 
 			Colors[FeatureType.Vessel] = Color.FromArgb(200, 255, 76, 0);
 			Colors[FeatureType.VesselEditableValidTrack] = Color.FromArgb(255, 255, 165, 0);
@@ -49,15 +49,15 @@ namespace ZalroVan.Configurations
 			Colors[FeatureType.Route] =  Color.FromArgb(200, 255, 38, 38); 
 			Colors[FeatureType.RouteWaypointFill] = Color.FromArgb(255, 255, 255, 255);
 
-			Colors[FeatureType.HighlightedRoute] = Colors.Magenta;
-			Colors[FeatureType.HighlightedRouteStroke] = Colors.Cyan;
+			Colors[FeatureType.HighlightedRoute] = System.Windows.Media.Colors.Magenta;
+			Colors[FeatureType.HighlightedRouteStroke] = System.Windows.Media.Colors.Cyan;
 			Colors[FeatureType.HighlightedRouteWaypointFill] = Color.FromArgb(255, 218, 208, 178);
 
 			Colors[FeatureType.LicensedCell] = Color.FromArgb(255, 0, 100, 0);
 			Colors[FeatureType.ExpiringCell] = Color.FromArgb(255, 188, 97, 43);
 
 			//Misc		
-			Colors[FeatureType.OrderingSelectionTool] = Colors.Black;
+			Colors[FeatureType.OrderingSelectionTool] = System.Windows.Media.Colors.Black;
 			Colors[FeatureType.DistMeasurementToolSecond] = Color.FromArgb(255, 51, 102, 0); 
 			Colors[FeatureType.DistMeasurementToolThird] = Color.FromArgb(255, 153, 0, 0); 
 

@@ -51,8 +51,8 @@ namespace ZalroVan.Configurations
 			Colors[FeatureType.Route] = Color.FromArgb(180, 255, 38, 38);
 			Colors[FeatureType.RouteWaypointFill] = Color.FromArgb(255, 255, 255, 255);
 
-			Colors[FeatureType.HighlightedRoute] = Colors.Magenta;
-			Colors[FeatureType.HighlightedRouteStroke] = Colors.Cyan;
+			Colors[FeatureType.HighlightedRoute] = System.Windows.Media.Colors.Magenta;
+			Colors[FeatureType.HighlightedRouteStroke] = System.Windows.Media.Colors.Cyan;
 			Colors[FeatureType.HighlightedRouteWaypointFill] = Color.FromArgb(255, 218, 208, 178);
 
 			Colors[FeatureType.LicensedCell] = Color.FromArgb(255, 0, 100, 0);

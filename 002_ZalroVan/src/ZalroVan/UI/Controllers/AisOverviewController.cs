@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using MapControl;
-using ZalroVan.Annotations;
+using JetBrains.Annotations;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Layers;

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using MapControl;
-using ZalroVan.Annotations;
+using JetBrains.Annotations;
 using ZalroVan.BL.UserObjects;
 using ZalroVan.UI.Layers;
 using ZalroVan.UI.Models.UserObjects;

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using ZalroVan.Auxiliary;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
