@@ -103,6 +103,7 @@ namespace ZalroVan.AccountManagement
             this.RaiseLoggingOut();
             CurrentConfiguration.Instance.CurrentUser = null;
             UserConfigurationManager.Instance.FleetUpdateTimerStop();
+            OnlineTransportManager.Instance.CurrentTransport.Uninitialize();
         }
 
         /// <summary>
@@ -191,7 +192,7 @@ namespace ZalroVan.AccountManagement
                     {
                         RaiseLoginCompleted(LoginStatus.InvalidCredentials, null, null);
                     }
-                    else if (result.Status != OnlineTransportInitializationResultEnum.Succeeded)
+                    else if (result.Status != OnlineTransportInitializationResultEnum.Success)
                     {
                         RaiseLoginCompleted(LoginStatus.InternalError, null, result.Message);
                     }

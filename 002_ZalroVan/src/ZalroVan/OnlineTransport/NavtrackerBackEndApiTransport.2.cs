@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Rest;
 using ZalroVan.Auxiliary;
-using ZalroVan.Exceptions;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;

@@ -50,7 +50,7 @@ namespace ZalroVan.OnlineTransport
                 // Flags is a dictionary of nullable Booleans, so one command could carry several
                 // flags. Only the active-state flag is set here, which leaves any other flags out
                 // of the command.
-                ApiResponseWrapper response = client.ApiCall(apiClient => apiClient.UpdatePassagePlanState(vesselId, passagePlanId,
+                var response = client.ApiCall(apiClient => apiClient.UpdatePassagePlanState(vesselId, passagePlanId,
                                                                       new StateUpdateCommand
                                                                           {
                                                                               Flags = new Dictionary<string, Boolean?>

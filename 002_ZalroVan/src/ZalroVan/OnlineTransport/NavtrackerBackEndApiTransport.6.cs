@@ -7,14 +7,10 @@ using ZalroVan.Auxiliary;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.PreBortToAdmin.Log;
-using ZalroVan.Tasks;
-using ZalroVan.UserManagement;
 using Ionic.Zip;
 using Newtonsoft.Json.Linq;
 using System.Net;
 using System.Net.Http;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd.Models;
 using ZalroVan.NavTracker;
 using ZalroVan.Configurations;
 
@@ -165,7 +161,8 @@ namespace ZalroVan.OnlineTransport
 
         /// <summary>
         /// Uses reflection on non-public members of the HTTP GET method so that a body may be sent
-        /// with GET. Returns false if those members are absent.
+        /// with GET. Where HttpWebRequest has no such members (.NET Core and later, whose HttpClient
+        /// does not go through it) there is nothing to change.
         /// </summary>
         private bool InitializeRequestsData()
         {
@@ -173,9 +170,13 @@ namespace ZalroVan.OnlineTransport
             {
                 var request = WebRequest.CreateHttp("https://localhost");
                 request.Method = "GET";
-                var connection = request.GetType()
-                    .GetProperty("CurrentMethod", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .GetValue(request);
+                var currentMethod = request.GetType()
+                    .GetProperty("CurrentMethod", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                if (currentMethod == null)
+                {
+                    return true;
+                }
+                var connection = currentMethod.GetValue(request);
                 connection.GetType().GetField("ContentBodyNotAllowed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .SetValue(connection, false);
                 return true;

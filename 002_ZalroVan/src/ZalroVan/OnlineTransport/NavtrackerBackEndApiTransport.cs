@@ -53,7 +53,7 @@ namespace ZalroVan.OnlineTransport
                 // The stream is copied into a byte array inside the using block, so it is fully
                 // read before the client is disposed. A missing response or missing stream gives
                 // null, not an empty array, so callers must check for null.
-                return response?.Data != null ? response.Data.StreamToByteArray() : null;
+                return response?.Data != null ? StreamHelper.StreamToByteArray(response.Data) : null;
             }
         }
 
@@ -170,7 +170,7 @@ namespace ZalroVan.OnlineTransport
                 var response = apiClient.ApiCall(client => client.GetPortDatabaseFile(fileId));
                 // The database file is copied before the client is disposed. A missing response or
                 // missing stream gives null.
-                return response?.Data != null ? response.Data.StreamToByteArray() : null;
+                return response?.Data != null ? StreamHelper.StreamToByteArray(response.Data) : null;
             }
         }
 
@@ -199,7 +199,7 @@ namespace ZalroVan.OnlineTransport
             // The three quotation methods share GetProductsInternal and differ only in the request
             // type they build. A null product list yields a null result rather than an empty view
             // model.
-            var products = GetProductsInternal(request: new QuotationForRouteFilesRequest(parameters));
+            var products = GetProductsInternal(null, new QuotationForRouteFilesRequest(parameters));
 
             return products != null ? new GetRoutesQuotationResultViewModel(products) : null;
         }
@@ -213,7 +213,7 @@ namespace ZalroVan.OnlineTransport
         {
             // The basket file request goes through the same helper as the other quotation methods.
             // A null product list gives null.
-            var products = GetProductsInternal(request: new QuotationForBasketFileRequest(parameters));
+            var products = GetProductsInternal(null, new QuotationForBasketFileRequest(parameters));
 
             return products != null ? new GetQuotationResultViewModel(products) : null;
         }
@@ -226,7 +226,7 @@ namespace ZalroVan.OnlineTransport
         public GetQuotationResultViewModel GetQuotationForCsvFile(QuotationParametersForCsvFileViewModel parameters)
         {
             // The CSV file request goes through the same helper. A null product list gives null.
-            var products = GetProductsInternal(request: new QuotationForCsvFileRequest(parameters));
+            var products = GetProductsInternal(null, new QuotationForCsvFileRequest(parameters));
 
             return products != null ? new GetQuotationResultViewModel(products) : null;
         }
@@ -246,7 +246,7 @@ namespace ZalroVan.OnlineTransport
                 // The report stream is copied before disposal, and null is returned when there is
                 // no response or no stream. The caller's base request is wrapped in
                 // GetQuotationReportRequestBase before it is sent.
-                return response?.Data != null ? response.Data.StreamToByteArray() : null;
+                return response?.Data != null ? StreamHelper.StreamToByteArray(response.Data) : null;
             }
         }
 

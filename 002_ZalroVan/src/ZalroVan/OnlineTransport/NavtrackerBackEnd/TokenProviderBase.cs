@@ -18,10 +18,10 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd
         protected abstract void ResetTokenInternal();
         protected readonly string _navTrackerApiAddress = ConfigurationManager.AppSettings["NavtrackerBackEndApiBaseAddress"];
         /// <summary>
-        /// Static, so one lock is shared by every provider instance, including an impersonating one
-        /// and the provider it wraps.
+        /// One lock per provider: an impersonating provider fetches its token while holding its
+        /// lock, over a client whose credentials are the wrapped provider, which takes its own.
         /// </summary>
-        private static readonly object _syncObject = new object();
+        private readonly object _syncObject = new object();
         protected string _token;
         protected string _refreshToken;
         private DateTime _expiryTime;
