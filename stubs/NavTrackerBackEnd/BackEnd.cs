@@ -17,6 +17,8 @@ public static class BackEnd
         FleetOps.Map(app);
         RouteOps.Map(app);
         ReportOps.Map(app);
+        OrderOps.Map(app);
+        NotificationOps.Map(app);
         return app;
     }
 }

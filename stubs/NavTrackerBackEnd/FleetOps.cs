@@ -80,7 +80,7 @@ static class FleetOps
             var permissions = c.Db.PermissionsOnVessel(c.User, v);
             permissions.Remove("CanAccess");
             permissions.Remove("CanViewFinanceInfo");
-            if (permissions.Contains("CanApproveSSA") && c.Db.All("orders").Any(o => (int)o["vesselId"] == (int)v["id"] && (string)o["status"] == "SentForConfirmation"))
+            if (permissions.Contains("CanApproveSSA") && c.Db.All("orders").Any(o => (int)o["vesselId"] == (int)v["id"] && (string)o["state"] == "Pending"))
                 permissions.Add("HavePendingApprovalOrders");
             return permissions.Order().ToList();
         });
