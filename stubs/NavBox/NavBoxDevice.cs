@@ -2,6 +2,7 @@
 // portfolio and corrections that the device keeps for NavTracker, and its access tokens. It starts
 // from seed.json (in the REST models' JSON form) and keeps what the program saves in memory; every
 // change moves the last data update timestamp, as the device does.
+using System.Security.Cryptography;
 using System.Text.Json;
 using System.Text.Json.Nodes;
 
@@ -30,6 +31,11 @@ public class NavBoxDevice
     /// The NavBox token, as the NavStick's APICredentials file holds it.
     /// </summary>
     public string NavBoxToken => (string)_data["token"];
+
+    /// <summary>
+    /// The key of the SOAP services' credentials: the program encrypts them with its public half.
+    /// </summary>
+    public RSA SecurityKey { get; } = RSA.Create(2048);
 
     /// <summary>
     /// The entries that the program logged on the device, oldest first.

@@ -1,7 +1,8 @@
 // Stands in for the NavBox device on board: its REST service for NavTracker, HTTPS on 127.0.0.1
 // port 8010, answering the operations that the program's NavBoxRestApiTransport calls through the
 // NavBoxApi client, at the paths that client sends (api/{Group}/{Operation}). Auth and Common answer
-// anyone; NavTracker and NavStation want a Bearer token from api/Auth/GetToken.
+// anyone; NavTracker and NavStation want a Bearer token from api/Auth/GetToken. Its SOAP services of
+// service mode listen on plain HTTP, port 8007 (SoapService.cs).
 using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.Json.Nodes;
@@ -23,21 +24,26 @@ public static class Program
     }
 
     /// <summary>
-    /// Builds the stand-in for the device; the settings Port, Certificate:Path and
-    /// Certificate:KeyPath change the port (8010) and the certificate files.
+    /// Builds the stand-in for the device; the settings Port, SoapPort, Certificate:Path and
+    /// Certificate:KeyPath change the ports (8010, 8007) and the certificate files.
     /// </summary>
     public static WebApplication Create(string[] args, NavBoxDevice device)
     {
         var builder = WebApplication.CreateBuilder(args);
         var certificate = X509Certificate2.CreateFromPemFile(builder.Configuration["Certificate:Path"] ?? CertificatePath, builder.Configuration["Certificate:KeyPath"] ?? KeyPath);
         int port = builder.Configuration.GetValue("Port", 8010);
-        builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(certificate)));
+        int soapPort = builder.Configuration.GetValue("SoapPort", 8007);
+        builder.WebHost.ConfigureKestrel(kestrel =>
+        {
+            kestrel.Listen(IPAddress.Loopback, port, listen => listen.UseHttps(certificate));
+            kestrel.Listen(IPAddress.Loopback, soapPort);
+        });
         var app = builder.Build();
 
         app.Use(async (context, next) =>
         {
             var path = context.Request.Path;
-            if (!path.StartsWithSegments("/api/Common") && !path.StartsWithSegments("/api/Auth") && !device.IsAuthorized(context.Request.Headers.Authorization))
+            if (!path.StartsWithSegments("/api/Common") && !path.StartsWithSegments("/api/Auth") && !path.StartsWithSegments("/NavBoxServiceHosting") && !device.IsAuthorized(context.Request.Headers.Authorization))
             {
                 context.Response.StatusCode = StatusCodes.Status401Unauthorized;
                 return;
@@ -85,6 +91,8 @@ public static class Program
             device.RequestSync();
             return Json(null);
         });
+
+        SoapService.Map(app, device);
 
         return app;
     }
