@@ -89,9 +89,10 @@ public static class Api
                 if (f.Status == 403) await http.Response.WriteAsJsonAsync(f.Message);
                 else if (f.Status != 401) await http.Response.WriteAsync(f.Message);
             }
-            catch (Exception e) when (e is JsonException or InvalidOperationException or FormatException or KeyNotFoundException or ArgumentException)
+            catch (Exception e)
             {
-                // No 5xx: the program's client retries those.
+                // No 5xx: the program's client retries those. A request the data does not fit is a bad request.
+                http.RequestServices.GetRequiredService<ILogger<Store>>().LogWarning(e, "{Operation} failed", name);
                 http.Response.StatusCode = 400;
                 await http.Response.WriteAsync(e.Message);
             }

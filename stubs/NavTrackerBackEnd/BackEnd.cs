@@ -19,6 +19,10 @@ public static class BackEnd
         ReportOps.Map(app);
         OrderOps.Map(app);
         NotificationOps.Map(app);
+        WeatherOps.Map(app);
+        ObjectOps.Map(app);
+        PaperOps.Map(app);
+        PortOps.Map(app);
         return app;
     }
 }

@@ -182,7 +182,6 @@ static class FleetOps
             v["image"] = Convert.ToBase64String(Convert.FromBase64String((string)c.Body ?? throw Fail.Bad("The image is required.")));
             return null;
         }, body: true);
-        app.Op("DeleteVesselImage", c => { c.Db.Vessel(c, c.Int("vesselId")).Remove("image"); return null; });
         app.Op("AddCrewPictureInfo", c =>
         {
             var pictures = CrewPictures(c.Db.Vessel(c, c.Int("vesselId")));

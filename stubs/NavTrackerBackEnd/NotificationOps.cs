@@ -104,7 +104,7 @@ static class NotificationOps
         var info = new JsonObject { ["id"] = id, ["isCanceled"] = false, ["isPopUp"] = (bool?)a["isPopUp"] ?? false, ["isAcknowledged"] = acknowledged };
         if ((int)a["serviceId"] == News)
         {
-            info["infoType"] = "NewsItemFullInfo";
+            info["type"] = "NewsItemFullInfo";
             (info["title"], info["shortDescription"]) = ((string)a["title"], (string)a["shortDescription"]);
             info["content"] = Convert.ToBase64String(Encoding.UTF8.GetBytes((string)a["content"] ?? ""));
         }
@@ -113,7 +113,7 @@ static class NotificationOps
             var order = db.Find("orders", (int)a["orderId"]);
             var v = db.Find("vessels", (int)order["vesselId"]);
             var user = db.FindOrNull("users", (int)order["userId"]);
-            info["infoType"] = "OrderEventFullInfo";
+            info["type"] = "OrderEventFullInfo";
             (info["vesselId"], info["vesselName"], info["orderId"], info["orderCreationDate"]) = ((int)v["id"], (string)v["name"], (int)order["id"], (string)order["creationDate"]);
             (info["userName"], info["userEmail"]) = ((string)user?["fullName"], (string)user?["eMail"]);
         }

@@ -28,9 +28,9 @@ static class OrderOps
 
         app.Op("GetQuotationToolInformation", c => new JsonObject
         {
+            ["databases"] = new JsonArray(c.Db.All("catalogue").SelectMany(g => g["types"]!.AsArray()).Select(t => (JsonNode)(string)t!["typeCode"]).ToArray()),
             ["currencies"] = new JsonArray(c.Db.Data["exchangeRates"]!.AsObject().Select(r => (JsonNode)r.Key).ToArray()),
-            ["defaultCurrency"] = "USD", ["defaultCorridorWidth"] = DefaultCorridorNm, ["defaultLicensingPeriod"] = 12,
-            ["productCategories"] = new JsonArray(c.Db.All("catalogue").Select(g => (JsonNode)Group(g, g["types"]!.AsArray().Select(t => (t!.AsObject(), new List<JsonObject>())))).ToArray()),
+            ["licensingPeriods"] = new JsonArray(3, 6, 12),
         });
 
         app.Op("GetProducts", c =>
@@ -47,7 +47,7 @@ static class OrderOps
                 {
                     var route = RouteOps.Route(c, routeId);
                     var licensing = route["licensing"];
-                    var corridor = (double?)licensing?["corridorWidth"] ?? DefaultCorridorNm;
+                    var corridor = (double?)request["corridorWidth"] ?? (double?)licensing?["corridorWidth"] ?? DefaultCorridorNm;
                     var excluded = Codes(licensing?["excludedProducts"]);
                     lines.AddRange(Along(c.Db, Waypoints(route), corridor).Select(p => new Line(p, defaultMonths, 1, routeId) { Excluded = excluded.Contains((string)p["productCode"]) }));
                     lines.AddRange(Codes(licensing?["additionalProducts"]).Select(code => new Line(Product(c.Db, code), defaultMonths, 1, routeId) { Additional = true }));
@@ -71,7 +71,7 @@ static class OrderOps
             }
             else if (Find(request, "polygons") is JsonArray polygons)
             {
-                var groups = Find(request, "groups") is JsonArray g ? g.Select(x => (string)x!["groupCode"]).ToHashSet() : null;
+                var groups = (Find(request, "groupsInfo") ?? Find(request, "groups")) is JsonArray g ? g.Select(x => (string)x!["groupCode"]).ToHashSet() : null;
                 lines.AddRange(polygons.Select(p => Bounds((string)p)).SelectMany(b => Catalogue(c.Db).Where(x => groups == null || groups.Contains((string)x.Group["groupCode"]))
                     .Where(x => x.Product["bbox"] is JsonArray box && (double)box[0] <= b.North && (double)box[2] >= b.South && (double)box[1] <= b.East && (double)box[3] >= b.West)
                     .Select(x => new Line(x.Product, defaultMonths, 1, null))));
@@ -89,7 +89,7 @@ static class OrderOps
         {
             var request = c.Body?["request"] as JsonObject ?? throw Fail.Bad("The report request is required.");
             var currency = Find(request, "wishedCurrency")?.GetValue<string>() ?? "USD";
-            var lines = (Find(request, "groups") as JsonArray ?? Find(request, "productCategories") as JsonArray ?? [])
+            var lines = ((Find(request, "groupsInfo") ?? Find(request, "groups")) as JsonArray ?? [])
                 .SelectMany(g => g!["types"]?.AsArray() ?? []).SelectMany(t => t!["products"]?.AsArray() ?? [])
                 .Select(p => new Line(Product(c.Db, (string)p!["productCode"]), Months(p.AsObject(), 12), Quantity(p.AsObject()), null)).ToList();
             return new FileReply(Quotation(c.Db, lines, currency), "application/pdf", "Quotation.pdf");
@@ -161,6 +161,7 @@ static class OrderOps
             var full = order["information"]?.DeepClone().AsObject() ?? new JsonObject();
             foreach (var (name, value) in Short(c, order)) full[name] = value?.DeepClone();
             full["po"] = (string)order["po"];
+            full["routes"] = new JsonArray((order["information"]?["routeIds"]?.AsArray() ?? []).Select(r => c.Db.FindOrNull("routes", (int)r)).Where(r => r != null).Select(r => (JsonNode)RouteOps.Full(r)).ToArray());
             full["items"] = new JsonArray(order["lines"]!.AsArray().Select(l => (JsonNode)new JsonObject
             {
                 ["productKey"] = Key(c.Db, (string)l!["productCode"]), ["quantity"] = (int)l["quantity"], ["licensePeriod"] = (int)l["months"],

@@ -151,7 +151,12 @@ static class ReportOps
             var to = c.DateOr("to", DateTime.UtcNow);
             var days = new List<JsonNode>();
             for (var day = c.DateOr("from", to.AddDays(-7)).Date; day <= to; day = day.AddDays(1)) days.Add(Noon(c.Db, v, day));
-            return new JsonObject { ["speedRangeItems"] = Items(v), ["reportItems"] = new JsonArray(days.ToArray()), ["additionalFields"] = Store.Copy(c.Db.Data["noonReportFields"]) ?? new JsonArray() };
+            var table = days.Select(d => new object[] { (string)d["date"] }.Concat(NoonNames.Select(n => (object)(double?)d["reportInfo"]![n])));
+            return new JsonObject
+            {
+                ["speedRangeItems"] = Items(v), ["reportItems"] = new JsonArray(days.ToArray()), ["additionalFields"] = Store.Copy(c.Db.Data["noonReportFields"]) ?? new JsonArray(),
+                ["reportData"] = Convert.ToBase64String(Files.Xlsx("Noon reports", new[] { new object[] { "Date" }.Concat(NoonNames) }.Concat(table))),
+            };
         });
 
         // ---- fleet reports: a tree of customers and vessels, and the same as an xlsx table ----

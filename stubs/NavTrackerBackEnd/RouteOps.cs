@@ -35,7 +35,7 @@ static class RouteOps
             SetFlags(c, c.Db.All("routes").Where(r => (int)r["vesselId"] == (int)vessel["id"]), route);
             return null;
         }, body: true);
-        app.Op("GetAvailableRouteExportFormats", c => Formats.Select(f => new JsonObject { ["name"] = f, ["extension"] = Extension(f) }).ToList());
+        app.Op("GetAvailableRouteExportFormats", c => Formats.Select(f => new JsonObject { ["format"] = f, ["name"] = f switch { "RTZ" => "RTZ route exchange", "CSV" => "CSV waypoint list", _ => "Telrovel Route Format" }, ["extension"] = Extension(f) }).ToList());
         app.Op("GetRouteData", c =>
         {
             var route = Route(c, c.Int("routeId"));
