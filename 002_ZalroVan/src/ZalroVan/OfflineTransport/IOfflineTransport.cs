@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 
-using ZalroVan.Auxiliary.Logger;
+using static ZalroVan.Auxiliary.Logger;
 using ZalroVan.BL.Routes;
 using ZalroVan.Configurations;
 using ZalroVan.PortalService;

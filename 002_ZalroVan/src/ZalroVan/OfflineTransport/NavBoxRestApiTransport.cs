@@ -16,7 +16,6 @@ using ZalroVan.Auxiliary;
 using ZalroVan.BL.ChartCatalog;
 using ZalroVan.BL.Routes;
 using ZalroVan.Configurations;
-using ZalroVan.NavBoxService;
 using ZalroVan.OfflineTransport.NavBoxApi;
 using ZalroVan.OfflineTransport.NavBoxApi.Models;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
@@ -176,7 +175,7 @@ namespace ZalroVan.OfflineTransport
                     ApproverUserName = order.ApproverUserName,
                     ApproverUserEMail = order.ApproverUserEMail,
                     ApproverUserId = order.ApproverUserId,
-                    Status = order.Status ?? (order.ProcessedDate != null ? ((order.Rejected == null || order.Rejected == false) ? 1 : 16) : 0)
+                    Status = order.Status ?? (order.ProcessedDate != null ? ((order.Rejected == null || order.Rejected == false) ? 1 : (int)OrderStatus.Rejected) : 0)
                 };
                 res.Add(info);
             }
@@ -233,7 +232,7 @@ namespace ZalroVan.OfflineTransport
 
             // The following is done due to the fact that it is possible that for outdated file the api could return 
             // order.Status = null and order.ProcessedDate = <DateTime.Min or any other value>.
-            result.Status = order.Status ?? (order.ProcessedDate != null ? ((order.Rejected == null || order.Rejected == false) ? 1 : 16) : 0);
+            result.Status = order.Status ?? (order.ProcessedDate != null ? ((order.Rejected == null || order.Rejected == false) ? 1 : (int)OrderStatus.Rejected) : 0);
 
             return result;
         }
@@ -527,6 +526,10 @@ namespace ZalroVan.OfflineTransport
                 // Refills _paperPortfolio and _corrections as a side effect. A failed reload
                 // leaves _paperPortfolio null, so null is returned.
                 this.GetPaperPortfolioInternal();
+                if (this._paperPortfolio != null)
+                {
+                    this._paperPortfolioCacheTime = this._dataTimestamp;
+                }
                 return this._paperPortfolio?.Where(i => i.Status != -1).ToList();
             }
             catch (Exception e)
@@ -616,11 +619,14 @@ namespace ZalroVan.OfflineTransport
         {
             try
             {
-                // Reads only the cache and never fetches. It returns null until a portfolio or
-                // correction load has succeeded.
+                // Fetches only when no portfolio or correction load has filled the cache yet.
                 if (this._corrections == null)
                 {
-                    return null;
+                    this._corrections = this.GetCorrectionsInternal();
+                    if (this._corrections == null)
+                    {
+                        return null;
+                    }
                 }
 
                 var result = new List<PaperProductWithCorrections>();
@@ -726,6 +732,8 @@ namespace ZalroVan.OfflineTransport
                 using (var navBox = GetNavBoxInternalApiClient())
                 {
                     var result = navBox.NavTracker.SavePaperPortfolio(paperPortfolio.Select(PortalEditedPaperPortfolioItemToNavBox).ToArray());
+                    // The next read fetches the saved portfolio.
+                    this._paperPortfolioCacheTime = null;
                     return result == null ? SetOpAreaResult.NotSet : ConvertIntToSetOpAreaResult(result.Value);
                 }
             }
@@ -1489,7 +1497,7 @@ namespace ZalroVan.OfflineTransport
                 {
                     using (var navBox = GetNavBoxInternalApiClient())
                     {
-                        var portalRoute = NavSyncTransport.ConvertIrouteToPortalRoute(route);
+                        var portalRoute = RouteUtils.GetRoute(route);
 
                         var result = navBox.NavTracker.SaveRoute(PortalRouteToNavBoxRoute(portalRoute));
                         if (result == null)
@@ -1939,6 +1947,7 @@ namespace ZalroVan.OfflineTransport
                 GetNavTrackerMode(out mode, out settingsTimeStamp);
 
                 StatusInfo = new TransportStatusInfo($"Connected to NavBox {NavBoxHostName}", TransportStatusInfo.StatusTypes.Normal);
+                this.Connected?.Invoke(this, EventArgs.Empty);
                 this.StartNavBoxConnectionChecker(); // To check changes in StatusInfo, IsNavBoxBusy
 
                 // Data timestamp checker has to be started after updating of the StatusInfo, IsNavBoxBusy.
@@ -1973,6 +1982,31 @@ namespace ZalroVan.OfflineTransport
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Without NavBoxInfo, looks for the NavStick every 3 s until it is plugged in or
+        /// Uninitialize is called, then initializes and hands the result to the action on a worker
+        /// thread.
+        /// </summary>
+        public void WaitForInitialization(Action<OfflineTransportInitializationResult> postInitializationAction)
+        {
+            this._isStopped = false;
+            Task.Run(() =>
+            {
+                while (this.NavBoxInfo == null && !this._isStopped)
+                {
+                    this.NavBoxInfo = NavBoxHelper.GetNavBoxInfoFromNavStick();
+                    if (this.NavBoxInfo == null)
+                    {
+                        Thread.Sleep(TimeSpan.FromSeconds(3));
+                    }
+                }
+
+                postInitializationAction(this._isStopped
+                    ? OfflineTransportInitializationResult.FailedToFindPathToTransport
+                    : this.Initialize(out _, out _));
+            });
         }
 
         public TransportStatusInfo StatusInfo
@@ -2105,9 +2139,9 @@ namespace ZalroVan.OfflineTransport
                 }
 
                 EncDatabase encDatabase = EnumHelper<EncDatabase>.GetEnumFromString(navBoxVesselDetail.ENCDatabase);
-                if (encDatabase == EncDatabase.NotSet)
+                if (encDatabase == EncDatabase.NoENC)
                 {
-                    // An unset ENC database gives an empty portfolio, not null. A null response
+                    // No ENC database gives an empty portfolio, not null. A null response
                     // gives null, and any exception gives an empty array without logging.
                     return new PortfolioGroupInfo[0];
                 }
@@ -2406,7 +2440,7 @@ namespace ZalroVan.OfflineTransport
                     var result = navBox.NavTracker.GetMode();
                     // A missing update date becomes DateTime.MinValue.
                     var timeStamp = result.UpdateDate ?? default;
-                    NavTrackerMode brMode;
+                    NavBoxService.NavTrackerMode brMode;
                     // The mode is parsed ignoring case. An empty or unknown string leaves mode
                     // null and the timestamp at MinValue. NavStick and NavBox map directly, and
                     // any other parsed value maps to Online.
@@ -2414,10 +2448,10 @@ namespace ZalroVan.OfflineTransport
                     {
                         switch (brMode)
                         {
-                            case NavTrackerMode.NavStick:
+                            case NavBoxService.NavTrackerMode.NavStick:
                                 mode = ApplicationMode.NavStick;
                                 break;
-                            case NavTrackerMode.NavBox:
+                            case NavBoxService.NavTrackerMode.NavBox:
                                 mode = ApplicationMode.NavBox;
                                 break;
                             default:
@@ -2491,7 +2525,12 @@ namespace ZalroVan.OfflineTransport
                                 // Busy only when the server returns true; a null answer counts as
                                 // not busy.
                                 this.IsNavBoxBusy = result.HasValue && (bool)result;
+                                var wasLost = this.StatusInfo?.StatusType == TransportStatusInfo.StatusTypes.Error;
                                 this.StatusInfo = new TransportStatusInfo($"Connected to NavBox {this.NavBoxHostName}", TransportStatusInfo.StatusTypes.Normal);
+                                if (wasLost)
+                                {
+                                    this.Connected?.Invoke(this, EventArgs.Empty);
+                                }
                             }
                         }
                         catch (Exception)
@@ -2500,7 +2539,12 @@ namespace ZalroVan.OfflineTransport
                             // GetVesselPortfolio resume and the busy dialog closes.
                             this.IsNavBoxBusy = false;
 
+                            var wasConnected = this.StatusInfo?.StatusType != TransportStatusInfo.StatusTypes.Error;
                             this.StatusInfo = new TransportStatusInfo($"Connection to NavBox {this.NavBoxHostName} lost", TransportStatusInfo.StatusTypes.Error);
+                            if (wasConnected)
+                            {
+                                this.ConnectionLost?.Invoke(this, EventArgs.Empty);
+                            }
                         }
                     }
                 });

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media;
-using ZalroVan.BL.ServiceMode.NavBoxTroubleshootingModel;
+using static ZalroVan.BL.ServiceMode.NavBoxTroubleshootingModel;
 
 namespace ZalroVan.UI.Converters {
     /// <summary>

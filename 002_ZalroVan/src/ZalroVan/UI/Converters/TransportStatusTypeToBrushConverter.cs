@@ -4,7 +4,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 using System.Windows.Media;
-using ZalroVan.OfflineTransport.TransportStatusInfo;
+using static ZalroVan.OfflineTransport.TransportStatusInfo;
 
 #endregion
 

@@ -99,12 +99,12 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             // portal track entry.
             this.Track = portalVesselDetail.Track?.Select(p => new TrackPoint
             {
-                Longitude = portalVesselDetail.Position.Longitude,
-                Latitude = portalVesselDetail.Position.Latitude,
-                Course = portalVesselDetail.Position.Course,
-                Speed = portalVesselDetail.Position.Speed,
-                TimeStamp = portalVesselDetail.Position.Timestamp,
-                IsDummy = portalVesselDetail.Position.IsDummy
+                Longitude = p.Longitude,
+                Latitude = p.Latitude,
+                Course = p.Course,
+                Speed = p.Speed,
+                TimeStamp = p.Timestamp,
+                IsDummy = p.IsDummy
             }).ToArray();
 
             // The same flattening applies to user permissions. Each string must match the name
