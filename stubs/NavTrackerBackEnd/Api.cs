@@ -56,6 +56,7 @@ public static class Api
     public static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web)
     {
         DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+        Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
         Converters = { new JsonStringEnumConverter() },
     };
 
@@ -86,7 +87,7 @@ public static class Api
             catch (Fail f)
             {
                 http.Response.StatusCode = f.Status;
-                if (f.Status == 403) await http.Response.WriteAsJsonAsync(f.Message);
+                if (f.Status == 403) await http.Response.WriteAsJsonAsync(f.Message, Json);
                 else if (f.Status != 401) await http.Response.WriteAsync(f.Message);
             }
             catch (Exception e)
