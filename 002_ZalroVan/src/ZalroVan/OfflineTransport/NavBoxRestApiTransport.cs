@@ -16,12 +16,13 @@ using ZalroVan.Auxiliary;
 using ZalroVan.BL.ChartCatalog;
 using ZalroVan.BL.Routes;
 using ZalroVan.Configurations;
-using ZalroVan.NavBoxService;
+using NavTrackerMode = ZalroVan.NavBoxService.NavTrackerMode;
 using ZalroVan.OfflineTransport.NavBoxApi;
 using ZalroVan.OfflineTransport.NavBoxApi.Models;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
+using TrackPoint = ZalroVan.PortalService.TrackPoint;
 using ZalroVan.UI.Controls;
 
 namespace ZalroVan.OfflineTransport
@@ -2105,7 +2106,7 @@ namespace ZalroVan.OfflineTransport
                 }
 
                 EncDatabase encDatabase = EnumHelper<EncDatabase>.GetEnumFromString(navBoxVesselDetail.ENCDatabase);
-                if (encDatabase == EncDatabase.NotSet)
+                if (encDatabase == EncDatabase.NoENC)
                 {
                     // An unset ENC database gives an empty portfolio, not null. A null response
                     // gives null, and any exception gives an empty array without logging.

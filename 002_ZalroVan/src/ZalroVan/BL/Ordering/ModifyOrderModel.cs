@@ -125,9 +125,9 @@ namespace ZalroVan.BL.Ordering
                 var product = rawProduct as ProductForOrderViewModel;
                 if (product != null)
                 {
-                    // && binds tighter than ||, so None qualifies only for additional products.
+                    // && binds tighter than ||, so Licensed qualifies only for additional products.
                     // Keep this test the same as the one in Update.
-                    if (ProductForOrderViewModel.ProductStatus.Unlicensed == product.Status || ProductForOrderViewModel.ProductStatus.None == product.Status && product.IsAdditional ||
+                    if (ProductForOrderViewModel.ProductStatus.Unlicensed == product.Status || ProductForOrderViewModel.ProductStatus.Licensed == product.Status && product.IsAdditional ||
                         ProductForOrderViewModel.ProductStatus.Expiring == product.Status)
                     {
                         if (product.IsAdditional)
@@ -173,7 +173,7 @@ namespace ZalroVan.BL.Ordering
                     {
                         // Same test as in ExcludeProducts, so Exclude is enabled exactly when it
                         // would change something.
-                        if (ProductForOrderViewModel.ProductStatus.Unlicensed == product.Status || ProductForOrderViewModel.ProductStatus.None == product.Status && product.IsAdditional ||
+                        if (ProductForOrderViewModel.ProductStatus.Unlicensed == product.Status || ProductForOrderViewModel.ProductStatus.Licensed == product.Status && product.IsAdditional ||
                         ProductForOrderViewModel.ProductStatus.Expiring == product.Status)
                         {
                             isExcludeEnabled = true;

@@ -100,10 +100,10 @@ namespace ZalroVan.BL.Ordering
             {
                 currentGroup = _subViewModel.Groups[_subViewModel.SelectedTabIndex];
 
-                // && binds tighter than ||, so None counts only for additional products. Expiring
+                // && binds tighter than ||, so Licensed counts only for additional products. Expiring
                 // products keep their status here and are only selected.
                 if (ProductForOrderViewModel.ProductStatus.Unlicensed == productViewModel.Status || 
-                    ProductForOrderViewModel.ProductStatus.None == productViewModel.Status && productViewModel.IsAdditional)
+                    ProductForOrderViewModel.ProductStatus.Licensed == productViewModel.Status && productViewModel.IsAdditional)
                 {
                     if (!productViewModel.IsAdditional)
                     {

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
-using ZalroVan.PortalService.Route;
+using static ZalroVan.PortalService.Route;
 using System;
 using MapControl;
 
