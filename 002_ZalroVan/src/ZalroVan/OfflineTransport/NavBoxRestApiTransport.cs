@@ -21,6 +21,7 @@ using ZalroVan.OfflineTransport.NavBoxApi.Models;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
+using TrackPoint = ZalroVan.PortalService.TrackPoint;
 using ZalroVan.UI.Controls;
 
 namespace ZalroVan.OfflineTransport
