@@ -192,8 +192,8 @@ namespace ZalroVan.Configurations
         {
             get
             {
-                // Needs HighBandwidth mode and an admin user.
-                return Mode == ApplicationWorkingMode.HighBandwidth && CurrentUser != null && CurrentUser.IsAdmin;
+                // Needs the full-bandwidth online mode and an admin user.
+                return Mode == ApplicationWorkingMode.Online && CurrentUser != null && CurrentUser.IsAdmin;
             }
         }
 

@@ -21,7 +21,7 @@ namespace ZalroVan.BL.Ports
         {
             try
             {
-                if (CurrentConfiguration.Instance.Mode == ApplicationMode.Online)
+                if (CurrentConfiguration.Instance.Mode == ApplicationWorkingMode.Online)
                 {
                     try
                     {

@@ -447,7 +447,7 @@ namespace ZalroVan.UI.Models
                 // The QuadString is saved, and it matches the editor because every tile click
                 // updates it.
                 var result = subModel.SaveOperationalArea(quadString);
-                if (ModificationResultEnum.Failed == result)
+                if (ModificationResultEnum.NotSet == result)
                 {
                     IsSaving = false;
                     MessageBoxEx.ShowDialog("Failed to save Operational Area", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error, null, null);
