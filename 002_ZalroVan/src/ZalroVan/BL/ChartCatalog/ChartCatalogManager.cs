@@ -85,6 +85,7 @@ namespace ZalroVan.BL.ChartCatalog {
                     // A null catalog leaves the previously published ChartCatalog unchanged.
                     if ((catalog != null)) {
                         this.ChartCatalog = new ExtendedChartCatalog(catalog, scope);
+                        CatalogHelper.ProductCatalog = catalog;
                     }
                 }
                 catch (Exception exception) {

@@ -341,7 +341,7 @@ namespace ZalroVan.BL.Weather
                 NonGridWeatherDataInformation meteoCenterCyclones = null;
                 foreach (var weatherElement in weatherElements)
                 {
-                    if ((int)WeatherElementType.MeteoCenterCyclones == weatherElement.ElementType)
+                    if ((int)WeatherElementType.Cyclones == weatherElement.ElementType)
                     {
                         foreach (var data in weatherElement.Data)
                         {

@@ -1,6 +1,6 @@
 using ZalroVan.AccountManagement;
 using ZalroVan.Configurations;
-using ZalroVan.OnlineTransport.QuarevanBackEnd.QuarevanBackEndApi.Models;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

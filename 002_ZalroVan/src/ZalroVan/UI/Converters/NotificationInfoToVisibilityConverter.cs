@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Data;
 
-using ZalroVan.OnlineTransport.QuarevanBackEnd.QuarevanBackEndApi.Models;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using System.Windows;
 using System.Linq;
 

@@ -254,7 +254,7 @@ namespace ZalroVan.UI.Effects
         public Tuple<DateTime, DateTime> DateTimeRange { get; set; }
         public double? InterpolationRatio { get; set; }
         public ProjectionPoints ProjectionPointsData { get; set; }
-        public ZalroVan.OnlineTransport.QuarevanBackEnd.QuarevanBackEndApi.Enums.WeatherElementType WeatherType { get; set; }
+        public ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums.WeatherElementType WeatherType { get; set; }
 
         public class ProjectionPoints
         {

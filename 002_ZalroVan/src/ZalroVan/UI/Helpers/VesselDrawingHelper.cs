@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
-using ZalroVan.OnlineTransport.QuarevanBackEnd.QuarevanBackEndApi.Models;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 
 namespace ZalroVan.UI.Helpers
 {

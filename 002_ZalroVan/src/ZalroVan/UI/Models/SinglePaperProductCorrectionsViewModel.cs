@@ -276,7 +276,7 @@ namespace ZalroVan.UI.Models
             List<int> list = new List<int>();
             for (int i = 0; i < SelectedCorrection.CorrectionImages.Count; i++)
             {
-                if (CorrectionPageTypeEnum.RelevantChart == SelectedCorrection.CorrectionImages[i].CorrectionPageType)
+                if (CorrectionPageTypeEnum.Correction == SelectedCorrection.CorrectionImages[i].CorrectionPageType)
                 {
                     list.Add(i);
                 }

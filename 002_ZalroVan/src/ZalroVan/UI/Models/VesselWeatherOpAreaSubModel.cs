@@ -1,6 +1,6 @@
 using ZalroVan.BL;
 using ZalroVan.Configurations;
-using ZalroVan.OnlineTransport.QuarevanBackEnd.QuarevanBackEndApi.Models;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using Newtonsoft.Json;
 using System.IO.Compression;
 

@@ -155,7 +155,7 @@ namespace ZalroVan.UI.Models.Ordering
             if (this.ProductInOrder != null && this.ProductInOrder.HistoryOfChange != null)
             {
                 ItemChangingTypeEnum compareResult = this.ProductInOrder.HistoryOfChange.GetItemChangingType();
-                if (compareResult != ItemChangingTypeEnum.Unchanged)
+                if (compareResult != ItemChangingTypeEnum.None)
                 {
                     // The lower-cased change type name is used, for example "Product was excluded
                     // during approval".

@@ -1,4 +1,4 @@
-namespace ZalroVan.DorleTec.NavtrackerBackEnd.NavtrackerBackEndApi.Models
+namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {
     using Microsoft.Rest;
     using Newtonsoft.Json;

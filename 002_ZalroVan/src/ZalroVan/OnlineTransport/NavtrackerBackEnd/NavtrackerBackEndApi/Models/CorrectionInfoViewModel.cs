@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 
 using ZalroVan.Auxiliary;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Helpers;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {

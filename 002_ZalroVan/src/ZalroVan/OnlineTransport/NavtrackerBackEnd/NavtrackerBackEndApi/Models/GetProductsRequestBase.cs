@@ -28,6 +28,7 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             // the parameterless one; this one runs only when a request object is passed
             // explicitly.
             Request = request;
+            RequestType = request?.GetType().Name;
         }
 
         #endregion
@@ -40,6 +41,12 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
         /// <value> The Request. </value>
         [JsonProperty(PropertyName = "request")]
         public object Request { get; set; }
+
+        /// <summary>
+        /// The class name of Request, which tells the server what kind of request it holds.
+        /// </summary>
+        [JsonProperty(PropertyName = "requestType")]
+        public string RequestType { get; set; }
 
         #endregion
     }

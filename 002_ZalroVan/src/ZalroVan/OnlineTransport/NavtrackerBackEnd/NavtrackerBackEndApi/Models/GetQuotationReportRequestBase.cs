@@ -27,6 +27,7 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             // The request is stored as a plain object and serialized under "request", so any shape
             // the caller supplies is sent as it stands.
             Request = request;
+            RequestType = request?.GetType().Name;
         }
 
         #endregion
@@ -39,6 +40,12 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
         /// <value> The Request. </value>
         [JsonProperty(PropertyName = "request")]
         public object Request { get; set; }
+
+        /// <summary>
+        /// The class name of Request, which tells the server what kind of request it holds.
+        /// </summary>
+        [JsonProperty(PropertyName = "requestType")]
+        public string RequestType { get; set; }
 
         #endregion
     }

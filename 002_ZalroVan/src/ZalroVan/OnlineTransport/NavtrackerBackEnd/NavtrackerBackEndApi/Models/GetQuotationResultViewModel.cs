@@ -6,8 +6,6 @@ using Newtonsoft.Json;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {
-    using ZalroVan.Catalog.Groups.Model;
-    using ZalroVan.Catalog.Types.Model;
 
     /// <summary>
     /// The get quotation result view model.

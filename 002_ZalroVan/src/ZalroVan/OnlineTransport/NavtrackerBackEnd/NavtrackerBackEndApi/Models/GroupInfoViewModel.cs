@@ -5,10 +5,6 @@ using Newtonsoft.Json;
 
 using ZalroVan.Auxiliary;
 using ZalroVan.BL;
-using ZalroVan.Catalog.Groups;
-using ZalroVan.Catalog.Types;
-using ZalroVan.Catalog.Vocabuly;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Services;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {

@@ -9,7 +9,7 @@ using ZalroVan.BL.VesselsData;
 using ZalroVan.BL.VesselsData.HistoricSpeedDistribution;
 using ZalroVan.BL.VesselsData.HistoricSpeedDistribution.Contract;
 using ZalroVan.UI.Converters;
-using ZalroVan.UI.Panels.VesselOperationalReportWindow;
+using static ZalroVan.UI.Panels.VesselOperationalReportWindow;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {

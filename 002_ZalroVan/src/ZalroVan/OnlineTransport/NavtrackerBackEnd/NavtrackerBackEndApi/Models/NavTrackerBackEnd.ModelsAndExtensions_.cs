@@ -4,11 +4,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Controls;
 using ZalroVan.Auxiliary;
-using ZalroVan.DataModel.Proxy;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.RestClient;
 using ZalroVan.UI;
 using ZalroVan.UI.Converters;
 

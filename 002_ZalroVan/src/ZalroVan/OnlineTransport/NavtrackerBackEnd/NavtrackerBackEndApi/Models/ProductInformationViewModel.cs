@@ -5,8 +5,6 @@ using Newtonsoft.Json;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {
-    using ZalroVan.Catalog.Products.Vocabuly.Enums;
-    using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Services;
 
     /// <inheritdoc />
     public class ProductInformationViewModel : ElementWithAdditionalAttributesViewModel

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZalroVan.Catalog.Products.Records;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {

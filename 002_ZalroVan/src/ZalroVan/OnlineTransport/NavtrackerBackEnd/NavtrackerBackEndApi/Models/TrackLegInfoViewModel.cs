@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 
 using ZalroVan.Auxiliary;
-using ZalroVan.Catalog.Groups;
-using ZalroVan.Catalog.Types;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {

@@ -3,7 +3,6 @@ using System.Linq;
 
 using Newtonsoft.Json;
 
-using ZalroVan.Catalog.Products.Records;
 
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {
