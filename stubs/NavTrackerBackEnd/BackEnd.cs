@@ -17,6 +17,12 @@ public static class BackEnd
         FleetOps.Map(app);
         RouteOps.Map(app);
         ReportOps.Map(app);
+        OrderOps.Map(app);
+        NotificationOps.Map(app);
+        WeatherOps.Map(app);
+        ObjectOps.Map(app);
+        PaperOps.Map(app);
+        PortOps.Map(app);
         return app;
     }
 }
