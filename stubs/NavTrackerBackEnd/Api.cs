@@ -56,6 +56,7 @@ public static class Api
     public static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web)
     {
         DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+        Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
         Converters = { new JsonStringEnumConverter() },
     };
 
@@ -86,12 +87,13 @@ public static class Api
             catch (Fail f)
             {
                 http.Response.StatusCode = f.Status;
-                if (f.Status == 403) await http.Response.WriteAsJsonAsync(f.Message);
+                if (f.Status == 403) await http.Response.WriteAsJsonAsync(f.Message, Json);
                 else if (f.Status != 401) await http.Response.WriteAsync(f.Message);
             }
-            catch (Exception e) when (e is JsonException or InvalidOperationException or FormatException or KeyNotFoundException or ArgumentException)
+            catch (Exception e)
             {
-                // No 5xx: the program's client retries those.
+                // No 5xx: the program's client retries those. A request the data does not fit is a bad request.
+                http.RequestServices.GetRequiredService<ILogger<Store>>().LogWarning(e, "{Operation} failed", name);
                 http.Response.StatusCode = 400;
                 await http.Response.WriteAsync(e.Message);
             }

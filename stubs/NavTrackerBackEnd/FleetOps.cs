@@ -80,7 +80,7 @@ static class FleetOps
             var permissions = c.Db.PermissionsOnVessel(c.User, v);
             permissions.Remove("CanAccess");
             permissions.Remove("CanViewFinanceInfo");
-            if (permissions.Contains("CanApproveSSA") && c.Db.All("orders").Any(o => (int)o["vesselId"] == (int)v["id"] && (string)o["status"] == "SentForConfirmation"))
+            if (permissions.Contains("CanApproveSSA") && c.Db.All("orders").Any(o => (int)o["vesselId"] == (int)v["id"] && (string)o["state"] == "Pending"))
                 permissions.Add("HavePendingApprovalOrders");
             return permissions.Order().ToList();
         });
@@ -182,7 +182,6 @@ static class FleetOps
             v["image"] = Convert.ToBase64String(Convert.FromBase64String((string)c.Body ?? throw Fail.Bad("The image is required.")));
             return null;
         }, body: true);
-        app.Op("DeleteVesselImage", c => { c.Db.Vessel(c, c.Int("vesselId")).Remove("image"); return null; });
         app.Op("AddCrewPictureInfo", c =>
         {
             var pictures = CrewPictures(c.Db.Vessel(c, c.Int("vesselId")));
