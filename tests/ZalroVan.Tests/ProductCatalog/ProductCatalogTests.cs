@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using MapControl;
 using ProductCatalog;
+using ProductCatalog.Serializer;
 using Xunit;
 
 namespace ZalroVan.Tests.ProductCatalog
@@ -101,6 +104,32 @@ namespace ZalroVan.Tests.ProductCatalog
             list.Sort(new ProductItemCorrectionInfoComparer());
             Assert.Same(info, list[0]);
             Assert.Equal("10/7", later.GetNameString());
+        }
+
+        [Fact]
+        public void CatalogFileRoundTripsUnderTheHeaderTheLoaderChecks()
+        {
+            var catalog = MakeCatalog(out var type);
+            var product = type.Products.First();
+            product.Name = "Dover";
+            product.Coverage = new MultiPolygon { Polygons = new[] { new Polygon { ExteriorRing = new[] { new Location(1, 2), new Location(3, 4), new Location(1, 2) } } } };
+            product.Costs = new Dictionary<int, double> { { 12, 3.5 } };
+            product.Corrections = new[] { new ProductItemCorrectionInfo { NmNumber = 5, Year = 2020, Type = ProductItemCorrectionInfo.CorrectionType.Preliminary } };
+            product.SubProducts = new[] { new Product(type.ProductGroup, type, "GB2A", null) };
+            product.SetFlag("CanBeOrdered", true);
+            type.SetFlag("IsDigital", false);
+
+            var stream = new MemoryStream();
+            ProductCatalogSerializer.SerializeCatalog(catalog, stream);
+            var bytes = stream.ToArray();
+            var read = ProductCatalogSerializer.DeserializeCatalog(new MemoryStream(bytes));
+
+            // The loader tells a raw catalog from an LZMA one by these first bytes.
+            Assert.Equal(new byte[] { 32, 16, 32, 14, 80, 114, 111, 100, 117, 99, 116, 67, 97, 116, 97, 108, 111, 103 }, bytes.Take(18).ToArray());
+            Assert.Equal(type.Products, read.FindTypeByCode("ENC", "AVCS").Products);
+            Assert.False(read.FindTypeByCode("ENC", "AVCS").IsFlagSet("IsDigital"));
+            Assert.Equal(new LocationRect(3, 2, 1, 4), read.FindProduct(product.ProductKey).Coverage.Bounding);
+            Assert.Throws<InvalidDataException>(() => ProductCatalogSerializer.DeserializeCatalog(new MemoryStream(new byte[40])));
         }
     }
 }
