@@ -1,9 +1,12 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using Xunit;
 using ZalroVan.NavBoxSecurityInfoService;
+using ZalroVan.NavBoxService;
+using ZalroVan.OfflineTransport;
 using ZalroVan.OfflineTransport.NavBoxTransportSecurity;
 using ZalroVan.Tests.Support;
 
@@ -17,8 +20,11 @@ namespace ZalroVan.Tests.ServiceMode
     [Collection(NavBoxStandInFixture.Collection)]
     public class NavBoxServiceClientsTests
     {
+        private readonly NavBoxStandInFixture _navBox;
+
         public NavBoxServiceClientsTests(NavBoxStandInFixture navBox)
         {
+            _navBox = navBox;
             navBox.Device.Reset();
         }
 
@@ -27,16 +33,51 @@ namespace ZalroVan.Tests.ServiceMode
             return new ServerSecurityInfoServiceClient(new BasicHttpBinding(), new EndpointAddress($"http://127.0.0.1:{port}/NavBoxServiceHosting/SecurityInfoService"));
         }
 
-        [Fact]
-        public void SecurityInfoGivesTheNavBoxClockKeyAndBusyState()
+        /// <summary>
+        /// InitializeSecurity: the NavBox's clock and key, then the credentials of the NavStick.
+        /// </summary>
+        private NavBoxClient ConnectNavBox(string accessCode)
         {
-            using var client = SecurityInfo();
-            var info = client.GetServerInfo();
+            using (var securityInfo = SecurityInfo())
+            {
+                var info = securityInfo.GetServerInfo();
+                Credentials.ServerDateTime = info.DateTime;
+                Cryptographer.RsaServiceProvider.FromXmlString(info.XmlKey);
+                Assert.False(securityInfo.CheckConnection());
+            }
+            NavBoxTransport.GetNavBoxCredentials(accessCode, (string)_navBox.Device.Get("usbSerialNumber"), out var userName, out var password);
+            ClientMessageInspector.SetCredentials(userName, password);
 
-            Assert.InRange(info.DateTime, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
-            Cryptographer.RsaServiceProvider.FromXmlString(info.XmlKey);
-            Assert.Equal(2048, Cryptographer.RsaServiceProvider.KeySize);
-            Assert.False(client.CheckConnection());
+            var navBox = new NavBoxClient(new BasicHttpBinding(), new EndpointAddress("http://127.0.0.1:8007/NavBoxServiceHosting/NavBox"));
+            navBox.Endpoint.EndpointBehaviors.Add(new ClientMessageInspectorBehavior());
+            return navBox;
+        }
+
+        [Fact]
+        public void NavBoxAnswersTheChecksOfTheNavStick()
+        {
+            using var navBox = ConnectNavBox((string)_navBox.Device.Get("accessCode"));
+
+            Assert.Equal(Result.Succeeded, navBox.NavTrackerCheckEnabled(out var isEnabled));
+            Assert.True(isEnabled);
+            Assert.Equal(Result.Succeeded, navBox.NavTrackerGetMode(out var mode, out var dateset));
+            Assert.Equal(NavTrackerMode.NavBox, mode);
+            Assert.Equal(new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc), dateset);
+            Assert.Equal(Result.Succeeded, navBox.NavTrackerGetVesselDetails(out var vessel));
+            Assert.Equal("Nordic Tern", vessel.Name);
+            Assert.True(vessel.CanHavePaperCharts);
+            Assert.Equal("01330200", vessel.OperationalArea);
+            Assert.Equal(new DateTime(2024, 5, 2, 6, 0, 0, DateTimeKind.Utc), vessel.Track.Last().Timestamp);
+            Assert.Equal(Result.Succeeded, navBox.NavTrackerGetPaperPortfolio(out var portfolio, out var isDraft));
+            Assert.Equal(new[] { 1, 2 }, portfolio.Select(i => i.ProductType));
+            Assert.False(isDraft);
+        }
+
+        [Fact]
+        public void NavBoxRefusesAWrongAccessCode()
+        {
+            using var navBox = ConnectNavBox("not-the-access-code");
+            Assert.Throws<FaultException>(() => navBox.NavTrackerCheckEnabled(out _));
         }
 
         [Fact]

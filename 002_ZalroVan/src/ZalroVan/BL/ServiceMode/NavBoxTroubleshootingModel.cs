@@ -24,6 +24,7 @@ namespace ZalroVan.BL.ServiceMode {
     using ZalroVan.NavBoxSecurityInfoService;
     using ZalroVan.OfflineTransport;
     using ZalroVan.OfflineTransport.NavBoxApi;
+    using NavBoxTransportSecurity = ZalroVan.OfflineTransport.NavBoxTransportSecurity;
     using ZalroVan.NavBoxService;
     using ZalroVan.UI.Converters;
     using ZalroVan.UI.Helpers;
@@ -171,7 +172,7 @@ namespace ZalroVan.BL.ServiceMode {
                     var navBoxes = autoDiscover.DiscoverNavBoxes();
 
                     if (navBoxes.Count < 1) {
-                        Result.Add(new InfoItem(InfoItemType.Error, "No NavBoxes found"));
+                        AddResult(new InfoItem(InfoItemType.Error, "No NavBoxes found"));
                         throw new EvaluateException();
                     }
                     
