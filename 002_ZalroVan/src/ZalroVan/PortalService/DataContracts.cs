@@ -793,6 +793,29 @@ namespace ZalroVan.PortalService {
 
     }
 
+    [System.Runtime.Serialization.DataContractAttribute(Name="RouteLicensingData2", Namespace="http://schemas.datacontract.org/2004/07/NavService")]
+    public partial class RouteLicensingData2 {
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int RouteId { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public double CorridorWidth { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalroVan.PortalService.ProductKey[] AdditionalProducts { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalroVan.PortalService.ProductKey[] ExcludedProducts { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalroVan.PortalService.GroupInfo[] GroupInfo { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalroVan.PortalService.RouteLicensingState LicensingState { get; set; }
+
+    }
+
     [System.Runtime.Serialization.DataContractAttribute(Name="RoutesSupplementaryInformation", Namespace="http://schemas.datacontract.org/2004/07/NavService")]
     public partial class RoutesSupplementaryInformation {
 
