@@ -24,6 +24,11 @@ namespace ZalroVan.NavBoxSecurityInfoService
         {
         }
 
+        public ServerSecurityInfoServiceClient(System.ServiceModel.Channels.Binding binding, EndpointAddress remoteAddress) :
+                base(binding, remoteAddress)
+        {
+        }
+
         public ServerSecurityInfo GetServerInfo()
         {
             return base.Channel.GetServerInfo();
