@@ -1,0 +1,23 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+
+namespace ZalroVan.UI.Converters
+{
+    /// <summary>
+    /// The inverse of BooleanToVisibilityConverter: true gives Collapsed, anything else Visible.
+    /// </summary>
+    internal class BooleanToVisibilityInvertedConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is bool && (bool)value ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is Visibility && (Visibility)value != Visibility.Visible;
+        }
+    }
+}
