@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using ZalroVan.Configurations;
+using ZalroVan.NavTracker;
 using ZalroVan.OfflineTransport;
 using ZalroVan.OnlineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;

@@ -820,9 +820,8 @@ namespace ZalroVan.Configurations
                                     periodEnd);
 
                                 vesselDetail.Track = track?.ToArray();
-                                // Last() throws on an empty but non-null track. That fails the
-                                // whole GetVessel call, which then returns null.
-                                vesselDetail.Position = track?.Last();
+                                // An empty track leaves the vessel without a position.
+                                vesselDetail.Position = track?.LastOrDefault();
                             }),
                             Task.Run(() =>
                             {
