@@ -117,19 +117,35 @@ namespace ZalroVan.PortalService {
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="CostInfoNode2", Namespace="http://schemas.datacontract.org/2004/07/NavService")]
-    public partial class CostInfoNode2 {
+    public partial class CostInfoNode2 : InfoNodeBase {
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ZalroVan.PortalService.CostMonth3[] Costs { get; set; }
+
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="CostMonth3", Namespace="http://schemas.datacontract.org/2004/07/NavService")]
+    public partial class CostMonth3 {
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime Month { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Collections.Generic.Dictionary<string, double> CurrencyAmounts { get; set; }
+
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="InfoNodeBase", Namespace="http://schemas.datacontract.org/2004/07/NavService")]
+    public partial class InfoNodeBase {
 
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string Name { get; set; }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public int NodeType { get; set; }
+        public ZalroVan.PortalService.OverviewInfoNodeType NodeType { get; set; }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public CostYear[] Costs { get; set; }
-
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public CostInfoNode2[] SubNodes { get; set; }
+        public ZalroVan.PortalService.InfoNodeBase[] SubNodes { get; set; }
 
     }
 
@@ -1170,6 +1186,20 @@ namespace ZalroVan.PortalService {
 
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Standard = 1,
+
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="OverviewInfoNodeType", Namespace="http://schemas.datacontract.org/2004/07/NavService")]
+    public enum OverviewInfoNodeType : int {
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Customer = 1,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Vessel = 2,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InfoLeaf = 3,
 
     }
 
