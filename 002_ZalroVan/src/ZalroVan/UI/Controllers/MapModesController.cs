@@ -2,7 +2,7 @@ namespace ZalroVan.UI.Controllers
 {
     using System.Windows;
 
-    using MapControl;
+    using global::MapControl;
 
     using global::ZalroVan.Configurations;
 

@@ -8,7 +8,7 @@ namespace ZalroVan.UI.Controllers
 
     using global::ZalroVan.UI.Layers;
 
-    using MapControl;
+    using global::MapControl;
     using global::ZalroVan.BL;
     using global::ZalroVan.UI.Converters;
 

@@ -12,7 +12,7 @@ namespace ZalroVan.UI.Controllers
     using global::ZalroVan.Configurations;
     using global::ZalroVan.UI.Layers;
 
-    using MapControl;
+    using global::MapControl;
 
     /// <summary>
     /// Controls weather layers on the map
