@@ -86,7 +86,7 @@ namespace ZalroVan.UI.Layers
 			}
 
 			var isPays = IsPaysProduct(parentProduct);
-			var baseColor = arguments.ColorTable.GetColor(isPays ? FeatureType.ProductCatalogualPays : FeatureType.ProductCatalogualFree);
+			var baseColor = arguments.ColorTable.GetColor(isPays ? FeatureType.ChartPays : FeatureType.ChartNonPays);
 			// Opacity falls as the chart grows relative to the view. A chart a quarter of the map
 			// in each dimension gets 1 - sqrt(0.25) = 0.5. A chart half the map's size gets about
 			// 0.29.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MapControl;
 using ZalroVan.Configurations;
-using ZalroVan.Entities;
 using ZalroVan.UI.Layers;
 using System.Windows.Media;
 using ZalroVan.Auxiliary;
