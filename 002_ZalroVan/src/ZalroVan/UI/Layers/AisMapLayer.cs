@@ -10,6 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using ZalroVan.Configurations;
 using MapControl;
 using ZalroVan.Auxiliary;

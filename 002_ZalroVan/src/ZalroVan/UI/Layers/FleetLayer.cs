@@ -16,6 +16,7 @@ using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Controllers;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using ZalroVan.UI.Helpers;
 
 namespace ZalroVan.UI.Layers
@@ -316,7 +317,7 @@ namespace ZalroVan.UI.Layers
             var vesselShadowColor = Color.FromArgb(vesselColor.A, (byte)(vesselColor.R / 2), (byte)(vesselColor.G / 2), (byte)(vesselColor.B / 2));
 
             var drawnNames = new List<Rect>();
-            var isShowShadow = CurrentConfiguration.Instance.MapModeType == MapModeType.Navigation || MapModeType.AerialWithLabels == CurrentConfiguration.Instance.MapModeType;
+            var isShowShadow = CurrentConfiguration.Instance.MapModeType == MapModeType.Nautical || MapModeType.AerialWithLabels == CurrentConfiguration.Instance.MapModeType;
 
             var vesselDrawCache = new VesselDrawingHelper.VesselDrawCache();
             foreach (var vesselPosition in vesselPositions)
@@ -501,7 +502,7 @@ namespace ZalroVan.UI.Layers
 
             var vesselColor = CurrentConfiguration.Instance.ColorTable.GetColor(FeatureType.HighlighetVessel);
             var vesselShadowColor = Color.FromArgb(vesselColor.A, (byte)(vesselColor.R / 2), (byte)(vesselColor.G / 2), (byte)(vesselColor.B / 2));
-            var isShowShadow = CurrentConfiguration.Instance.MapModeType == MapModeType.Navigation || MapModeType.AerialWithLabels == CurrentConfiguration.Instance.MapModeType;
+            var isShowShadow = CurrentConfiguration.Instance.MapModeType == MapModeType.Nautical || MapModeType.AerialWithLabels == CurrentConfiguration.Instance.MapModeType;
 
             var children = new List<Visual>
             {

@@ -375,13 +375,13 @@ namespace ZalroVan.UI.Layers
 
             DrawingVisual result = new DrawingVisual();
             Brush routeStroke = new SolidColorBrush(CurrentConfiguration.Instance.ColorTable.GetColor(isHighlighted
-                ? FeatureType.HighlightedRouteVertexLoxodromicFill : FeatureType.NormalRouteVertexLoxodromicFill));
+                ? FeatureType.HighlightedRoute : FeatureType.Route));
             Brush highlightedStroke = isHighlighted
                 ? new SolidColorBrush(
                     CurrentConfiguration.Instance.ColorTable.GetColor(FeatureType.HighlightedRouteStroke))
                 : null;
             Brush vertexFill = new SolidColorBrush(CurrentConfiguration.Instance.ColorTable.GetColor(
-                isHighlighted ? FeatureType.HighlightedRouteLoxodromicStroke : FeatureType.NormalRouteStroke));
+                isHighlighted ? FeatureType.HighlightedRouteWaypointFill : FeatureType.RouteWaypointFill));
 
             using (DrawingContext context = result.RenderOpen())
             {

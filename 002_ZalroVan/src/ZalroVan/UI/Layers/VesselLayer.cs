@@ -15,6 +15,7 @@ using ZalroVan.BL.VesselsData;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using ZalroVan.UI.Helpers;
 using ZalroVan.UI.Models;
 using Api = ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
