@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using ZalroVan.Auxiliary;
 using ZalroVan.BL.Routes;
-using ZalroVan.BL.SubmodelDataProviders;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 

@@ -938,6 +938,31 @@ namespace ZalroVan.Configurations
         }
 
         /// <summary>
+        /// The route with its waypoints: a vessel's route by its id, a passage plan's route by the
+        /// plan's id.
+        /// </summary>
+        public IRoute GetRoute(int routeId, RouteType routeType)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return OfflineTransportManager.Instance.CurrentTransport.GetRoutes()?.FirstOrDefault(r => r.ID == routeId);
+                }
+
+                var route = RouteType.PassagePlanRoute == routeType
+                    ? OnlineTransportManager.Instance.CurrentTransport.GetPassagePlanRouteFullInfo(routeId)
+                    : OnlineTransportManager.Instance.CurrentTransport.GetRouteFullInfo(routeId);
+                return route == null ? null : new RouteFullInfoModel(route) { RouteType = routeType };
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetRoute]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, routeId: {routeId}, routeType: {routeType}", ex);
+                return null;
+            }
+        }
+
+        /// <summary>
         /// The vessel's passage plans, without their routes, which load by plan id when needed.
         /// </summary>
         public List<IPassagePlanInfo> GetVesselPassagePlans(int vesselId)

@@ -17,8 +17,6 @@ using Microsoft.Win32;
 using ZalroVan.Auxiliary;
 using ZalroVan.UI.Controls;
 using ZalroVan.UI.Helpers;
-using ZalroVan.UI.Stores;
-using SevenZip;
 using Syncfusion.Pdf.Parsing;
 
 namespace ZalroVan.UI.Models

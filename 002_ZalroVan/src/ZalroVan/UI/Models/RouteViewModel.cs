@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using ZalroVan.BL.Routes;
 using ZalroVan.UI.Controls;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 
 namespace ZalroVan.UI.Models
 {

@@ -4,7 +4,6 @@ using ZalroVan.Auxiliary;
 using ZalroVan.BL;
 using ZalroVan.BL.Routes;
 using ZalroVan.UI.Helpers;
-using ZalroVan.UI.Views;
 using System;
 using System.Collections;
 using System.Collections.Generic;
