@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using ZalroVan.Auxiliary;
 using ZalroVan.Configurations;
-using ZalroVan.DAL;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 
 namespace ZalroVan.BL

@@ -564,7 +564,8 @@ namespace ZalroVan.UI.Models
             if (FleetController == null) return;
             if (FleetController.IsLoadingData || IsBusy) return;
 
-            if (UserConfigurationManager.Instance.CurrentUser.IsAdmin || UserConfigurationManager.Instance.CurrentUser.IsSales)
+            // Offline there is no current user; the controller then loads the vessel of the device.
+            if (UserConfigurationManager.Instance.CurrentUser?.IsAdmin == true || UserConfigurationManager.Instance.CurrentUser?.IsSales == true)
             {
                 FleetController.OpenFleetFilter();
             }

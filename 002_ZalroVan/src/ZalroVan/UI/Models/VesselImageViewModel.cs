@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using ZalroVan.Auxiliary;
-using ZalroVan.Model;
 using ZalroVan.UI.Controls;
 using ZalroVan.UI.Helpers;
 

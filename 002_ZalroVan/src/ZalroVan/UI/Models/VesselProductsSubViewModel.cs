@@ -1,0 +1,32 @@
+using System;
+
+namespace ZalroVan.UI.Models
+{
+    /// <summary>
+    /// The vessel's ENC products tab (portfolio). The vessel panel activates it with its tab and
+    /// refreshes it through LazyUpdate.
+    /// </summary>
+    internal class VesselProductsSubViewModel : ModuleActivatorDeactivator, ISubViewModel
+    {
+        private readonly VesselViewModel _vesselViewModel;
+
+        public VesselProductsSubViewModel(VesselViewModel vesselViewModel)
+        {
+            _vesselViewModel = vesselViewModel;
+        }
+
+        public void LazyUpdate()
+        {
+        }
+
+        protected override void ActivateInternal()
+        {
+        }
+
+        protected override bool DeactivateInternal(Action postDeactivationAction, out Action reactivationAction)
+        {
+            reactivationAction = null;
+            return true;
+        }
+    }
+}
