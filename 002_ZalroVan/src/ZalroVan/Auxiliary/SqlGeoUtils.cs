@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.SqlServer.Types;
-using ZalroVan.BL.ChartCatalog.GeoIndexedChartCatalog;
+using static ZalroVan.BL.ChartCatalog.GeoIndexedChartCatalog;
 using OpenGisGeographyType = Microsoft.SqlServer.Types.OpenGisGeographyType;
 
 namespace ZalroVan.Auxiliary

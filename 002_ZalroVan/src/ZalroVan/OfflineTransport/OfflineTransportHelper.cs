@@ -204,7 +204,7 @@ namespace ZalroVan.OfflineTransport
                                                 {
                                                     // The result always has exactly one ENC group
                                                     // holding one type, whatever the input.
-                                                    Products = encProducts != null ? encProducts.Select(x => new ProductInformationViewModel(x.Name)
+                                                    Products = encProducts != null ? encProducts.Select(x => new ProductInformationViewModel(x.Name, null)
                                                         {
                                                             Attributes = new Dictionary<string, object>
                                                                 {
@@ -245,7 +245,7 @@ namespace ZalroVan.OfflineTransport
                                                     // Each order item becomes one product with a fixed
                                                     // quantity of 1. The decimal amount is stored as a
                                                     // double in the attributes.
-                                                    Products = orderItems != null ? orderItems.Select(x => new ProductInformationViewModel(x.Name)
+                                                    Products = orderItems != null ? orderItems.Select(x => new ProductInformationViewModel(x.Name, null)
                                                         {
                                                             Attributes = new Dictionary<string, object>
                                                                              {
