@@ -80,7 +80,9 @@ namespace ZalroVan.UI.Controls {
         public enum Buttons {
             Ok,
             Cancel,
-            No
+            No,
+            // The Yes button of the Yes/No layouts is the relabelled OK button.
+            Yes = Ok
         }
 
         public MessageBoxEx(string caption, string message, MessageBoxExButton messageBoxExButton = MessageBoxExButton.Ok, IconType iconType = IconType.None, Window owner = null) {

@@ -14,7 +14,6 @@ using System.Windows.Threading;
 using MapControl;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Helpers;
-using ZalroVan.UI.MapControl;
 using ZalroVan.UI.Models.UserObjects;
 using AuxiliaryGeoTools = ZalroVan.Auxiliary.GeoTools;
 using Point = System.Windows.Point;
