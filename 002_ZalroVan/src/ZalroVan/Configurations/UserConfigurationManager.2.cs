@@ -506,6 +506,7 @@ namespace ZalroVan.Configurations
                 catch (Exception ex)
                 {
                     Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.LoadFleetFromServer.Task]", string.Empty, ex);
+                    RaiseFleetUpdatedFailed(_vessels, _rootCustomer);
                 }
                 finally
                 {

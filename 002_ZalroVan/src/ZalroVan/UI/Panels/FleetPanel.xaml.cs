@@ -4,7 +4,6 @@ using ZalroVan.Configurations;
 using ZalroVan.Extensions;
 using ZalroVan.UI.Controls;
 using ZalroVan.UI.Helpers;
-using ZalroVan.UI.InfoPopup;
 using ZalroVan.UI.Layers;
 using ZalroVan.UI.Models;
 using System;
