@@ -12,6 +12,8 @@ namespace ZalroVan.Configurations
     using System.Threading.Tasks;
     using ZalroVan.BL.UserObjects;
     using ZalroVan.UI.Controls;
+    // The dialog of the same name in UI.Controls is not meant here.
+    using FleetFilter = ZalroVan.PortalService.FleetFilter;
 
     using ZalroVan.OnlineTransport;
     using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;

@@ -16,6 +16,8 @@ using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
 using ZalroVan.UI.Controls;
+// The dialog of the same name in UI.Controls is not meant here.
+using FleetFilter = ZalroVan.PortalService.FleetFilter;
 using ZalroVan.UI.Models;
 using Logger = ZalroVan.Auxiliary.Logger;
 
