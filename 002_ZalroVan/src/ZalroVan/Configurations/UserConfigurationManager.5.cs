@@ -1285,6 +1285,134 @@ namespace ZalroVan.Configurations
 
         #endregion
 
+        #region Orders
+
+        /// <summary>
+        /// The product groups and types that the vessel may order.
+        /// </summary>
+        public ProductCategoriesAvailableForOrderingViewModel GetProductCategoriesAvailableForOrdering(int vesselId)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return OfflineTransportManager.Instance.CurrentTransport.GetProductCategoriesAvailableForOrdering();
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.GetProductCategoriesAvailableForOrdering(vesselId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetProductCategoriesAvailableForOrdering]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}", ex);
+                return null;
+            }
+        }
+
+        public List<OrderInformationShortViewModel> GetOrdersInformationForVessel(int vesselId)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return OfflineTransportManager.Instance.CurrentTransport.GetOrdersInformation();
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.GetOrdersInformationForVessel(vesselId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetOrdersInformationForVessel]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}", ex);
+                return null;
+            }
+        }
+
+        public OrderInformationFullViewModel GetOrderFullInformation(int vesselId, int orderId)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return OfflineTransportManager.Instance.CurrentTransport.GetOrderInformation(orderId);
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.GetOrderFullInformation(vesselId, orderId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetOrderFullInformation]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}, orderId: {orderId}", ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Registers the order; offline the NavBox orders the licences of the routes at once, and
+        /// its answer, with the chart update status, comes back in the back end's shape.
+        /// </summary>
+        public OrderRegistrationStatus RegisterOrder(int vesselId, OrderingInformation orderingInfo)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    int orderId;
+                    ModificationResultEnum chartUpdateStatus;
+                    var status = OfflineTransportManager.Instance.CurrentTransport.RegisterOrderForRoutes(orderingInfo.Groups, orderingInfo.QcOpArea,
+                        orderingInfo.RouteIds?.Where(id => id.HasValue).Select(id => id.Value).ToArray(), out orderId, out chartUpdateStatus);
+                    return status == null ? null : new OrderRegistrationStatus(status.ToString(), chartUpdateStatus.ToString(), orderId);
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.RegisterOrder(vesselId, orderingInfo);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.RegisterOrder]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}", ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Approval is the back end's; offline there is none.
+        /// </summary>
+        public ModificationResultEnum ApproveOrder(int vesselId, int orderId, out string message)
+        {
+            message = null;
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return ModificationResultEnum.NotSet;
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.ApproveOrder(vesselId, orderId, out message);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.ApproveOrder]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}, orderId: {orderId}", ex);
+                return ModificationResultEnum.NotSet;
+            }
+        }
+
+        public bool RejectOrder(int vesselId, int orderId, out string message)
+        {
+            message = null;
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return false;
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.RejectOrder(vesselId, orderId, out message);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.RejectOrder]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}, orderId: {orderId}", ex);
+                return false;
+            }
+        }
+
+        #endregion
+
         #region Portfolios and paper corrections
 
         /// <summary>

@@ -3,7 +3,6 @@ using Microsoft.SqlServer.Types;
 using ZalroVan.Auxiliary;
 using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.BL.ChartCatalog;
-using ZalroVan.BL.Portfolio;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
@@ -13,7 +12,6 @@ using ProductCatalog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ProductTranslator = ZalroVan.BL.PortableDevice.ProductTranslator;
 
 namespace ZalroVan.BL.Ordering
 {

@@ -3,7 +3,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using ZalroVan.UI.Models.WellModels;
     using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 
 #endregion

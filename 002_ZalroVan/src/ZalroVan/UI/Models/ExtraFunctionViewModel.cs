@@ -77,6 +77,10 @@ namespace ZalroVan.UI.Models
     {
         ShowOnlyListed,
         ShowNotListed,
-        ShowAll
+        ShowAll,
+        /// <summary>
+        /// Only the products of a subscription, those with an active one told from the others.
+        /// </summary>
+        ActiveProductsOnly
     }
 }
