@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -18,8 +19,12 @@ namespace ZalroVan.BL.ProductCatalog
         private const string CatalogName = "ProductCatalog";
         private const string CompressedCatalogFileName = CatalogName + ".lzma";
         private const string CatalogPathSuffix = "TELROVEL\\Navtracker\\CommonSettings\\";
-        private const string ProductCatalogLinkTemplate = "https://catalog-storage.example/portaldata/{0}";
-        private const string ProductCatalogIncrementalUpdateLinkTemplate = "https://catalog-storage.example/portaldata/{0}-delta-{1}";
+        /// <summary>
+        /// Where the catalog and its deltas are published: appSettings' ProductCatalogBaseAddress.
+        /// </summary>
+        private static readonly string ProductCatalogBaseAddress = ConfigurationManager.AppSettings["ProductCatalogBaseAddress"] ?? "https://catalog-storage.example/portaldata/";
+        private static readonly string ProductCatalogLinkTemplate = ProductCatalogBaseAddress + "{0}";
+        private static readonly string ProductCatalogIncrementalUpdateLinkTemplate = ProductCatalogBaseAddress + "{0}-delta-{1}";
 
         /// <summary>
         /// Serialized catalogs start with these bytes; ReadCatalogFromStream compares the bytes
