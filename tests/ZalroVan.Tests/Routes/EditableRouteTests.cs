@@ -68,6 +68,8 @@ namespace ZalroVan.Tests.Routes
                 new WaypointViewModel(name: "Oslo", latitude: 59.9, longitude: 10.7, greatCircle: true),
             }));
             Assert.False(server.HasOnlyBaseData);
+            // The back end gives nautical miles; a route's length is in metres, as GeoTools gives it.
+            Assert.Equal(300 * 1852.0, server.Length);
 
             var edited = new EditableRoute(server);
             Assert.Equal(7, edited.RouteId);

@@ -924,7 +924,7 @@ namespace ZalroVan.Configurations
                     {
                         ID = r.Id.GetValueOrDefault(),
                         Name = r.Name,
-                        Length = r.Length.GetValueOrDefault(),
+                        Length = r.LengthInMeters,
                         CreatedOn = r.CreatedOn.GetValueOrDefault(),
                         UpdatedOn = r.UpdatedOn.GetValueOrDefault()
                     })))
@@ -1025,7 +1025,7 @@ namespace ZalroVan.Configurations
                     {
                         ID = route.Id.GetValueOrDefault(),
                         Name = route.Name,
-                        Length = route.Length.GetValueOrDefault(),
+                        Length = route.LengthInMeters,
                         CreatedOn = route.CreatedOn.GetValueOrDefault(),
                         UpdatedOn = route.UpdatedOn.GetValueOrDefault(),
                         Waypoints = route.Waypoints?.Select(w => new Route.Waypoint

@@ -14,7 +14,7 @@ namespace ZalroVan.BL.Routes
             {
                 ID = route.Id.GetValueOrDefault(),
                 Name = route.Name,
-                Length = route.Length.GetValueOrDefault(),
+                Length = route.LengthInMeters,
                 CreatedOn = route.CreatedOn.GetValueOrDefault(),
                 UpdatedOn = route.UpdatedOn.GetValueOrDefault(),
                 Waypoints = route.Waypoints?.Select(w => new Route.Waypoint
