@@ -46,7 +46,7 @@ namespace ZalroVan.Auxiliary
 		public string Text
 		{
 			get { return _text; }
-			protected set
+			protected internal set
 			{
 				// Unlike IsMandatory and IsValid, Text raises PropertyChanged only on an actual
 				// change.

@@ -10,7 +10,6 @@ using MapControl;
 using ZalroVan.Auxiliary;
 using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.Configurations;
-using ZalroVan.DAL;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Helpers;
@@ -338,15 +337,15 @@ namespace ZalroVan.BL
         }
 
         /// <summary>
-        /// Clears the cached data so the next UpdateCosts, UpdateNavBoxNavSyncInfo and
-        /// UpdateShipments calls fetch again. Invoices stay cached.
+        /// Clears the cached data so the next UpdateCosts, UpdateNavBoxNavSyncInfo,
+        /// UpdateShipments and UpdateInvoices calls fetch again.
         /// </summary>
         public void ResetValues()
         {
             Costs = null;
             NavSyncNavBoxInfo = null;
             Shipments = null;
-            Costs = null;
+            Invoices = null;
         }
 
         /// <summary>
@@ -589,6 +588,12 @@ namespace ZalroVan.BL
                 try
                 {
                     var dataAis = UserConfigurationManager.Instance.GetAisDatas(_vesselId, to);
+                    // A target's track is loaded by the vessel that saw it.
+                    if (dataAis != null)
+                    {
+                        foreach (var target in dataAis)
+                            target.VesselId = _vesselId;
+                    }
                     // A null result clears the list instead of keeping the old one.
                     AisData = dataAis != null ? new SortableBindingList<TargetViewModel>(dataAis) : null;
                 }
@@ -744,9 +749,9 @@ namespace ZalroVan.BL
                 // returns false.
                 var navBoxUpdateMaxSizeInBytes = NavSyncNavBoxInfo.NavSyncInfo.NavBoxUpdateMaxSize * 1024 * 1024;
                 IsSettingNavBoxMaxUpdateSize = true;
-                UserConfigurationManager.Instance.SetNavBoxMaxUpdateSize(_vesselId, navBoxUpdateMaxSizeInBytes);
+                var isSet = UserConfigurationManager.Instance.SetNavBoxMaxUpdateSize(_vesselId, navBoxUpdateMaxSizeInBytes);
                 IsSettingNavBoxMaxUpdateSize = false;
-                return true;
+                return isSet;
             }
             catch (Exception)
             {

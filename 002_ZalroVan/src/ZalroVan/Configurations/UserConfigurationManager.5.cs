@@ -11,6 +11,7 @@ using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
 using Route = ZalroVan.PortalService.Route;
+using TrackPoint = ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models.TrackPoint;
 
 namespace ZalroVan.Configurations
 {
@@ -900,6 +901,28 @@ namespace ZalroVan.Configurations
             catch (Exception ex)
             {
                 Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetAisDatas]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}, to: {to}", ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The track of an AIS target seen by the vessel, from <paramref name="from"/> to
+        /// <paramref name="to"/>.
+        /// </summary>
+        public IList<TrackPoint> GetTargetTrack(int vesselId, int mmsi, DateTime from, DateTime to)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return null;
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.GetTargetTrack(vesselId, mmsi, from, to);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetTargetTrack]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}, mmsi: {mmsi}, from: {from}, to: {to}", ex);
                 return null;
             }
         }

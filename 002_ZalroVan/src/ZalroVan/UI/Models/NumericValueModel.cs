@@ -1,4 +1,5 @@
 using System;
+using ZalroVan.Auxiliary;
 using ZalroVan.UI.Controls;
 
 namespace ZalroVan.UI.Models

@@ -1,5 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
+using ZalroVan.Auxiliary;
 using ZalroVan.UI.Controls;
 
 namespace ZalroVan.UI.Models

@@ -652,8 +652,10 @@ namespace ZalroVan.UI.Models
                             if (_vesselViewModel.VesselModel.VesselSpeedRangeSubModel.SaveSpeedRangesInfo())
                             {
                                 // Editing mode is left only when the save succeeded; on failure
-                                // the user stays in edit mode with the values kept.
+                                // the user stays in edit mode with the values kept. A leave that
+                                // waited for this save (an Action parameter) goes on.
                                 IsEditingSpeedRange = false;
+                                (parameter as Action)?.Invoke();
                                 return;
                             }
                             MessageBoxEx.ShowDialog("Failed to save speed ranges settings", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);

@@ -6,8 +6,6 @@ using Newtonsoft.Json;
 
 using ZalroVan.Auxiliary;
 using ZalroVan.BL.VesselsData;
-using ZalroVan.BL.VesselsData.HistoricSpeedDistribution;
-using ZalroVan.BL.VesselsData.HistoricSpeedDistribution.Contract;
 using ZalroVan.UI.Converters;
 using static ZalroVan.UI.Panels.VesselOperationalReportWindow;
 
