@@ -12,6 +12,8 @@ namespace ZalroVan.Configurations
     using System.Threading.Tasks;
     using ZalroVan.BL.UserObjects;
     using ZalroVan.UI.Controls;
+    // The dialog of the same name in UI.Controls is not meant here.
+    using FleetFilter = ZalroVan.PortalService.FleetFilter;
 
     using ZalroVan.OnlineTransport;
     using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
@@ -506,6 +508,7 @@ namespace ZalroVan.Configurations
                 catch (Exception ex)
                 {
                     Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.LoadFleetFromServer.Task]", string.Empty, ex);
+                    RaiseFleetUpdatedFailed(_vessels, _rootCustomer);
                 }
                 finally
                 {

@@ -9,7 +9,7 @@ namespace ZalroVan.UI.Helpers
     /// Binding list that the grids can sort by a column. Once sorted, items added later go in at
     /// their place in the sort order.
     /// </summary>
-    internal class SortableBindingList<T> : BindingList<T>
+    public class SortableBindingList<T> : BindingList<T>
     {
         private PropertyDescriptor _sortProperty;
         private ListSortDirection _sortDirection;
