@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using ZalroVan.Configurations;
-using ZalroVan.Logger;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
 using ProductCatalog;

@@ -10,7 +10,6 @@ using MapControl;
 using ZalroVan.Auxiliary;
 using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.Configurations;
-using ZalroVan.DAL;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Helpers;
