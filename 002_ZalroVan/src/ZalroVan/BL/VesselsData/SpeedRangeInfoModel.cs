@@ -4,17 +4,16 @@ using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 namespace ZalroVan.BL.VesselsData
 {
     /// <summary>
-    /// A vessel's speed ranges as the back end sends them. The items are ordered by where they
-    /// start, as everything that colours by speed reads them (each range ends where the next
-    /// starts); a missing start counts as 0 and a missing colour as 0 (transparent).
+    /// A vessel's speed ranges as the back end gives them, for colouring the track and the vessel
+    /// symbol: each range starts at its RangeStart (knots) and runs to the next one's, so the items
+    /// are kept in ascending RangeStart order. No info gives an inactive model without ranges.
     /// </summary>
     internal class SpeedRangeInfoModel : ISpeedRangeInfo
     {
         public SpeedRangeInfoModel(SpeedRangeInfoViewModel speedRangeInfo)
         {
             IsActive = speedRangeInfo?.IsActive ?? false;
-            RangeItems = speedRangeInfo?.SpeedRangeItems?
-                .Where(item => item != null)
+            RangeItems = (speedRangeInfo?.SpeedRangeItems?.Where(item => item != null) ?? Enumerable.Empty<SpeedRangeItemViewModel>())
                 .Select(item => (ISpeedRangeItem)new SpeedRangeItemInternal
                 {
                     RangeStart = item.RangeStart.GetValueOrDefault(),
