@@ -11,6 +11,7 @@ using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
 using Route = ZalroVan.PortalService.Route;
+using TrackPoint = ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models.TrackPoint;
 
 namespace ZalroVan.Configurations
 {
@@ -904,6 +905,28 @@ namespace ZalroVan.Configurations
             }
         }
 
+        /// <summary>
+        /// The track of an AIS target seen by the vessel, from <paramref name="from"/> to
+        /// <paramref name="to"/>.
+        /// </summary>
+        public IList<TrackPoint> GetTargetTrack(int vesselId, int mmsi, DateTime from, DateTime to)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return null;
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.GetTargetTrack(vesselId, mmsi, from, to);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetTargetTrack]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}, mmsi: {mmsi}, from: {from}, to: {to}", ex);
+                return null;
+            }
+        }
+
         #region Routes and passage plans
 
         /// <summary>
@@ -924,7 +947,7 @@ namespace ZalroVan.Configurations
                     {
                         ID = r.Id.GetValueOrDefault(),
                         Name = r.Name,
-                        Length = r.Length.GetValueOrDefault(),
+                        Length = r.LengthInMeters,
                         CreatedOn = r.CreatedOn.GetValueOrDefault(),
                         UpdatedOn = r.UpdatedOn.GetValueOrDefault()
                     })))
@@ -1025,7 +1048,7 @@ namespace ZalroVan.Configurations
                     {
                         ID = route.Id.GetValueOrDefault(),
                         Name = route.Name,
-                        Length = route.Length.GetValueOrDefault(),
+                        Length = route.LengthInMeters,
                         CreatedOn = route.CreatedOn.GetValueOrDefault(),
                         UpdatedOn = route.UpdatedOn.GetValueOrDefault(),
                         Waypoints = route.Waypoints?.Select(w => new Route.Waypoint

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -5,12 +6,11 @@ using System.Linq;
 namespace ZalroVan.UI.Helpers
 {
     /// <summary>
-    /// A binding list that a grid can sort by a column; the sorting chosen in code or by the user
-    /// can be read back to sort another list the same way.
+    /// Binding list that the grids can sort by a column. Once sorted, items added later go in at
+    /// their place in the sort order.
     /// </summary>
     public class SortableBindingList<T> : BindingList<T>
     {
-        private bool _isSorted;
         private PropertyDescriptor _sortProperty;
         private ListSortDirection _sortDirection;
 
@@ -18,16 +18,23 @@ namespace ZalroVan.UI.Helpers
         {
         }
 
-        public SortableBindingList(IEnumerable<T> items)
-            : base(items.ToList())
+        public SortableBindingList(IEnumerable<T> items) : base(new List<T>(items))
         {
         }
 
+        /// <summary>
+        /// Sorts by the named property of T; an unknown or null name removes the sorting.
+        /// </summary>
         public void SetSorting(string propertyName, ListSortDirection direction)
         {
             var property = propertyName == null ? null : TypeDescriptor.GetProperties(typeof(T)).Find(propertyName, false);
-            if (property != null)
-                ApplySortCore(property, direction);
+            if (property == null)
+            {
+                RemoveSortCore();
+                return;
+            }
+
+            ApplySortCore(property, direction);
         }
 
         public void GetSorting(out string propertyName, out ListSortDirection direction)
@@ -38,33 +45,51 @@ namespace ZalroVan.UI.Helpers
 
         protected override bool SupportsSortingCore => true;
 
-        protected override bool IsSortedCore => _isSorted;
+        protected override bool IsSortedCore => _sortProperty != null;
 
         protected override PropertyDescriptor SortPropertyCore => _sortProperty;
 
         protected override ListSortDirection SortDirectionCore => _sortDirection;
 
-        protected override void ApplySortCore(PropertyDescriptor property, ListSortDirection direction)
+        protected override void ApplySortCore(PropertyDescriptor prop, ListSortDirection direction)
         {
-            var sorted = direction == ListSortDirection.Ascending
-                ? Items.OrderBy(i => property.GetValue(i)).ToList()
-                : Items.OrderByDescending(i => property.GetValue(i)).ToList();
-            Items.Clear();
-            foreach (var item in sorted)
+            _sortProperty = prop;
+            _sortDirection = direction;
+
+            // OrderBy is stable, so items that compare equal keep their order.
+            var sorted = Items.OrderBy(i => i, Comparer<T>.Create(Compare)).ToList();
+            for (var i = 0; i < sorted.Count; i++)
             {
-                Items.Add(item);
+                Items[i] = sorted[i];
             }
 
-            _sortProperty = property;
-            _sortDirection = direction;
-            _isSorted = true;
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
 
         protected override void RemoveSortCore()
         {
-            _isSorted = false;
             _sortProperty = null;
+        }
+
+        protected override void InsertItem(int index, T item)
+        {
+            if (_sortProperty != null)
+            {
+                // After the last item that does not sort behind the new one.
+                index = 0;
+                while (index < Count && Compare(Items[index], item) <= 0)
+                {
+                    index++;
+                }
+            }
+
+            base.InsertItem(index, item);
+        }
+
+        private int Compare(T x, T y)
+        {
+            var result = Comparer.Default.Compare(_sortProperty.GetValue(x), _sortProperty.GetValue(y));
+            return _sortDirection == ListSortDirection.Ascending ? result : -result;
         }
     }
 }
