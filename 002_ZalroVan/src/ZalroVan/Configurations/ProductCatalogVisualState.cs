@@ -195,6 +195,7 @@ namespace ZalroVan.UI.Models
         {
             Types.Add(type);
             type.PropertyChanged += OnTypePropertyChanged;
+            UpdateIsVisible();
         }
 
         public GroupVisualState Clone()
@@ -204,8 +205,12 @@ namespace ZalroVan.UI.Models
 
         private void OnTypePropertyChanged(object sender, PropertyChangedEventArgs args)
         {
-            if (args.PropertyName != nameof(TypeVisualState.IsVisible))
-                return;
+            if (args.PropertyName == nameof(TypeVisualState.IsVisible))
+                UpdateIsVisible();
+        }
+
+        private void UpdateIsVisible()
+        {
             var visible = Types.Count(t => t.IsVisible == true);
             var isVisible = visible == Types.Count ? true : visible == 0 ? false : (bool?)null;
             if (_isVisible == isVisible)

@@ -99,6 +99,8 @@ namespace ZalroVan.BL.Ordering
 
                 RouteLicensingDataViewModel licensingData;
                 var isSuccess = UserConfigurationManager.Instance.GetRouteLicensingData(info.VesselId, info.RouteId, out licensingData);
+                // The licensing state is computed from the groups' states, built here once.
+                licensingData?.InitializeRouteLicensingGroupsInfo();
                 var postLoadAction = info.PostLoadAction;
                 // Results are posted to the UI thread; if there is no application or dispatcher
                 // the result is silently discarded.

@@ -769,10 +769,9 @@ namespace ZalroVan.UI.Models
         public class OperationalAreaProductClip : IProductGeoRectsClip, IProductClip
         {
             /// <summary>
-            /// This field is static, so every instance shares the last quad string passed in. Each
-            /// instance builds its TileEditor lazily on first use and keeps it from then on.
+            /// Each instance builds its TileEditor lazily on first use and keeps it from then on.
             /// </summary>
-            private static string _quadString;
+            private readonly string _quadString;
 
             public OperationalAreaProductClip(string quadString)
             {

@@ -35,6 +35,7 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             Currency = viewModel?.Currency;
             Report = viewModel?.Report;
             ErrorMessage = viewModel?.ErrorMessage;
+            InitializeGroupsOnRoute();
         }
 
         #endregion
