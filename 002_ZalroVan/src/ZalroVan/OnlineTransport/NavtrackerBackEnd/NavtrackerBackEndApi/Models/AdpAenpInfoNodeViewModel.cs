@@ -16,5 +16,25 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             : base(type, name, subNodes)
         {
         }
+
+        private List<AdpAenpInfoNodeViewModel> _castedSubNodes;
+
+        public List<AdpAenpInfoNodeViewModel> CastedSubNodes => _castedSubNodes ?? (_castedSubNodes = GetCastedSubNodes<AdpAenpInfoNodeViewModel>());
+
+        /// <summary>The vessel's ADP keys, as in <see cref="AdpKeysInfoViewModel"/>.</summary>
+        [JsonProperty(PropertyName = "startupKey")]
+        public string StartupKey { get; set; }
+
+        [JsonProperty(PropertyName = "activationKey")]
+        public string ActivationKey { get; set; }
+
+        [JsonProperty(PropertyName = "hostname")]
+        public string Hostname { get; set; }
+
+        [JsonProperty(PropertyName = "backupActivationKey")]
+        public string BackupActivationKey { get; set; }
+
+        [JsonProperty(PropertyName = "backupHostname")]
+        public string BackupHostname { get; set; }
     }
 }

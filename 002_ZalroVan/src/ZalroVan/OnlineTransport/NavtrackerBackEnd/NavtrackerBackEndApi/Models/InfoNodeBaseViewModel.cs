@@ -40,6 +40,9 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
           foreach (var subNode in SubNodes)
           {
             var node = JsonConvert.DeserializeObject<T>(subNode.ToString());
+            // A sub-node is one level deeper, so its Margin keeps its columns in line.
+            if (node is InfoNodeBaseViewModel infoNode)
+              infoNode.Level = Level + 1;
             subNodes.Add(node);
           }
         }
