@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 
 using ZalroVan.UI.Helpers;
 using ZalroVan.UI.Controls;
-using ZalroVan.Utility;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 
