@@ -13,19 +13,33 @@ namespace ZalroVan.UI.Models
         public VesselOrderingSubViewModel(VesselViewModel vesselViewModel)
         {
             _vesselViewModel = vesselViewModel;
+            RoutesViewModel = new RoutesViewModel(vesselViewModel);
         }
+
+        /// <summary>
+        /// The vessel's routes with their licensing data, for ordering by route.
+        /// </summary>
+        public RoutesViewModel RoutesViewModel { get; private set; }
 
         public void LazyUpdate()
         {
         }
 
+        /// <summary>
+        /// The routes list follows the vessel's routes sub-model from a fresh load on.
+        /// </summary>
         protected override void ActivateInternal()
         {
+            RoutesViewModel.SubscribeToRoutesChangedEvent();
+            RoutesViewModel.ActivationCommand.Execute(null);
+            _vesselViewModel.VesselModel?.VesselRoutesSubModel?.UpdateRoutes();
         }
 
         protected override bool DeactivateInternal(Action postDeactivationAction, out Action reactivationAction)
         {
             reactivationAction = null;
+            RoutesViewModel.DeactivationCommand.Execute(null);
+            RoutesViewModel.UnsubscribeFromRoutesChangedEvent();
             return true;
         }
     }
