@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 using Microsoft.Win32;
 using ZalroVan.Auxiliary;
@@ -40,6 +41,9 @@ namespace ZalroVan.UI.Models
         {
             _vesselViewModel = vesselViewModel;
             Routes = new BindingList<RouteViewModel>();
+            // A saved route replaces the route of its model on the saving thread, which the list
+            // passes on as an item change.
+            BindingOperations.EnableCollectionSynchronization(Routes, Routes);
             PassagePlans = new BindingList<PassagePlanInfoViewModel>();
             EditedRoutes = new BindingList<RouteViewModel>();
             PassagePlanManager = new PassagePlanActivatorDeactivatorManagerViewModel(vesselViewModel, Routes, PassagePlans);
