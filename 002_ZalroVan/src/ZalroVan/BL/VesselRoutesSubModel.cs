@@ -223,7 +223,7 @@ namespace ZalroVan.BL
                     {
                         if (id.HasValue)
                         {
-                            // For example, route 7 is sent as -7.
+                            // Routes come negated beside passage plans (route 7 as -7), so route 7 is sent as 7.
                             res = UserConfigurationManager.Instance.ActivateRouteForVessel(_vesselId, id.Value * -1); //in DB routes saved by negative ids
                         }
                         else
