@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using ZalroVan.Configurations;
-using ZalroVan.Exceptions;
-using Processing;
 
 namespace ZalroVan.BL
 {

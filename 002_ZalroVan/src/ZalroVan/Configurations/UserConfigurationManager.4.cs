@@ -143,7 +143,7 @@ namespace ZalroVan.Configurations
         {
             using (var client = new PatientWebClient())
             {
-                var url = $"{"https://storage.example/portaldata/navtrackernews.txt"}?{Utils.RandomString(8)}";
+                var url = $"{System.Configuration.ConfigurationManager.AppSettings["NewsAddress"]}?{Utils.RandomString(8)}";
                 return client.DownloadString(url);
             }
         }

@@ -391,7 +391,7 @@ namespace ZalroVan.UI.Controllers
                                                             {
                                                                 if (actionInfo.IsAcknowledged == false)
                                                                 {
-                                                                    var aknownledgedId = (int) actionInfo.InfoObject;
+                                                                    var aknownledgedId = (int) actionInfo.Id;
                                                                     var currentActivity = currentActionInfo.Actions?.FirstOrDefault(x => x.Id == aknownledgedId);
                                                                     if (currentActivity != null)
                                                                     {

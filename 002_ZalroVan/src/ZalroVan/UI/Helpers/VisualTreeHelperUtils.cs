@@ -5,7 +5,7 @@ using System.Windows.Media;
 
 namespace ZalroVan.UI.Helpers
 {
-    internal class VisualTreeHelperUtils
+    internal static class VisualTreeHelperUtils
     {
         /// <summary>
         /// Finds a ancestor of the given element.
@@ -13,7 +13,7 @@ namespace ZalroVan.UI.Helpers
         /// <typeparam name="T">The type of the ancestor.</typeparam>
         /// <param name="obj">The initial element.</param>
         /// <returns>The found ancestor.</returns>
-        public static T FindParent<T>(DependencyObject obj) where T : class
+        public static T FindParent<T>(this DependencyObject obj) where T : class
         {
             try
             {

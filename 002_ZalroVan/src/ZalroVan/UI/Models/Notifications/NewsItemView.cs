@@ -53,7 +53,6 @@ namespace ZalroVan.UI.Models.Notifications
 
             // The command opens the full text in a modal dialog.
             this.GoToCommand = new DelegateCommand(this.ShowNewsItemFullInfo);
-            // The Complete handler is empty, so invoking this command changes nothing.
             this.CompleteCommand = new DelegateCommand(this.Complete);
 
             this.UpdateValues();
@@ -133,11 +132,15 @@ namespace ZalroVan.UI.Models.Notifications
             newsItemDialog.ShowDialog();
         }
 
+        /// <summary>
+        /// Removes the item from the notifications, as an order event does.
+        /// </summary>
         /// <param name="parameter">
         /// Parameter is not used.
         /// </param>
         private void Complete(object parameter)
         {
+            this._notificationManager.RemoveItem(this._actionFullInfo);
         }
     }
 }
