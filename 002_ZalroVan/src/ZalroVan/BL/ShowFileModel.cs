@@ -49,26 +49,30 @@ namespace ZalroVan.BL
 
                 var cachedObj = CurrentConfiguration.Instance.GlobalCache.Get(_cachedName);
 
-                // A missing entry, an entry not of type T or a changed timestamp all force a fresh
+                // A missing entry, an entry of another type or a changed timestamp all force a fresh
                 // download.
-                if (cachedObj == null || !(cachedObj is T) || ((T)cachedObj).LastModified != lastMod)
+                if (cachedObj == null || !(cachedObj is FileForOpenInfo) || ((FileForOpenInfo)cachedObj).LastModified != lastMod)
                 {
-                    using (WebClient client = new WebClient())
+                    // The client lives until its download completes, and the handler is
+                    // attached before the download starts.
+                    var client = new WebClient();
+                    _isLoading = true;
+                    client.DownloadDataCompleted += (sender, args) =>
                     {
-                        _isLoading = true;
-                        client.DownloadDataAsync(new Uri(url));
-
-                        client.DownloadDataCompleted += (sender, args) =>
+                        client.Dispose();
+                        if (args.Error != null || args.Cancelled)
                         {
-                            // The entry stored here is always a plain FileForOpenInfo, so when T
-                            // is a subclass the type check above fails on every call and the file
-                            // is downloaded again.
-                            var fileInfo = new FileForOpenInfo { Content = args.Result, LastModified = lastMod };
-                            CurrentConfiguration.Instance.GlobalCache.Set(new CacheItem(_cachedName, fileInfo), new CacheItemPolicy { Priority = CacheItemPriority.NotRemovable });
-                            OpenFile(fileInfo);
+                            MessageBoxEx.ShowDialog("Failed to open file", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
                             _isLoading = false;
-                        };
-                    }
+                            return;
+                        }
+
+                        var fileInfo = new FileForOpenInfo { Content = args.Result, LastModified = lastMod };
+                        CurrentConfiguration.Instance.GlobalCache.Set(new CacheItem(_cachedName, fileInfo), new CacheItemPolicy { Priority = CacheItemPriority.NotRemovable });
+                        OpenFile(fileInfo);
+                        _isLoading = false;
+                    };
+                    client.DownloadDataAsync(new Uri(url));
                 }
                 else
                 {

@@ -53,23 +53,28 @@ namespace ZalroVan.BL
                 // fresh download.
                 if (cachedObj == null || !(cachedObj is UserManualInfo) || ((UserManualInfo)cachedObj).LastModified != lastMod)
                 {
-                    using (WebClient client = new WebClient())
+                    // The client lives until its download completes, and the handler is
+                    // attached before the download starts.
+                    var client = new WebClient();
+                    _isManualLoading = true;
+                    client.DownloadDataCompleted += (sender, args) =>
                     {
-                        _isManualLoading = true;
-                        // The download starts before the completion handler is attached and the
-                        // client is disposed when the using block ends.
-                        client.DownloadDataAsync(new Uri(url));
-
-                        client.DownloadDataCompleted += (sender, args) =>
+                        client.Dispose();
+                        if (args.Error != null || args.Cancelled)
                         {
-                            var manualInfo = new UserManualInfo { Content = args.Result, LastModified = lastMod };
-                            // NotRemovable keeps the content in the cache until it is replaced by
-                            // a newer download.
-                            CurrentConfiguration.Instance.GlobalCache.Set(new CacheItem(_manualCachedName, manualInfo), new CacheItemPolicy { Priority = CacheItemPriority.NotRemovable });
-                            OpenUserManual(manualInfo);
+                            MessageBoxEx.ShowDialog("Failed to open manual", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
                             _isManualLoading = false;
-                        };
-                    }
+                            return;
+                        }
+
+                        var manualInfo = new UserManualInfo { Content = args.Result, LastModified = lastMod };
+                        // NotRemovable keeps the content in the cache until it is replaced by
+                        // a newer download.
+                        CurrentConfiguration.Instance.GlobalCache.Set(new CacheItem(_manualCachedName, manualInfo), new CacheItemPolicy { Priority = CacheItemPriority.NotRemovable });
+                        OpenUserManual(manualInfo);
+                        _isManualLoading = false;
+                    };
+                    client.DownloadDataAsync(new Uri(url));
                 }
                 else
                 {
