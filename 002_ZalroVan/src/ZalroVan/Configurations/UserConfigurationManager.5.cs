@@ -1415,6 +1415,27 @@ namespace ZalroVan.Configurations
             }
         }
 
+        /// <summary>
+        /// Has the back end mail the order's reports to the vessel; offline there is no mail.
+        /// </summary>
+        public bool SendOrderReportsToVesselMail(int vesselId, int orderId)
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return false;
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.SendOrderReportsToVesselMail(vesselId, orderId);
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.SendOrderReportsToVesselMail]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}, vesselId: {vesselId}, orderId: {orderId}", ex);
+                return false;
+            }
+        }
+
         public bool RejectOrder(int vesselId, int orderId, out string message)
         {
             message = null;

@@ -1,46 +1,206 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Input;
+using ZalroVan.Auxiliary;
+using ZalroVan.BL.Ordering;
+using ZalroVan.Configurations;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
+using ZalroVan.UI.Controls;
+using ZalroVan.UI.Helpers;
+using ZalroVan.UI.Layers;
 
 namespace ZalroVan.UI.Models
 {
     /// <summary>
     /// The vessel's ordering tab (cart, orders, quotations). The vessel panel activates it with its tab and
-    /// refreshes it through LazyUpdate.
+    /// refreshes it through LazyUpdate. While it is active the chart catalog shows on the map and
+    /// a click on a product adds it to the cart, or takes it out of the order or back in.
     /// </summary>
     internal class VesselOrderingSubViewModel : ModuleActivatorDeactivator, ISubViewModel
     {
         private readonly VesselViewModel _vesselViewModel;
+        private ProductCatalogVisualState _productCatalogVisualState;
+        private OrderModelModifier _orderModelModifier;
+        private OrderSubViewModel _cart;
+        private List<OrderInformationShortViewModel> _orders;
+        private bool _isLoading;
 
         public VesselOrderingSubViewModel(VesselViewModel vesselViewModel)
         {
             _vesselViewModel = vesselViewModel;
-            RoutesViewModel = new RoutesViewModel(vesselViewModel);
+            EditOrderCommand = new DelegateCommand(p => RunAndUpdate(() => EditOrder((int)p)));
+            RegisterOrderCommand = new DelegateCommand(p => RunAndUpdate(RegisterOrder));
+            ApproveOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.ApproveOrder((int)p, out var message) != ModificationResultEnum.NotSet, "approved", message)));
+            RejectOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.RejectOrder((int)p, out var message), "rejected", message)));
+            ProductClickCommand = new DelegateCommand(p => _orderModelModifier?.ProcessElement(((global::ProductCatalog.Product)p).ProductKey));
         }
 
         /// <summary>
-        /// The vessel's routes with their licensing data, for ordering by route.
+        /// Loads an order (its id is the parameter) into the cart for modification.
         /// </summary>
-        public RoutesViewModel RoutesViewModel { get; private set; }
+        public ICommand EditOrderCommand { get; private set; }
+
+        public ICommand RegisterOrderCommand { get; private set; }
+
+        public ICommand ApproveOrderCommand { get; private set; }
+
+        public ICommand RejectOrderCommand { get; private set; }
+
+        public ICommand ProductClickCommand { get; private set; }
+
+        public List<OrderInformationShortViewModel> Orders
+        {
+            get { return _orders; }
+            private set
+            {
+                _orders = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public OrderSubViewModel Cart
+        {
+            get { return _cart; }
+            private set
+            {
+                _cart = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public bool IsLoading
+        {
+            get { return _isLoading; }
+            private set
+            {
+                _isLoading = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        private BL.VesselOrderingSubModel OrderingSubModel => _vesselViewModel.VesselModel.VesselOrderingSubModel;
 
         public void LazyUpdate()
         {
+            if (IsActivated)
+                RunAndUpdate(OrderingSubModel.Update);
         }
 
-        /// <summary>
-        /// The routes list follows the vessel's routes sub-model from a fresh load on.
-        /// </summary>
         protected override void ActivateInternal()
         {
-            RoutesViewModel.SubscribeToRoutesChangedEvent();
-            RoutesViewModel.ActivationCommand.Execute(null);
-            _vesselViewModel.VesselModel?.VesselRoutesSubModel?.UpdateRoutes();
+            var visualState = CurrentConfiguration.Instance.ProductCatalogVisualState;
+            _productCatalogVisualState = (ProductCatalogVisualState)visualState.Clone();
+            visualState.ProductFilters = new ProductCatalogFilters(
+                new ObservableCollection<IProductCatalogFilter> { new BasicProductCatalogFilter(true, true) },
+                new List<MapLegendItem>
+                {
+                    new MapLegendItem(FeatureType.ChartPays, "ENC activated for PAYS (Pay-As-You-Sail)"),
+                    new MapLegendItem(FeatureType.ChartNonPays, "ENC not activated for PAYS (Pay-As-You-Sail)\r\nand Paper Charts"),
+                });
+            visualState.ProductsEventsManager.ProductLeftButtonClickCommand = ProductClickCommand;
+            RunAndUpdate(OrderingSubModel.Update);
         }
 
         protected override bool DeactivateInternal(Action postDeactivationAction, out Action reactivationAction)
         {
             reactivationAction = null;
-            RoutesViewModel.DeactivationCommand.Execute(null);
-            RoutesViewModel.UnsubscribeFromRoutesChangedEvent();
+            var visualState = CurrentConfiguration.Instance.ProductCatalogVisualState;
+            visualState.ProductsEventsManager.ProductLeftButtonClickCommand = null;
+            if (_productCatalogVisualState != null)
+                visualState.Reinitialize(_productCatalogVisualState);
             return true;
+        }
+
+        private void EditOrder(int orderId)
+        {
+            var model = new EditOrderModel(OrderingSubModel.GetOrderFullInformation(orderId));
+            if (!model.Initialize().Result)
+            {
+                ShowResult(false, "loaded", null);
+                return;
+            }
+            Application.Current.Dispatcher.Invoke(() => SetCart(model));
+        }
+
+        private void SetCart(OrderSubModel model)
+        {
+            Cart = new OrderSubViewModel(model, null);
+            _orderModelModifier = new OrderModelModifier(Cart, _vesselViewModel,
+                key =>
+                {
+                    var product = FindCatalogProduct(key);
+                    return product == null ? null : new OrderModelModifier.Parameters(product, 12, 1, null);
+                },
+                message => MessageBoxEx.ShowDialog(message, "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error));
+        }
+
+        private static global::ProductCatalog.Product FindCatalogProduct(global::ProductCatalog.Product.Key key)
+        {
+            return BL.ChartCatalog.ChartCatalogManager.Instance.ChartCatalog?.ProductCatalog?.FindProduct(key);
+        }
+
+        /// <summary>
+        /// Registers the cart (with its routes when it came from them); the user is told the
+        /// order's number and may have its details sent to the vessel.
+        /// </summary>
+        private void RegisterOrder()
+        {
+            var cart = Cart;
+            if (cart == null)
+                return;
+            var routeIds = cart.SubModel.Routes?.Select(r => r.ID).ToList();
+            var status = OrderingSubModel.RegisterOrder(cart.Groups, routeIds, null);
+            if (status == null || status.LicensesOrderingStatus != LicensesOrderingStatusEnum.Succeeded)
+            {
+                ShowResult(false, "registered", status?.Message);
+                return;
+            }
+
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+                Cart = null;
+                _orderModelModifier = null;
+                var box = new OrderCompletionMessageBox { Message = $"Order {status.OrderId} is registered." };
+                if (box.ShowDialog() == true && box.IsSendOrderDetails)
+                    Task.Run(() => UserConfigurationManager.Instance.SendOrderReportsToVesselMail(_vesselViewModel.VesselModel.Vessel.Id.GetValueOrDefault(), status.OrderId.GetValueOrDefault()));
+            });
+        }
+
+        private static void ShowResult(bool isSuccess, string action, string message)
+        {
+            if (isSuccess)
+                return;
+            MessageBoxEx.ShowDialog($"The order could not be {action}." + (string.IsNullOrEmpty(message) ? string.Empty : "\r\n" + message),
+                "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
+        }
+
+        /// <summary>
+        /// Runs the call off the UI thread, then shows the vessel's orders as they are now.
+        /// </summary>
+        private void RunAndUpdate(Action action)
+        {
+            IsLoading = true;
+            Task.Run(() =>
+            {
+                try
+                {
+                    action();
+                    Orders = OrderingSubModel.Orders;
+                }
+                catch (Exception e)
+                {
+                    Logger.Log(Logger.LoggingType.Error, "[VesselOrderingSubViewModel]", string.Empty, e);
+                }
+                finally
+                {
+                    IsLoading = false;
+                }
+            });
         }
     }
 }
