@@ -110,14 +110,14 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi
                     case HttpStatusCode.NoContent:
                         return new ApiResponseWrapper<T>() { Status = ApiResponseStatusEnum.Empty };
                     case HttpStatusCode.Forbidden:
-                        // The 403 body is read as a JSON-encoded string, so the quotes and escapes
-                        // are removed before it becomes the message. An empty or null body leaves
-                        // Message null.
+                        // A 403 body that is a JSON-encoded string loses its quotes and escapes
+                        // before it becomes the message; any other body is the message as it is.
+                        // An empty or null body leaves Message null.
                         var content = httpOperationException.Response.Content;
                         return new ApiResponseWrapper<T>()
                                {
                                    Status = ApiResponseStatusEnum.Forbidden,
-                                   Message = !string.IsNullOrEmpty(content) ? JsonConvert.DeserializeObject<string>(content) : null
+                                   Message = string.IsNullOrEmpty(content) ? null : content.StartsWith("\"") ? JsonConvert.DeserializeObject<string>(content) : content
                                };
                     case HttpStatusCode.InternalServerError:
                         return new ApiResponseWrapper<T>() { Status = ApiResponseStatusEnum.ServerError };

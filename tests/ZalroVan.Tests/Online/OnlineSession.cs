@@ -1,0 +1,56 @@
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Reflection;
+using Xunit;
+using ZalroVan.OnlineTransport;
+using ZalroVan.Tests.Support;
+
+namespace ZalroVan.Tests.Online
+{
+    /// <summary>
+    /// The tests of the program's online mode share its one transport (OnlineTransportManager), so
+    /// they run one after another against the one back-end stand-in.
+    /// </summary>
+    [CollectionDefinition(Name)]
+    public class OnlineCollection : ICollectionFixture<BackEndFixture>
+    {
+        public const string Name = "Online transport";
+    }
+
+    internal static class OnlineSession
+    {
+        public const string AdminName = "admin@navtracker.test";
+        public const string AdminPassword = "admin-pass";
+        private static bool _signedIn;
+
+        /// <summary>
+        /// Points the program's setting NavtrackerBackEndApiBaseAddress at the stand-in. The test
+        /// host has no NavTracker.exe.config, and the appSettings it reads are read-only, so the
+        /// value is set in memory; it must be set before the transport is first made.
+        /// </summary>
+        public static void PointAt(BackEndFixture backEnd)
+        {
+            var settings = ConfigurationManager.AppSettings;
+            lock (settings)
+            {
+                typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
+                settings["NavtrackerBackEndApiBaseAddress"] = backEnd.BaseAddress;
+            }
+        }
+
+        /// <summary>
+        /// The program's transport, signed in as the admin of the seed data.
+        /// </summary>
+        public static IOnlineTransport SignedIn(BackEndFixture backEnd)
+        {
+            PointAt(backEnd);
+            var transport = OnlineTransportManager.Instance.CurrentTransport;
+            if (!_signedIn)
+            {
+                Assert.Equal(OnlineTransportInitializationResultEnum.Success, transport.Initialize(AdminName, AdminPassword).Status);
+                _signedIn = true;
+            }
+            return transport;
+        }
+    }
+}
