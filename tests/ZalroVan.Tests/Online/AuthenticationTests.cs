@@ -17,7 +17,6 @@ namespace ZalroVan.Tests.Online
         public AuthenticationTests(BackEndFixture backEnd)
         {
             _backEnd = backEnd;
-            OnlineSession.PointAt(backEnd);
         }
 
         [Theory]

@@ -1,6 +1,7 @@
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xunit;
 using ZalroVan.OnlineTransport;
 using ZalroVan.Tests.Support;
@@ -24,26 +25,24 @@ namespace ZalroVan.Tests.Online
         private static bool _signedIn;
 
         /// <summary>
-        /// Points the program's setting NavtrackerBackEndApiBaseAddress at the stand-in. The test
-        /// host has no NavTracker.exe.config, and the appSettings it reads are read-only, so the
-        /// value is set in memory; it must be set before the transport is first made.
+        /// Points the program's setting NavtrackerBackEndApiBaseAddress at the stand-in, for the
+        /// whole run: the transport reads it once, when anything (a test, the Logger) first makes
+        /// it. The test host has no NavTracker.exe.config and its appSettings are read-only, so the
+        /// value is set in memory.
         /// </summary>
-        public static void PointAt(BackEndFixture backEnd)
+        [ModuleInitializer]
+        internal static void PointTheProgramAtTheStandIn()
         {
             var settings = ConfigurationManager.AppSettings;
-            lock (settings)
-            {
-                typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-                settings["NavtrackerBackEndApiBaseAddress"] = backEnd.BaseAddress;
-            }
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
+            settings["NavtrackerBackEndApiBaseAddress"] = new BackEndFixture().BaseAddress;
         }
 
         /// <summary>
         /// The program's transport, signed in as the admin of the seed data.
         /// </summary>
-        public static IOnlineTransport SignedIn(BackEndFixture backEnd)
+        public static IOnlineTransport SignedIn()
         {
-            PointAt(backEnd);
             var transport = OnlineTransportManager.Instance.CurrentTransport;
             if (!_signedIn)
             {

@@ -6,7 +6,6 @@ using Xunit;
 using ZalroVan.OnlineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.Tests.Support;
 
 namespace ZalroVan.Tests.Online
 {
@@ -20,9 +19,9 @@ namespace ZalroVan.Tests.Online
         private const int Aurora = 101;
         private readonly IOnlineTransport _transport;
 
-        public OnlineTransportJobTests(BackEndFixture backEnd)
+        public OnlineTransportJobTests()
         {
-            _transport = OnlineSession.SignedIn(backEnd);
+            _transport = OnlineSession.SignedIn();
         }
 
         [Fact]
