@@ -1,0 +1,34 @@
+using System.Windows;
+using ZalroVan.UI.Models;
+
+namespace ZalroVan.UI
+{
+    /// <summary>
+    /// Tells why the offline transport could not start. A NavBox failure closes the program;
+    /// otherwise the user goes on online.
+    /// </summary>
+    public partial class OfflineTransportInitializationErrorPage
+    {
+        private readonly bool _isCloseAppNeeded;
+
+        public OfflineTransportInitializationErrorPage(string message, bool isCloseAppNeeded)
+        {
+            InitializeComponent();
+
+            _isCloseAppNeeded = isCloseAppNeeded;
+            MessageText.Text = message;
+            ActionButton.Content = isCloseAppNeeded ? "Close" : "Go online";
+        }
+
+        private void OnActionButtonClick(object sender, RoutedEventArgs e)
+        {
+            if (_isCloseAppNeeded)
+            {
+                Application.Current.Shutdown();
+                return;
+            }
+
+            new StartViewModel { NavigationService = NavigationService }.GoToOnlineModeCommand.Execute(null);
+        }
+    }
+}
