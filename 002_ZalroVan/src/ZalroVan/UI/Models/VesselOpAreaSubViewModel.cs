@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using MapControl;
 using ZalroVan.Auxiliary;
+using GeoTools = ZalroVan.Auxiliary.GeoTools;
 using ZalroVan.BL;
 using ZalroVan.BL.ChartCatalog;
 using ZalroVan.Configurations;
@@ -447,7 +448,7 @@ namespace ZalroVan.UI.Models
                 // The QuadString is saved, and it matches the editor because every tile click
                 // updates it.
                 var result = subModel.SaveOperationalArea(quadString);
-                if (ModificationResultEnum.Failed == result)
+                if (ModificationResultEnum.NotSet == result)
                 {
                     IsSaving = false;
                     MessageBoxEx.ShowDialog("Failed to save Operational Area", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error, null, null);
