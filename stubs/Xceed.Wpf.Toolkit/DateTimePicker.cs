@@ -1,5 +1,5 @@
 // Stand-in for the Extended WPF Toolkit's DateTimePicker: a date picker and an HH:mm time box that
-// edit one DateTime? Value.
+// edit one DateTime? Value, kept between Minimum and Maximum when they are set.
 using System;
 using System.Globalization;
 using System.Windows;
@@ -13,6 +13,14 @@ namespace Xceed.Wpf.Toolkit
             nameof(Value), typeof(DateTime?), typeof(DateTimePicker),
             new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
                 (o, e) => ((DateTimePicker)o).ShowValue()));
+
+        public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register(
+            nameof(Minimum), typeof(DateTime?), typeof(DateTimePicker),
+            new PropertyMetadata(null, (o, e) => ((DateTimePicker)o)._datePicker.DisplayDateStart = ((DateTime?)e.NewValue)?.Date));
+
+        public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register(
+            nameof(Maximum), typeof(DateTime?), typeof(DateTimePicker),
+            new PropertyMetadata(null, (o, e) => ((DateTimePicker)o)._datePicker.DisplayDateEnd = ((DateTime?)e.NewValue)?.Date));
 
         private readonly DatePicker _datePicker = new DatePicker();
         private readonly TextBox _timeBox = new TextBox { Width = 50, Margin = new Thickness(4, 0, 0, 0) };
@@ -33,6 +41,18 @@ namespace Xceed.Wpf.Toolkit
         {
             get { return (DateTime?)GetValue(ValueProperty); }
             set { SetValue(ValueProperty, value); }
+        }
+
+        public DateTime? Minimum
+        {
+            get { return (DateTime?)GetValue(MinimumProperty); }
+            set { SetValue(MinimumProperty, value); }
+        }
+
+        public DateTime? Maximum
+        {
+            get { return (DateTime?)GetValue(MaximumProperty); }
+            set { SetValue(MaximumProperty, value); }
         }
 
         private void ShowValue()
@@ -58,7 +78,14 @@ namespace Xceed.Wpf.Toolkit
             if (!TimeSpan.TryParseExact(_timeBox.Text, @"hh\:mm", CultureInfo.InvariantCulture, out time))
                 time = Value?.TimeOfDay ?? TimeSpan.Zero;
 
-            Value = _datePicker.SelectedDate.Value.Date + time;
+            var value = _datePicker.SelectedDate.Value.Date + time;
+            if (value < Minimum)
+                value = Minimum.Value;
+            if (value > Maximum)
+                value = Maximum.Value;
+            Value = value;
+            // Shows the value as kept, when it was brought within the bounds.
+            ShowValue();
         }
     }
 }
