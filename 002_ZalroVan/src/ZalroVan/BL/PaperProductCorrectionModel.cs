@@ -5,11 +5,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Media.Imaging;
-using ZalroVan.Exceptions;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.UI.Converters;
-using Processing;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 
 namespace ZalroVan.BL
 {

@@ -1,5 +1,4 @@
 using System;
-using ZalroVan.Business;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Input;

@@ -16,7 +16,6 @@ using System.Windows.Input;
 using System.Windows.Xps;
 using ZalroVan.PortalService;
 using ZalroVan.Auxiliary;
-using ZalroVan.UI.ViewModels;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 
 namespace ZalroVan.UI.Models
