@@ -33,6 +33,7 @@ namespace ZalroVan.UI.Models
         public VesselOrderingSubViewModel(VesselViewModel vesselViewModel)
         {
             _vesselViewModel = vesselViewModel;
+            RoutesViewModel = new RoutesViewModel(vesselViewModel);
             EditOrderCommand = new DelegateCommand(p => RunAndUpdate(() => EditOrder((int)p)));
             RegisterOrderCommand = new DelegateCommand(p => RunAndUpdate(RegisterOrder));
             ApproveOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.ApproveOrder((int)p, out var message) != ModificationResultEnum.NotSet, "approved", message)));
@@ -52,6 +53,11 @@ namespace ZalroVan.UI.Models
         public ICommand RejectOrderCommand { get; private set; }
 
         public ICommand ProductClickCommand { get; private set; }
+
+        /// <summary>
+        /// The vessel's routes with their licensing data, for ordering by route.
+        /// </summary>
+        public RoutesViewModel RoutesViewModel { get; private set; }
 
         public List<OrderInformationShortViewModel> Orders
         {
@@ -104,11 +110,17 @@ namespace ZalroVan.UI.Models
                 });
             visualState.ProductsEventsManager.ProductLeftButtonClickCommand = ProductClickCommand;
             RunAndUpdate(OrderingSubModel.Update);
+            // The routes list follows the vessel's routes sub-model from a fresh load on.
+            RoutesViewModel.SubscribeToRoutesChangedEvent();
+            RoutesViewModel.ActivationCommand.Execute(null);
+            _vesselViewModel.VesselModel?.VesselRoutesSubModel?.UpdateRoutes();
         }
 
         protected override bool DeactivateInternal(Action postDeactivationAction, out Action reactivationAction)
         {
             reactivationAction = null;
+            RoutesViewModel.DeactivationCommand.Execute(null);
+            RoutesViewModel.UnsubscribeFromRoutesChangedEvent();
             var visualState = CurrentConfiguration.Instance.ProductCatalogVisualState;
             visualState.ProductsEventsManager.ProductLeftButtonClickCommand = null;
             if (_productCatalogVisualState != null)
