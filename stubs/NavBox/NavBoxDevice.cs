@@ -321,7 +321,8 @@ public class NavBoxDevice
             var correction = _data["paperCorrections"].AsArray()
                 .Where(p => IsProduct(p, productId, productType, editionDate))
                 .SelectMany(p => p["Corrections"].AsArray())
-                .FirstOrDefault(c => (int?)c["Year"] == nmYear && (int?)c["NmNumber"] == nmNumber);
+                // A publication's correction goes by its week, a chart's by its notice number.
+                .FirstOrDefault(c => (int?)c["Year"] == nmYear && (int?)c[productType == "PaperPublication" ? "PublicationWeekNumber" : "NmNumber"] == nmNumber);
             if (correction == null)
             {
                 return NotSet;

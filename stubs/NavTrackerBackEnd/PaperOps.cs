@@ -35,12 +35,12 @@ static class PaperOps
             return Items(v).Where(i => (bool?)i["isCancelled"] != true).Select(i =>
             {
                 var r = Store.Pick(i, BaseFields);
-                var applied = Corrections(c.Db, v, i).Where(x => x.Applied != null).OrderBy(x => (x.Year, x.Number)).LastOrDefault();
+                var applied = Corrections(c.Db, v, i).Where(x => x.Applied != null).OrderBy(x => (Week(x), x.Number)).LastOrDefault();
                 r["isUpToDate"] = Corrections(c.Db, v, i).All(x => x.Applied != null || x.Cancelled);
                 if (applied != null)
                 {
                     (r["lastCorrectionAppliedDate"], r["lastAppliedCorrectionYear"], r["lastAppliedCorrectionNumber"], r["lastAppliedCorrectionWeek"]) =
-                        (applied.Applied, applied.Year, applied.Number, (int)applied.Correction["publicationWeekNumber"]);
+                        (applied.Applied, Week(applied).Year, applied.Number, Week(applied).Week);
                 }
                 return r;
             }).ToList();
@@ -145,9 +145,15 @@ static class PaperOps
         return (v, item);
     }
 
+    /// <summary>The week the correction was published in: the last applied one is the latest by week.</summary>
+    static (int Year, int Week) Week(Corr x) => ((int)x.Correction["publicationYear"], (int)x.Correction["publicationWeekNumber"]);
+
+    /// <summary>A chart's correction by its year and notice number, a publication's by its year and week.</summary>
     static Corr Correction(Call c, JsonObject v, JsonObject item, int number)
     {
         var year = c.Int("year");
-        return Corrections(c.Db, v, item).FirstOrDefault(x => x.Year == year && x.Number == number) ?? throw Fail.NotFound($"correction {number}/{year}");
+        var isPublication = (int)item["paperProductTypeId"] == 2;
+        return Corrections(c.Db, v, item).FirstOrDefault(x => x.Year == year && (isPublication ? Week(x).Week : x.Number) == number)
+            ?? throw Fail.NotFound($"correction {number}/{year}");
     }
 }

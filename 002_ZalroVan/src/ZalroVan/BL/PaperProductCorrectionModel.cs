@@ -126,9 +126,9 @@ namespace ZalroVan.BL
                     }
                     else
                     {
-                        // Publication corrections show the week form, e.g. NmNumber 12, Year 2015
+                        // Publication corrections show the week form, e.g. week 12, Year 2015
                         // gives "wk12/15".
-                        this._correctionString = String.Format("wk{0}/{1}", Math.Abs(_correctionInfo.NmNumber.GetValueOrDefault()), _correctionInfo.Year % 100);
+                        this._correctionString = String.Format("wk{0}/{1}", _correctionInfo.PublicationWeekNumber.GetValueOrDefault(), _correctionInfo.Year % 100);
                     }
                 }
 

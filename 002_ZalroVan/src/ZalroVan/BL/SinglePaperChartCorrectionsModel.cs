@@ -189,9 +189,8 @@ namespace ZalroVan.BL
                     }
                     // Final update for paper product model
                     PaperPortfolioItem.LastAppliedCorrectionWeek = correction.WeekNumber;
-                    // The stored year is the correction year, while the comparison above uses the
-                    // publication year.
-                    PaperPortfolioItem.LastAppliedCorrectionYear = correction.CorrectionYear;
+                    // The year of the week, as the comparison above uses it.
+                    PaperPortfolioItem.LastAppliedCorrectionYear = correction.PublicationYear;
                     PaperPortfolioItem.LastAppliedCorrectionNumber = correction.Number;
                 }
                 return result;

@@ -77,7 +77,7 @@ namespace ZalroVan.BL
                     // Update data instead of replacing
                     foreach (var correctionInfo in corrections)
                     {
-                        var correction = Corrections.FirstOrDefault(c => c.CorrectionYear == correctionInfo.Year && c.Number == correctionInfo.NmNumber);
+                        var correction = Corrections.FirstOrDefault(c => c.CorrectionYear == correctionInfo.Year && c.WeekNumber == correctionInfo.PublicationWeekNumber);
                         if (correction != null)
                             correction.UpdateCorrectionInfo(correctionInfo);
                     }
@@ -177,9 +177,8 @@ namespace ZalroVan.BL
                     }
                     // Final update for paper pub unupdated model
                     PaperPortfolioItem.LastAppliedCorrectionWeek = correction.WeekNumber;
-                    // The correction year is stored, while the check above compares the
-                    // publication year.
-                    PaperPortfolioItem.LastAppliedCorrectionYear = correction.CorrectionYear;
+                    // The year of the week, as the check above compares it.
+                    PaperPortfolioItem.LastAppliedCorrectionYear = correction.PublicationYear;
                     PaperPortfolioItem.LastAppliedCorrectionNumber = correction.Number;
                 }
 

@@ -1594,7 +1594,8 @@ namespace ZalroVan.Configurations
                         NmNumber = c.NmNumber,
                         IsCancelled = c.IsCancelled,
                         DateApplied = c.DateApplied,
-                        Type = c.Type.ToString()
+                        // By number: the portal spells Miscellanious, the online enum Miscellaneous.
+                        Type = ((CorrectionTypeEnum)c.Type).ToString()
                     }).ToList();
                 }
 

@@ -7,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 using ZalroVan.Auxiliary;
+using ZalroVan.UI.Models;
 
 namespace ZalroVan.UI.Controls
 {
@@ -60,6 +61,14 @@ namespace ZalroVan.UI.Controls
             button.ContextMenu.PlacementTarget = button;
             button.ContextMenu.Placement = System.Windows.Controls.Primitives.PlacementMode.Bottom;
             button.ContextMenu.IsOpen = true;
+        }
+
+        /// <summary>
+        /// A correction selected in the tree is shown with its pages; a product clears the selection.
+        /// </summary>
+        private void OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            (DataContext as MultiplePaperProductCorrectionsViewModel)?.ItemSelectedCommand.Execute(e.NewValue);
         }
 
         private void OnHeaderMouseLeftButtonDown(object sender, MouseButtonEventArgs e)

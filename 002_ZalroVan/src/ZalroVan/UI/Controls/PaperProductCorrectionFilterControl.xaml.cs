@@ -231,9 +231,18 @@ namespace ZalroVan.UI.Controls
         /// </summary>
         private void OnChecked(object sender, RoutedEventArgs e)
         {
+            var height = FilterGrid.ActualHeight;
+            if (FilterToggleButton.IsChecked.GetValueOrDefault())
+            {
+                // A folded grid is held at 0 by the last animation: unfold it to its content's height.
+                FilterGrid.BeginAnimation(HeightProperty, null);
+                FilterGrid.Measure(new Size(FilterGrid.ActualWidth, double.PositiveInfinity));
+                height = FilterGrid.DesiredSize.Height;
+            }
+
             var animation = FilterToggleButton.IsChecked.GetValueOrDefault()
-                ? new DoubleAnimation(0, FilterGrid.ActualHeight, new Duration(System.TimeSpan.FromMilliseconds(400)))
-                : new DoubleAnimation(FilterGrid.ActualHeight, 0, new Duration(System.TimeSpan.FromMilliseconds(400)));
+                ? new DoubleAnimation(0, height, new Duration(System.TimeSpan.FromMilliseconds(400)))
+                : new DoubleAnimation(height, 0, new Duration(System.TimeSpan.FromMilliseconds(400)));
             // The animation keeps holding Height after it finishes, so a local Height value has no
             // effect until it is removed.
             FilterGrid.BeginAnimation(HeightProperty, animation);
