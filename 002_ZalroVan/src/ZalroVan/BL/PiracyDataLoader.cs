@@ -2,6 +2,7 @@ namespace ZalroVan.BL
 {
     using System;
     using System.Collections.Generic;
+    using System.Configuration;
     using System.IO;
     using System.Net;
     using System.Text;
@@ -14,6 +15,8 @@ namespace ZalroVan.BL
 
     internal class PiracyDataLoader
     {
+        private static readonly string PiracyDataAddress = ConfigurationManager.AppSettings["PiracyDataAddress"] ?? "https://piracydata.example/portaldata/PiracyIncidents.bz2";
+
         private bool _isLoadingData;
 
         public void UpdatePiracyData()
@@ -29,7 +32,7 @@ namespace ZalroVan.BL
                 _isLoadingData = true;
                 var client = new WebClient();
                 client.OpenReadCompleted += OnIncidentsDataOpenReadCompleted;
-                client.OpenReadAsync(new Uri("https://piracydata.example/portaldata/PiracyIncidents.bz2", UriKind.Absolute));
+                client.OpenReadAsync(new Uri(PiracyDataAddress, UriKind.Absolute));
             }
             catch
             {

@@ -3,7 +3,6 @@ using MapControl;
 using ZalroVan.Auxiliary;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Controls;
-using ZalroVan.UI.Controls.Charts;
 
 namespace ZalroVan.BL
 {

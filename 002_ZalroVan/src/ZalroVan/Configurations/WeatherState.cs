@@ -14,6 +14,8 @@ namespace ZalroVan.Configurations
         private bool _isWavesSwitchedOn;
         private bool _isPressureSwitchedOn;
         private bool _isWindSwitchedOn;
+        private bool _isTemperatureSwitchedOn;
+        private bool _isCyclonesSwitchedOn;
         private DateTime _selectedTimeForForecast;
         private DateTime _forecastTime;
         private DateTime _dataUpdateTime;
@@ -44,6 +46,24 @@ namespace ZalroVan.Configurations
         {
             get { return _isWindSwitchedOn; }
             set { SetValue(ref _isWindSwitchedOn, value); }
+        }
+
+        /// <summary>
+        /// Temperature grid of the gridded weather overlay (WeatherStateNew).
+        /// </summary>
+        public bool IsTemperatureSwitchedOn
+        {
+            get { return _isTemperatureSwitchedOn; }
+            set { SetValue(ref _isTemperatureSwitchedOn, value); }
+        }
+
+        /// <summary>
+        /// Tropical cyclones of the gridded weather overlay (WeatherStateNew).
+        /// </summary>
+        public bool IsCyclonesSwitchedOn
+        {
+            get { return _isCyclonesSwitchedOn; }
+            set { SetValue(ref _isCyclonesSwitchedOn, value); }
         }
 
         public DateTime SelectedTimeForForecast

@@ -130,30 +130,24 @@ namespace ZalroVan.BL.Weather
                 elementDataInfo.AvailableForecastDates.Count <= 0)
                 return;
 
-            _list = elementDataInfo.AvailableForecastDates.Where(d => d.HasValue)
-                                      .Select(d => new Tuple<DateTime, WeatherDataGrid>(d.Value, null))
-                                      .ToList();
+            var dates = elementDataInfo.AvailableForecastDates.Where(d => d.HasValue).Select(d => d.Value).ToArray();
+            _list = dates.Select(d => new Tuple<DateTime, WeatherDataGrid>(d, null)).ToList();
 
             // Picks the last step at or before the start time, so playback from there is loaded
             // first; -1 (start before all steps) becomes 0.
-            int startIndex = Array.FindLastIndex(
-                    elementDataInfo.AvailableForecastDates.Where(d => d.HasValue).Select(d => d.Value).ToArray(),
-                    x => x <= _startTime);
+            int startIndex = Array.FindLastIndex(dates, x => x <= _startTime);
 
             if (0 >= startIndex)
                 startIndex = 0;
 
             Task.Run(() =>
             {
-                // Index i counts all entries including null dates, while startIndex counts only
-                // non-null ones; the two agree only when no date is null.
-                for (int i = startIndex; i < elementDataInfo.AvailableForecastDates.Count; i++)
+                for (int i = startIndex; i < dates.Length; i++)
                 {
                     if (_needBreak)
                         break;
 
-                    if(elementDataInfo.AvailableForecastDates[i].HasValue)
-                        CachingData(elementDataInfo.AvailableForecastDates[i].Value);
+                    CachingData(dates[i]);
                 }
 
                 // The steps before the start time are loaded last, after the loop from the start
@@ -163,8 +157,7 @@ namespace ZalroVan.BL.Weather
                     if (_needBreak)
                         break;
 
-                    if (elementDataInfo.AvailableForecastDates[i].HasValue)
-                        CachingData(elementDataInfo.AvailableForecastDates[i].Value);
+                    CachingData(dates[i]);
                 }
             });
         }

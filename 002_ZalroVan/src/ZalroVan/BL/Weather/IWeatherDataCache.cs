@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd;
+using NavtrackerBackEndApi = ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi;
 
 namespace ZalroVan.BL.Weather
 {

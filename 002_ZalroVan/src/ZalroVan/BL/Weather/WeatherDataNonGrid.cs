@@ -1,5 +1,4 @@
-using ZalroVan.OnlineTransport.NavtrackerBackEnd;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi;
+using NavtrackerBackEndApi = ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi;
 
 namespace ZalroVan.BL.Weather
 {

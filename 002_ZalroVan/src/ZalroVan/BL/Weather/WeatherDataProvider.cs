@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using MapControl;
-using ZalroVan.BL.Interfaces;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Environment;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Transport;
 
 namespace ZalroVan.BL.Weather
 {

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -41,7 +42,7 @@ namespace ZalroVan.BL.WeatherPackageSizeEstimator
 
     class WeatherPackageSizeEstimatorLoader
     {
-        const string WeatherEstimationTableFileLink = "https://files.example/portaldata/WeatherEstimationTable.bzip2";
+        static readonly string WeatherEstimationTableFileLink = ConfigurationManager.AppSettings["WeatherEstimationTableAddress"] ?? "https://files.example/portaldata/WeatherEstimationTable.bzip2";
 
         public WeatherPackageEstimator LoadWeatherPackageEstimator()
         {

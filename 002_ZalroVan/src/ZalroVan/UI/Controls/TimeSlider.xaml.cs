@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using ZalroVan.UI.Helpers;
 using Binding = System.Windows.Data.Binding;
 using Exception = System.Exception;

@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using ZalroVan.BL;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using MapControl;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Helpers;
