@@ -139,7 +139,7 @@ static class ReportOps
             {
                 var value = info[((int)field["id"]).ToString(CultureInfo.InvariantCulture)];
                 if (value == null && (bool?)field["isMandatory"] == true) throw Fail.Bad($"{field["name"]} is required.");
-                if (value != null && (string)field["typeName"] == "Double" && ((double)value < ((double?)field["minValue"] ?? double.MinValue) || (double)value > ((double?)field["maxValue"] ?? double.MaxValue)))
+                if (value != null && (string)field["typeName"] == "double" && ((double)value < ((double?)field["minValue"] ?? double.MinValue) || (double)value > ((double?)field["maxValue"] ?? double.MaxValue)))
                     throw Fail.Bad($"{field["name"]} is out of range.");
             }
             reports.Add(new JsonObject { ["date"] = Store.Iso(date), ["reportInfo"] = Store.Copy(c.Body["reportInfo"]) ?? new JsonObject(), ["additionalInfo"] = info.DeepClone() });
