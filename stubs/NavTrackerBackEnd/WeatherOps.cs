@@ -1,6 +1,7 @@
 // Stand-in for the NavTracker back end: weather. Model runs every 6 hours with 3-hourly forecasts for
 // five days; gridded fields (temperature, wind u/v, waves direction/height) as little-endian float32
-// grids over the seed's region, computed from a low-pressure system that moves east; tropical
+// grids of the world in two parts, the western and the eastern hemisphere, rows from the south,
+// computed from a low-pressure system that moves east; tropical
 // cyclones from the seed's storm paths as JSON; the vessels' weather subscriptions.
 using System.Text;
 using System.Text.Json.Nodes;
@@ -10,7 +11,9 @@ namespace NavTrackerBackEnd;
 static class WeatherOps
 {
     const int Temperature = 0, Wind = 1, Waves = 2, Cyclones = 3;
-    const double North = 72, South = 30, West = -30, East = 40, Step = 1;
+    const double North = 90, South = -90, Step = 1;
+    static readonly double[] Wests = [-180, 0];
+    const double PartWidth = 180;
 
     public static void Map(WebApplication app)
     {
@@ -40,12 +43,12 @@ static class WeatherOps
                 gridded.Add(new JsonObject
                 {
                     ["elementType"] = element, ["elementSubType"] = subType,
-                    ["data"] = new JsonArray(times.Select(t => (JsonNode)new JsonObject
+                    ["data"] = new JsonArray(times.SelectMany(t => Wests.Select(west => (JsonNode)new JsonObject
                     {
-                        ["data"] = Convert.ToBase64String(Grid(subType, t)), ["forecastTime"] = Store.Iso(t),
-                        ["region"] = new JsonObject { ["north"] = North, ["west"] = West, ["south"] = South, ["east"] = East },
+                        ["data"] = Convert.ToBase64String(Grid(subType, t, west)), ["forecastTime"] = Store.Iso(t),
+                        ["region"] = new JsonObject { ["north"] = North, ["west"] = west, ["south"] = South, ["east"] = west + PartWidth },
                         ["gridWidth"] = Width, ["gridHeight"] = Height,
-                    }).ToArray()),
+                    })).ToArray()),
                 });
             }
             var nonGridded = new JsonArray();
@@ -81,7 +84,7 @@ static class WeatherOps
         }, body: true);
     }
 
-    static int Width => (int)((East - West) / Step) + 1;
+    static int Width => (int)(PartWidth / Step) + 1;
     static int Height => (int)((North - South) / Step) + 1;
 
     /// <summary>The latest model run: the last 6-hour mark before now.</summary>
@@ -91,23 +94,23 @@ static class WeatherOps
         return new DateTime(now.Year, now.Month, now.Day, now.Hour / 6 * 6, 0, 0, DateTimeKind.Utc);
     }
 
-    /// <summary>One field at time t, rows from north to south: a low whose centre drifts east 1° every 3 hours.</summary>
-    static byte[] Grid(string subType, DateTime t)
+    /// <summary>One hemisphere's field at time t, rows from the south: a low whose centre drifts east 1° every 3 hours.</summary>
+    static byte[] Grid(string subType, DateTime t, double west)
     {
         var hours = (t - new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalHours;
-        var (lowLat, lowLon) = (55 + 5 * Math.Sin(hours / 40), West + (hours / 3) % (East - West));
+        var (lowLat, lowLon) = (55 + 5 * Math.Sin(hours / 40), -180 + (hours / 3) % 360);
         var bytes = new byte[Width * Height * 4];
         for (var row = 0; row < Height; row++)
         for (var col = 0; col < Width; col++)
         {
-            var (lat, lon) = (North - row * Step, West + col * Step);
-            var (dy, dx) = (lat - lowLat, (lon - lowLon) * Math.Cos(lat * Math.PI / 180));
+            var (lat, lon) = (South + row * Step, west + col * Step);
+            var (dy, dx) = (lat - lowLat, ((lon - lowLon + 540) % 360 - 180) * Math.Cos(lat * Math.PI / 180));
             var r = Math.Sqrt(dx * dx + dy * dy) + 0.5;
             var speed = 25 * r / 8 * Math.Exp(1 - r / 8);                 // m/s, strongest 8° from the centre
             var (u, v) = (-speed * dy / r + 4, speed * dx / r);            // counter-clockwise round the low, plus a westerly
             var value = subType switch
             {
-                "t" => 28 - 0.45 * (lat - South) + 4 * Math.Sin((lon + hours) / 15),
+                "t" => 28 - 0.5 * Math.Abs(lat) + 4 * Math.Sin((lon + hours) / 15),
                 "u" => u,
                 "v" => v,
                 "d" => (Math.Atan2(-u, -v) * 180 / Math.PI + 360) % 360,

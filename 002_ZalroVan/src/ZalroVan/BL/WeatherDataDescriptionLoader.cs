@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Text;
 
@@ -54,7 +55,7 @@ namespace ZalroVan.BL {
 
     #region private
 
-    private const string DescriptionUrl = "http://stv.stormgeo.com/layers";
+    private static readonly string DescriptionUrl = ConfigurationManager.AppSettings["WeatherLayersAddress"] ?? "http://stv.stormgeo.com/layers";
 
     private static bool _isDataLoading;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using MapControl;
 
 
@@ -11,7 +12,7 @@ namespace Tortedex.FleetManager.Modules.Weather.Map
         /// segment of the URL.
         /// </summary>
         public StormServerTileSource(string layerId, DateTime? anaTime, DateTime time)
-            : base("http://stv.stormgeo.com/tile/{0}/{1}/{2}/{3}?layers={4}&culture={5}")
+            : base(TileAddress)
         {
             _layerId = layerId;
             _anaTime = anaTime;
@@ -67,6 +68,8 @@ namespace Tortedex.FleetManager.Modules.Weather.Map
                 rv += 7 * _layerId.GetHashCode();
             return rv;
         }
+
+        private static readonly string TileAddress = ConfigurationManager.AppSettings["WeatherTilesAddress"] ?? "http://stv.stormgeo.com/tile/{0}/{1}/{2}/{3}?layers={4}&culture={5}";
 
         private string _layerId;
         private DateTime _time;
