@@ -174,14 +174,13 @@ namespace ZalroVan.UI.Layers
                 _dataProvider.WeatherDataDescription?.TryGetValue(elementType, out info);
                 Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    if (_shownType != elementType)
-                    {
+                    // A provider made for another element, or beside one made meanwhile, stops.
+                    if (_gridProvider == null && _shownType == elementType)
+                        _gridProvider = provider;
+                    else if (_gridProvider != provider)
                         provider.Dispose();
-                        return;
-                    }
 
-                    _gridProvider = provider;
-                    if (request != _request)
+                    if (_shownType != elementType || request != _request)
                         return;
 
                     if (grids == null || grids.Count == 0)
@@ -274,8 +273,9 @@ namespace ZalroVan.UI.Layers
                 return null;
             }
 
-            var topLeft = ParentMap.MapTransform.Transform(ParentMap.ViewportPointToLocation(new Point(0, 0)));
-            var bottomRight = ParentMap.MapTransform.Transform(ParentMap.ViewportPointToLocation(new Point(ParentMap.RenderSize.Width, ParentMap.RenderSize.Height)));
+            var toMap = ParentMap.ViewportTransform.Inverse;
+            var topLeft = toMap.Transform(new Point(0, 0));
+            var bottomRight = toMap.Transform(new Point(ParentMap.RenderSize.Width, ParentMap.RenderSize.Height));
             var halfTexel = 0.5 / _gridColumns;
             return new GridWeatherEffectParametersBase.ProjectionPoints
             {
