@@ -53,7 +53,8 @@ static class PaperOps
             return Items(v).Where(i => types == null || types.Contains((int)i["paperProductTypeId"])).Select(i => new JsonObject
             {
                 ["name"] = (string)i["productId"], ["editionDate"] = (string)i["editionDate"], ["productType"] = (int?)i["paperProductTypeId"],
-                ["correctionInfo"] = new JsonArray(Corrections(c.Db, v, i).Where(x => !notApplied || x.Applied == null).Select(x => (JsonNode)Info(x)).ToArray()),
+                // Newest first, as the tree lists them (the single product's list comes oldest first).
+                ["correctionInfo"] = new JsonArray(Corrections(c.Db, v, i).Where(x => !notApplied || x.Applied == null).Select(x => (JsonNode)Info(x)).Reverse().ToArray()),
             }).Where(p => !notApplied || p["correctionInfo"]!.AsArray().Count > 0).ToList();
         }, body: true);
         app.Op("GetPaperProductCorrections", c =>

@@ -47,10 +47,11 @@ namespace ZalroVan.BL
             : this(vesselId, chartName, title, editionDate, newEditionDate)
         {
             // Each correction holds only a weak reference back to this model, so it does not keep
-            // the model alive. A null array gives an empty list, not null.
+            // the model alive. A null array gives an empty list, not null. A publication's
+            // corrections go by their week, as LoadCorrections makes them.
             Corrections = corrections != null 
                 ? new BindingList<PaperProductCorrectionModel>(corrections
-                    .Select(c => new PaperProductCorrectionModel(c, new WeakReference<SinglePaperProductCorrectionsModelBase>(this), false))
+                    .Select(c => new PaperProductCorrectionModel(c, new WeakReference<SinglePaperProductCorrectionsModelBase>(this), this is SinglePaperPublicationCorrectionsModel))
                     .ToList())
                 : new BindingList<PaperProductCorrectionModel>();
         }
