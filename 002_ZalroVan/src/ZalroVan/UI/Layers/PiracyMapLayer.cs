@@ -120,8 +120,8 @@ namespace ZalroVan.UI.Layers
             PiracyState piracyState = CurrentConfiguration.Instance.PiracyState;
             IEnumerable<PiracyIncident> piracyData = piracyState.PiracyIncidentsData;
             // A null IsPiracySwitchedOn counts as switched on; the user-level overlay flag must
-            // also be set.
-            if (piracyData == null || !CurrentConfiguration.Instance.PiracyState.IsPiracySwitchedOn.GetValueOrDefault(true) || !CurrentConfiguration.Instance.CurrentUser.IsPiracyOverlayEnabled)
+            // also be set (offline there is no user, and so no overlay).
+            if (piracyData == null || !CurrentConfiguration.Instance.PiracyState.IsPiracySwitchedOn.GetValueOrDefault(true) || CurrentConfiguration.Instance.CurrentUser?.IsPiracyOverlayEnabled != true)
             {
                 return;
             }
