@@ -1507,14 +1507,22 @@ namespace ZalroVan.Configurations
             {
                 if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
                 {
-                    return OfflineTransportManager.Instance.CurrentTransport.GetPaperPortfolio()?.Select(i => new PaperPortfolioItemModel
+                    var transport = OfflineTransportManager.Instance.CurrentTransport;
+                    return transport.GetPaperPortfolio()?.Select(i =>
                     {
-                        ProductId = i.ProductId,
-                        ProductType = i.ProductType,
-                        PaperProductTypeId = i.PaperProductTypeId,
-                        EditionDate = i.EditionDate,
-                        InitialCorrectionWeek = i.InitialCorrectionWeek,
-                        InitialCorrectionYear = i.InitialCorrectionYear
+                        // The device has the corrections of the products it got from the server.
+                        var corrections = transport.GetPaperCorrections(i.ProductId, (PaperProductTypeEnum)i.ProductType, i.EditionDate);
+                        return new PaperPortfolioItemModel
+                        {
+                            ProductId = i.ProductId,
+                            ProductType = i.ProductType,
+                            PaperProductTypeId = i.PaperProductTypeId,
+                            EditionDate = i.EditionDate,
+                            InitialCorrectionWeek = i.InitialCorrectionWeek,
+                            InitialCorrectionYear = i.InitialCorrectionYear,
+                            IsNotSynchronized = corrections == null,
+                            IsUpToDate = corrections?.All(c => c.DateApplied != null)
+                        };
                     }).ToList();
                 }
 
