@@ -5,11 +5,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Media.Imaging;
-using ZalroVan.Exceptions;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.UI.Converters;
-using Processing;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 
 namespace ZalroVan.BL
 {
@@ -128,9 +126,9 @@ namespace ZalroVan.BL
                     }
                     else
                     {
-                        // Publication corrections show the week form, e.g. NmNumber 12, Year 2015
+                        // Publication corrections show the week form, e.g. week 12, Year 2015
                         // gives "wk12/15".
-                        this._correctionString = String.Format("wk{0}/{1}", Math.Abs(_correctionInfo.NmNumber.GetValueOrDefault()), _correctionInfo.Year % 100);
+                        this._correctionString = String.Format("wk{0}/{1}", _correctionInfo.PublicationWeekNumber.GetValueOrDefault(), _correctionInfo.Year % 100);
                     }
                 }
 
