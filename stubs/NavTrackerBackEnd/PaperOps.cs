@@ -35,12 +35,12 @@ static class PaperOps
             return Items(v).Where(i => (bool?)i["isCancelled"] != true).Select(i =>
             {
                 var r = Store.Pick(i, BaseFields);
-                var applied = Corrections(c.Db, v, i).Where(x => x.Applied != null).OrderBy(x => (x.Year, x.Number)).LastOrDefault();
+                var applied = Corrections(c.Db, v, i).Where(x => x.Applied != null).OrderBy(x => (Week(x), x.Number)).LastOrDefault();
                 r["isUpToDate"] = Corrections(c.Db, v, i).All(x => x.Applied != null || x.Cancelled);
                 if (applied != null)
                 {
                     (r["lastCorrectionAppliedDate"], r["lastAppliedCorrectionYear"], r["lastAppliedCorrectionNumber"], r["lastAppliedCorrectionWeek"]) =
-                        (applied.Applied, applied.Year, applied.Number, (int)applied.Correction["publicationWeekNumber"]);
+                        (applied.Applied, Week(applied).Year, applied.Number, Week(applied).Week);
                 }
                 return r;
             }).ToList();
@@ -53,7 +53,8 @@ static class PaperOps
             return Items(v).Where(i => types == null || types.Contains((int)i["paperProductTypeId"])).Select(i => new JsonObject
             {
                 ["name"] = (string)i["productId"], ["editionDate"] = (string)i["editionDate"], ["productType"] = (int?)i["paperProductTypeId"],
-                ["correctionInfo"] = new JsonArray(Corrections(c.Db, v, i).Where(x => !notApplied || x.Applied == null).Select(x => (JsonNode)Info(x)).ToArray()),
+                // Newest first, as the tree lists them (the single product's list comes oldest first).
+                ["correctionInfo"] = new JsonArray(Corrections(c.Db, v, i).Where(x => !notApplied || x.Applied == null).Select(x => (JsonNode)Info(x)).Reverse().ToArray()),
             }).Where(p => !notApplied || p["correctionInfo"]!.AsArray().Count > 0).ToList();
         }, body: true);
         app.Op("GetPaperProductCorrections", c =>
@@ -145,9 +146,15 @@ static class PaperOps
         return (v, item);
     }
 
+    /// <summary>The week the correction was published in: the last applied one is the latest by week.</summary>
+    static (int Year, int Week) Week(Corr x) => ((int)x.Correction["publicationYear"], (int)x.Correction["publicationWeekNumber"]);
+
+    /// <summary>A chart's correction by its year and notice number, a publication's by its year and week.</summary>
     static Corr Correction(Call c, JsonObject v, JsonObject item, int number)
     {
         var year = c.Int("year");
-        return Corrections(c.Db, v, item).FirstOrDefault(x => x.Year == year && x.Number == number) ?? throw Fail.NotFound($"correction {number}/{year}");
+        var isPublication = (int)item["paperProductTypeId"] == 2;
+        return Corrections(c.Db, v, item).FirstOrDefault(x => x.Year == year && (isPublication ? Week(x).Week : x.Number) == number)
+            ?? throw Fail.NotFound($"correction {number}/{year}");
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using ZalroVan.BL;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using MapControl;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Helpers;
@@ -119,8 +120,8 @@ namespace ZalroVan.UI.Layers
             PiracyState piracyState = CurrentConfiguration.Instance.PiracyState;
             IEnumerable<PiracyIncident> piracyData = piracyState.PiracyIncidentsData;
             // A null IsPiracySwitchedOn counts as switched on; the user-level overlay flag must
-            // also be set.
-            if (piracyData == null || !CurrentConfiguration.Instance.PiracyState.IsPiracySwitchedOn.GetValueOrDefault(true) || !CurrentConfiguration.Instance.CurrentUser.IsPiracyOverlayEnabled)
+            // also be set (offline there is no user, and so no overlay).
+            if (piracyData == null || !CurrentConfiguration.Instance.PiracyState.IsPiracySwitchedOn.GetValueOrDefault(true) || CurrentConfiguration.Instance.CurrentUser?.IsPiracyOverlayEnabled != true)
             {
                 return;
             }
