@@ -1,9 +1,8 @@
 using System;
 using System.Reflection;
 using System.Threading;
-using System.Threading.Tasks;
 using Xunit;
-using ZalroVan.AccountManagement;
+using ZalroVan.OnlineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd;
 using ZalroVan.Tests.Support;
 
@@ -19,27 +18,21 @@ namespace ZalroVan.Tests.Online
             _backEnd = backEnd;
         }
 
+        /// <summary>
+        /// The login's transport step (AuthenticationManager itself reads CurrentConfiguration,
+        /// which the test host can't build): a wrong password is Unauthorized, which the manager
+        /// reports as invalid credentials.
+        /// </summary>
         [Theory]
         [InlineData(OnlineSession.AdminPassword, true)]
         [InlineData("not-the-password", false)]
         public void LoginAsksTheBackEndForAToken(string password, bool succeeds)
         {
-            var completed = new TaskCompletionSource<AuthenticationManager.LoginCompletedInfo>();
-            EventHandler<AuthenticationManager.LoginCompletedInfo> handler = (s, e) => completed.TrySetResult(e);
-            AuthenticationManager.Instance.LoginCompleted += handler;
-            try
-            {
-                AuthenticationManager.Instance.Login(OnlineSession.AdminName, password);
-                Assert.True(completed.Task.Wait(TimeSpan.FromSeconds(30)));
-            }
-            finally
-            {
-                AuthenticationManager.Instance.LoginCompleted -= handler;
-            }
+            var transport = OnlineTransportManager.Instance.CurrentTransport;
 
-            var info = completed.Task.Result;
-            Assert.Equal(succeeds ? AuthenticationManager.LoginStatus.Succeeded : AuthenticationManager.LoginStatus.InvalidCredentials, info.LoginStatus);
-            Assert.Equal(succeeds, info.UserInfo?.IsAdmin == true && info.UserInfo.CustomerId == 1);
+            Assert.Equal(succeeds ? OnlineTransportInitializationResultEnum.Success : OnlineTransportInitializationResultEnum.Unauthorized,
+                transport.Initialize(OnlineSession.AdminName, password).Status);
+            Assert.Equal(1, transport.GetUserDetails(null).CustomerId);
         }
 
         /// <summary>

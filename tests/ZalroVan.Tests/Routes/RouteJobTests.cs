@@ -19,9 +19,9 @@ namespace ZalroVan.Tests.Routes
         private const int Crest = 103;
         private readonly IOnlineTransport _transport;
 
-        public RouteJobTests(BackEndFixture backEnd)
+        public RouteJobTests()
         {
-            _transport = OnlineSession.SignedIn(backEnd);
+            _transport = OnlineSession.SignedIn();
         }
 
         private static EditableRoute NewRoute(string name)

@@ -4,7 +4,6 @@ using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Helpers;
-using ZalroVan.UI.UIElements.Map.NavigationTools;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -318,7 +317,7 @@ namespace ZalroVan.UI.Layers
 
             var lineEndColor = Colors.Black;
             // Labels are drawn only in the scheme and aerial-with-labels modes.
-            var hasLabels = CurrentConfiguration.Instance.MapModeType == MapModeType.Scheme || MapModeType.AerialWithLabels == CurrentConfiguration.Instance.MapModeType;
+            var hasLabels = CurrentConfiguration.Instance.MapModeType == MapModeType.Political || MapModeType.AerialWithLabels == CurrentConfiguration.Instance.MapModeType;
 
 		    // One cache is shared across all vessels in a single layer render.
 		    var drawCache = new VesselDrawingHelper.VesselDrawCache();

@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using ZalroVan.BL.ChartCatalog;
 using ZalroVan.PortalService;
 using ZalroVan.UI.Converters;
+using DateTimeConverter = ZalroVan.UI.Converters.DateTimeConverter;
 using ProductCatalog;
 
 namespace ZalroVan.UI.Models

@@ -517,8 +517,8 @@ namespace ZalroVan.UI.Models
                     }
                     MessageBoxEx.ShowDialog(message,
                                             "Succeeded",
-                                            null != infoCallback ? MessageBoxEx.MessageBoxExButton.Ok : MessageBoxEx.MessageBoxExButton.None,
-                                            null != infoCallback ? MessageBoxEx.IconType.Information : MessageBoxEx.IconType.None,
+                                            MessageBoxEx.MessageBoxExButton.Ok,
+                                            null != infoCallback ? MessageBoxEx.IconType.Info : MessageBoxEx.IconType.None,
                                             button =>
                                             {
                                                 if (null == infoCallback)
