@@ -1,0 +1,155 @@
+using System;
+using NavBox.ConfigUtil;
+using ZalroVan.Auxiliary;
+using ZalroVan.Configurations;
+
+namespace ZalroVan.OfflineTransport
+{
+    /// <summary>
+    /// Finds the NavBox at the start (its connection info on the NavStick, else the info cached in
+    /// the settings at the last offline start), connects the NavBox transport and tells the start
+    /// page which mode to go to. An offline start is stored as the mode for the next start.
+    /// </summary>
+    internal class OfflineTransportManager
+    {
+        public enum InitializationResult
+        {
+            Success,
+            OfflineTransportNotAvailable,
+            FailedToFindNavStick,
+            WaitingForNavStickNeeded,
+            FailedToFindNavBox,
+            FailedToFindNavBoxInfo,
+            NavBoxInInvalidState,
+            NavStickInInvalidState,
+            UnexpectedNavBoxError
+        }
+
+        public enum OfflineTransportType
+        {
+            NavBox,
+            NavStick
+        }
+
+        public static OfflineTransportManager Instance { get; } = new OfflineTransportManager();
+
+        private OfflineTransportManager()
+        {
+        }
+
+        /// <summary>
+        /// Null until an offline start has found the NavBox, or while it waits for the NavStick.
+        /// </summary>
+        public IOfflineTransport CurrentTransport { get; private set; }
+
+        public OfflineTransportType TransportType { get; private set; }
+
+        public InitializationResult Initialize(ApplicationMode previousMode)
+        {
+            NavBoxInfo navBoxInfo;
+            try
+            {
+                navBoxInfo = NavBoxHelper.GetNavBoxInfoFromNavStick() ?? GetCachedNavBoxInfo();
+            }
+            catch (Exception)
+            {
+                navBoxInfo = null;
+            }
+
+            return Initialize(previousMode, navBoxInfo);
+        }
+
+        /// <summary>
+        /// After an online run every failure means online again. After an offline run a NavStick
+        /// mode without the stick waits for it; the other failures are errors.
+        /// </summary>
+        internal InitializationResult Initialize(ApplicationMode previousMode, NavBoxInfo navBoxInfo)
+        {
+            try
+            {
+                CurrentTransport?.Uninitialize();
+                CurrentTransport = null;
+
+                var transport = new NavBoxRestApiTransport(navBoxInfo);
+                if (navBoxInfo == null && previousMode == ApplicationMode.NavStick)
+                {
+                    CurrentTransport = transport;
+                    transport.WaitForInitialization(result =>
+                    {
+                        if (result != OfflineTransportInitializationResult.Succeeded || !Accept(transport, null, previousMode))
+                        {
+                            transport.Uninitialize();
+                        }
+                    });
+                    return InitializationResult.WaitingForNavStickNeeded;
+                }
+
+                ApplicationMode? mode = null;
+                var initializationResult = navBoxInfo == null
+                    ? OfflineTransportInitializationResult.FailedToFindPathToTransport
+                    : transport.Initialize(out mode, out _);
+                if (initializationResult == OfflineTransportInitializationResult.Succeeded)
+                {
+                    if (Accept(transport, mode, previousMode))
+                    {
+                        return InitializationResult.Success;
+                    }
+
+                    transport.Uninitialize();
+                    return InitializationResult.OfflineTransportNotAvailable;
+                }
+
+                if (previousMode == ApplicationMode.Online)
+                {
+                    return InitializationResult.OfflineTransportNotAvailable;
+                }
+
+                switch (initializationResult)
+                {
+                    case OfflineTransportInitializationResult.FailedToFindPathToTransport:
+                        return previousMode == ApplicationMode.NavStick ? InitializationResult.NavStickInInvalidState : InitializationResult.FailedToFindNavBoxInfo;
+                    case OfflineTransportInitializationResult.HasInvalidState:
+                        return InitializationResult.NavBoxInInvalidState;
+                    case OfflineTransportInitializationResult.Failed:
+                        return InitializationResult.FailedToFindNavBox;
+                    default:
+                        return InitializationResult.UnexpectedNavBoxError;
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, ex);
+                return InitializationResult.UnexpectedNavBoxError;
+            }
+        }
+
+        /// <summary>
+        /// Takes the connected transport unless the NavBox sets NavTracker to online mode; a NavBox
+        /// that does not tell its mode keeps an offline previous mode, else the NavBox mode. The
+        /// mode and the connection info are stored for the next start.
+        /// </summary>
+        private bool Accept(NavBoxRestApiTransport transport, ApplicationMode? mode, ApplicationMode previousMode)
+        {
+            var offlineMode = mode ?? (previousMode == ApplicationMode.Online ? ApplicationMode.NavBox : previousMode);
+            if (offlineMode == ApplicationMode.Online)
+            {
+                return false;
+            }
+
+            TransportType = OfflineTransportType.NavBox;
+            CurrentTransport = transport;
+
+            var userInfo = CommonSettingsStorage.Instance.UserInfo;
+            userInfo.PreviousMode = offlineMode;
+            userInfo.ConnectionString = Serializer.SerializeToString(transport.NavBoxInfo);
+            CommonSettingsStorage.Instance.UserInfo = userInfo;
+            return true;
+        }
+
+        private static NavBoxInfo GetCachedNavBoxInfo()
+        {
+            var connectionString = CommonSettingsStorage.Instance.UserInfo.ConnectionString;
+            return string.IsNullOrWhiteSpace(connectionString) ? null : Serializer.DeserializeFromString<NavBoxInfo>(connectionString);
+        }
+    }
+}
