@@ -2,101 +2,138 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Management;
-using MapControl;
-using ProductCatalog;
+using Microsoft.SqlServer.Types;
+using ZalroVan.Auxiliary;
 using ZalroVan.BL.ChartCatalog;
 using ZalroVan.BL.Routes;
 using ZalroVan.PortalService;
+using ZalroVan.UI.Layers;
+using Product = ProductCatalog.Product;
 
 namespace ZalroVan.OfflineTransport
 {
     /// <summary>
-    /// The NavStick's side of the offline transport: the stick's serial number, and the chart
-    /// products that lie along routes, found in the chart catalog that the program holds.
+    /// What the offline transports share with NavSync, the program that fills the NavStick: the
+    /// serial number of the stick, and the ENC cells that a corridor around routes crosses in the
+    /// chart catalog.
     /// </summary>
     internal static class NavSyncTransport
     {
-        private const string EncGroupCode = "ENC";
-
         /// <summary>
-        /// The serial is the text after the last backslash of the second-to-last '&amp;' part of
-        /// a USBSTOR device id (USBSTOR\DISK&amp;VEN_X&amp;PROD_Y&amp;REV_1\SERIAL&amp;0). Null when
-        /// the drive is not a USB storage device.
+        /// The serial number is the part after the last backslash of the second-to-last '&amp;'
+        /// part of the PNPDeviceID of a USB disk, for example
+        /// USBSTOR\CISCO__FLASH_DRIVES\8&amp;23C53A39&amp;0&amp;1520070320785306293851&amp;0. Null when the
+        /// disk is no USB storage device.
         /// </summary>
-        public static string ExtractSerialNumber(ManagementBaseObject physicalDrive)
+        public static string ExtractSerialNumber(ManagementBaseObject disk)
         {
-            var pnpDeviceId = physicalDrive["PNPDeviceID"] as string;
+            var pnpDeviceId = disk["PNPDeviceID"] as string;
             if (pnpDeviceId == null || !pnpDeviceId.StartsWith("USBSTOR"))
+            {
                 return null;
+            }
 
             var parts = pnpDeviceId.Split('&');
             if (parts.Length < 2)
+            {
                 return null;
+            }
 
             var parts2 = parts[parts.Length - 2].Split('\\');
-            return parts2.Length >= 2 ? parts2[parts2.Length - 1] : null;
+            return parts2.Length < 2 ? null : parts2[parts2.Length - 1];
         }
 
         /// <summary>
-        /// The ENC products of the vessel's database whose coverage comes within corridorWidth
-        /// nautical miles of a route leg. Each leg is walked in steps no longer than the corridor
-        /// width. The PAYS preference doesn't change which cells lie on a route. Null, with a
-        /// message, when the chart catalog is not loaded.
+        /// The ENC products of the database whose coverage lies within half the corridor width
+        /// (nautical miles) of a route, each once. Cancelled products are left out, and so are
+        /// products available for PAYS when the vessel prefers PAYS.
         /// </summary>
         public static List<Product> GetProductsForRoutes(List<IRoute> routes, EncDatabase encDatabase, bool preferPays, double corridorWidth, out string errorMessage)
         {
-            errorMessage = null;
-            var catalog = ChartCatalogManager.Instance.ChartCatalog?.GeoIndexedCatalog;
-            if (catalog == null)
+            var geoIndexedCatalog = ChartCatalogManager.Instance.ChartCatalog?.GeoIndexedCatalog;
+            if (geoIndexedCatalog == null)
             {
-                errorMessage = "The chart catalog is not loaded";
+                errorMessage = "Chart catalog is not loaded";
                 return null;
             }
 
-            var typeCode = encDatabase.ToString();
+            errorMessage = null;
+            var halfWidth = corridorWidth / 2;
             var result = new List<Product>();
-            foreach (var route in routes)
+            foreach (var route in routes.Where(r => r.Waypoints != null && 0 < r.Waypoints.Count))
             {
-                for (int i = 1; i < route.Waypoints.Count; i++)
+                var corridor = GetRouteGeography(route).STBuffer(halfWidth * 1852);
+                var bounding = RouteUtils.CalculateRouteBounding(route);
+                var latPadding = halfWidth / 60;
+                var lonPadding = latPadding / Math.Max(0.1, Math.Cos(GeoTools.DegToRad(Math.Max(Math.Abs(bounding.North), Math.Abs(bounding.South)))));
+
+                var candidates = geoIndexedCatalog.GetProductsInGeoRect("ENC", encDatabase.ToString(),
+                    bounding.South - latPadding, bounding.West - lonPadding, bounding.North + latPadding, bounding.East + lonPadding);
+                foreach (var candidate in candidates)
                 {
-                    foreach (var location in LegLocations(route.Waypoints[i - 1].Position, route.Waypoints[i].Position, corridorWidth))
+                    var product = candidate.Product;
+                    if (product.IsFlagSet(Product.KnownFlags.IsCancelled.ToString()).GetValueOrDefault()
+                        || (preferPays && BasicProductCatalogFilter.IsPaysProduct(product))
+                        || result.Any(p => p.ProductKey == product.ProductKey))
                     {
-                        double latitudeSpan = corridorWidth / 60;
-                        double longitudeSpan = latitudeSpan / Math.Max(Math.Cos(location.Latitude * Math.PI / 180), 0.01);
-                        var rect = new LocationRect(location.Latitude + latitudeSpan, location.Longitude - longitudeSpan,
-                            location.Latitude - latitudeSpan, location.Longitude + longitudeSpan);
-                        foreach (var product in catalog.GetProductsInGeoRect(EncGroupCode, typeCode, rect.South, rect.West, rect.North, rect.East))
-                        {
-                            if (!product.Product.IsFlagSet(Product.KnownFlags.IsCancelled.ToString()).GetValueOrDefault()
-                                && !result.Contains(product.Product))
-                            {
-                                result.Add(product.Product);
-                            }
-                        }
+                        continue;
+                    }
+
+                    var coverage = SqlGeoUtils.GetProductGeography(candidate);
+                    if (coverage != null && coverage.STIntersects(corridor).IsTrue)
+                    {
+                        result.Add(product);
                     }
                 }
             }
+
             return result;
         }
 
         /// <summary>
-        /// Products of the ENC group are ENC cells; others go by their group code.
+        /// The group of the product (ENC) is the product type of a cell on a route.
         /// </summary>
         public static string GetProductTypeByProductKey(Product.Key productKey)
         {
             return productKey.ProductGroupCode;
         }
 
-        private static IEnumerable<Location> LegLocations(Location from, Location to, double stepNm)
+        /// <summary>
+        /// The route as a line: great circle legs as they are, rhumb line legs through points 50
+        /// nautical miles apart. A route of one waypoint is that point.
+        /// </summary>
+        private static SqlGeography GetRouteGeography(IRoute route)
         {
-            double lengthNm = GeoTools.MetersToNm(GeoTools.GetRhumbDistance(from, to));
-            int steps = Math.Max(1, (int)Math.Ceiling(lengthNm / Math.Max(stepNm, 0.1)));
-            double longitudeDelta = GeoTools.MapLongitudeTo180_180(to.Longitude - from.Longitude);
-            for (int i = 0; i <= steps; i++)
+            var waypoints = route.Waypoints;
+            var builder = new SqlGeographyBuilder();
+            builder.SetSrid(4326);
+            if (waypoints.Count == 1)
             {
-                yield return new Location(from.Latitude + (to.Latitude - from.Latitude) * i / steps,
-                    GeoTools.MapLongitudeTo180_180(from.Longitude + longitudeDelta * i / steps));
+                builder.BeginGeography(OpenGisGeographyType.Point);
+                builder.BeginFigure(waypoints[0].Position.Latitude, waypoints[0].Position.Longitude);
+                builder.EndFigure();
+                builder.EndGeography();
+                return builder.ConstructedGeography;
             }
+
+            builder.BeginGeography(OpenGisGeographyType.LineString);
+            builder.BeginFigure(waypoints[0].Position.Latitude, waypoints[0].Position.Longitude);
+            for (var i = 1; i < waypoints.Count; i++)
+            {
+                if (!waypoints[i - 1].IsGreatCircle)
+                {
+                    // A short leg comes back as its two ends, a long one as the points between.
+                    foreach (var location in GeoTools.GenerateRhumbline(waypoints[i - 1].Position, waypoints[i].Position)
+                                 .Where(l => l != waypoints[i - 1].Position && l != waypoints[i].Position))
+                    {
+                        builder.AddLine(location.Latitude, location.Longitude);
+                    }
+                }
+                builder.AddLine(waypoints[i].Position.Latitude, waypoints[i].Position.Longitude);
+            }
+            builder.EndFigure();
+            builder.EndGeography();
+            return builder.ConstructedGeography;
         }
     }
 }

@@ -6,9 +6,9 @@ using ZalroVan.Configurations;
 namespace ZalroVan.OfflineTransport
 {
     /// <summary>
-    /// Finds the NavBox at the start and keeps the offline transport of the session. The NavBox
-    /// connection info comes from the NavStick or, in NavBox mode, from the copy cached by the
-    /// last session; the mode the NavBox reports is kept as the mode of the next start.
+    /// Finds the NavBox at the start (its connection info on the NavStick, else the info cached in
+    /// the settings at the last offline start), connects the NavBox transport and tells the start
+    /// page which mode to go to. An offline start is stored as the mode for the next start.
     /// </summary>
     internal class OfflineTransportManager
     {
@@ -38,77 +38,118 @@ namespace ZalroVan.OfflineTransport
         }
 
         /// <summary>
-        /// Null until Initialize succeeds.
+        /// Null until an offline start has found the NavBox, or while it waits for the NavStick.
         /// </summary>
         public IOfflineTransport CurrentTransport { get; private set; }
 
         public OfflineTransportType TransportType { get; private set; }
 
-        /// <summary>
-        /// Runs on the caller's thread. After an online session a missing NavStick or an
-        /// unreachable NavBox means online again; after an offline one they are errors.
-        /// </summary>
         public InitializationResult Initialize(ApplicationMode previousMode)
+        {
+            NavBoxInfo navBoxInfo;
+            try
+            {
+                navBoxInfo = NavBoxHelper.GetNavBoxInfoFromNavStick() ?? GetCachedNavBoxInfo();
+            }
+            catch (Exception)
+            {
+                navBoxInfo = null;
+            }
+
+            return Initialize(previousMode, navBoxInfo);
+        }
+
+        /// <summary>
+        /// After an online run every failure means online again. After an offline run a NavStick
+        /// mode without the stick waits for it; the other failures are errors.
+        /// </summary>
+        internal InitializationResult Initialize(ApplicationMode previousMode, NavBoxInfo navBoxInfo)
         {
             try
             {
-                StoredUserInfo userInfo = CommonSettingsStorage.Instance.UserInfo;
-                NavBoxInfo navBoxInfo = NavBoxHelper.GetNavBoxInfoFromNavStick();
-                if (navBoxInfo == null && previousMode == ApplicationMode.NavBox && !string.IsNullOrWhiteSpace(userInfo.ConnectionString))
-                {
-                    navBoxInfo = Serializer.DeserializeFromString<NavBoxInfo>(userInfo.ConnectionString);
-                }
-
-                if (navBoxInfo == null)
-                {
-                    switch (previousMode)
-                    {
-                        case ApplicationMode.NavStick:
-                            return InitializationResult.FailedToFindNavStick;
-                        case ApplicationMode.NavBox:
-                            return InitializationResult.FailedToFindNavBoxInfo;
-                        default:
-                            return InitializationResult.OfflineTransportNotAvailable;
-                    }
-                }
+                CurrentTransport?.Uninitialize();
+                CurrentTransport = null;
 
                 var transport = new NavBoxRestApiTransport(navBoxInfo);
-                ApplicationMode? mode;
-                DateTime settingsTimeStamp;
-                switch (transport.Initialize(out mode, out settingsTimeStamp))
+                if (navBoxInfo == null && previousMode == ApplicationMode.NavStick)
                 {
-                    case OfflineTransportInitializationResult.Succeeded:
-                        break;
-                    case OfflineTransportInitializationResult.HasInvalidState:
-                        return previousMode == ApplicationMode.Online ? InitializationResult.OfflineTransportNotAvailable : InitializationResult.NavBoxInInvalidState;
-                    case OfflineTransportInitializationResult.FailedToFindPathToTransport:
-                        return previousMode == ApplicationMode.Online ? InitializationResult.OfflineTransportNotAvailable : InitializationResult.FailedToFindNavBoxInfo;
-                    case OfflineTransportInitializationResult.Failed:
-                        return previousMode == ApplicationMode.Online ? InitializationResult.OfflineTransportNotAvailable : InitializationResult.FailedToFindNavBox;
-                    default:
-                        return InitializationResult.UnexpectedNavBoxError;
+                    CurrentTransport = transport;
+                    transport.WaitForInitialization(result =>
+                    {
+                        if (result != OfflineTransportInitializationResult.Succeeded || !Accept(transport, null, previousMode))
+                        {
+                            transport.Uninitialize();
+                        }
+                    });
+                    return InitializationResult.WaitingForNavStickNeeded;
                 }
 
-                // The NavBox tells the mode it is set up for; online means it is not for offline use.
-                if (mode == null || mode == ApplicationMode.Online)
+                ApplicationMode? mode = null;
+                var initializationResult = navBoxInfo == null
+                    ? OfflineTransportInitializationResult.FailedToFindPathToTransport
+                    : transport.Initialize(out mode, out _);
+                if (initializationResult == OfflineTransportInitializationResult.Succeeded)
                 {
+                    if (Accept(transport, mode, previousMode))
+                    {
+                        return InitializationResult.Success;
+                    }
+
                     transport.Uninitialize();
                     return InitializationResult.OfflineTransportNotAvailable;
                 }
 
-                CurrentTransport = transport;
-                TransportType = mode == ApplicationMode.NavStick ? OfflineTransportType.NavStick : OfflineTransportType.NavBox;
+                if (previousMode == ApplicationMode.Online)
+                {
+                    return InitializationResult.OfflineTransportNotAvailable;
+                }
 
-                userInfo.PreviousMode = mode;
-                userInfo.ConnectionString = Serializer.SerializeToString(navBoxInfo);
-                CommonSettingsStorage.Instance.UserInfo = userInfo;
-                return InitializationResult.Success;
+                switch (initializationResult)
+                {
+                    case OfflineTransportInitializationResult.FailedToFindPathToTransport:
+                        return previousMode == ApplicationMode.NavStick ? InitializationResult.NavStickInInvalidState : InitializationResult.FailedToFindNavBoxInfo;
+                    case OfflineTransportInitializationResult.HasInvalidState:
+                        return InitializationResult.NavBoxInInvalidState;
+                    case OfflineTransportInitializationResult.Failed:
+                        return InitializationResult.FailedToFindNavBox;
+                    default:
+                        return InitializationResult.UnexpectedNavBoxError;
+                }
             }
-            catch (Exception exception)
+            catch (Exception ex)
             {
-                Logger.Log(Logger.LoggingType.Error, "[OfflineTransportManager.Initialize]", string.Empty, exception);
+                Logger.Log(Logger.LoggingType.Error, ex);
                 return InitializationResult.UnexpectedNavBoxError;
             }
+        }
+
+        /// <summary>
+        /// Takes the connected transport unless the NavBox sets NavTracker to online mode; a NavBox
+        /// that does not tell its mode keeps an offline previous mode, else the NavBox mode. The
+        /// mode and the connection info are stored for the next start.
+        /// </summary>
+        private bool Accept(NavBoxRestApiTransport transport, ApplicationMode? mode, ApplicationMode previousMode)
+        {
+            var offlineMode = mode ?? (previousMode == ApplicationMode.Online ? ApplicationMode.NavBox : previousMode);
+            if (offlineMode == ApplicationMode.Online)
+            {
+                return false;
+            }
+
+            TransportType = OfflineTransportType.NavBox;
+            CurrentTransport = transport;
+
+            var userInfo = CommonSettingsStorage.Instance.UserInfo;
+            userInfo.PreviousMode = offlineMode;
+            userInfo.ConnectionString = Serializer.SerializeToString(transport.NavBoxInfo);
+            CommonSettingsStorage.Instance.UserInfo = userInfo;
+            return true;
+        }
+
+        private static NavBoxInfo GetCachedNavBoxInfo()
+        {
+            var connectionString = CommonSettingsStorage.Instance.UserInfo.ConnectionString;
+            return string.IsNullOrWhiteSpace(connectionString) ? null : Serializer.DeserializeFromString<NavBoxInfo>(connectionString);
         }
     }
 }
