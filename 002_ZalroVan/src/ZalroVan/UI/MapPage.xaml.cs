@@ -1,3 +1,14 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using ZalroVan.Configurations;
+using ZalroVan.UI.Controllers;
+using ZalroVan.UI.Converters;
+using ZalroVan.UI.Helpers;
+using ZalroVan.UI.Layers;
+using ZalroVan.UI.Models;
+using ZalroVan.UI.Models.Notifications;
+
 namespace ZalroVan.UI
 {
     /// <summary>
@@ -7,9 +18,91 @@ namespace ZalroVan.UI
     /// </summary>
     public partial class MapPage
     {
+        // The controllers follow their state through weak events, so the page keeps them.
+        private readonly MapModesController _mapModesController;
+        private readonly WeatherController _weatherController;
+        private readonly WeatherController2 _weatherController2;
+        private readonly PiracyController _piracyController;
+        private readonly AisOverviewController _aisOverviewController;
+        private readonly ChartCatalogController _chartCatalogController;
+        private readonly UserObjectController _userObjectController;
+        private readonly FleetController _fleetController;
+        private readonly NotificationManager _notificationManager;
+
         public MapPage()
         {
             InitializeComponent();
+            var configuration = CurrentConfiguration.Instance;
+
+            _mapModesController = new MapModesController(Map);
+
+            // Weather tiles, gridded weather and cyclones, piracy incidents, with their panels and
+            // time sliders bound to their states.
+            _weatherController = new WeatherController(Map);
+            _weatherController2 = new WeatherController2();
+            Map.Children.Add(new WeatherLayer2());
+            _piracyController = new PiracyController(Map);
+            WeatherSection.DataContext = configuration.WeatherState;
+            WeatherTimeSlider.DataContext = configuration.WeatherState;
+            WeatherSection2.DataContext = configuration.WeatherStateNew;
+            WeatherTimeSlider2.DataContext = configuration.WeatherStateNew;
+            PiracySection.DataContext = configuration.PiracyState;
+
+            _aisOverviewController = new AisOverviewController(Map);
+            _chartCatalogController = new ChartCatalogController(Map);
+            _userObjectController = new UserObjectController(Map);
+            UserObjectsControl.SetBinding(DataContextProperty, new Binding(nameof(UserObjectController.UserObjectManagerViewModel)) { Source = _userObjectController });
+            BindVisibility(UserObjectsControl, nameof(SettingsToolsState.IsUserObjectsPanelOn));
+
+            // The fleet: the panel's tree selects a vessel through the controller, which shows
+            // it on the map and in the vessel panel and layers.
+            var fleetViewModel = (FleetViewModel)FleetPanel.DataContext;
+            _fleetController = new FleetController(Map, fleetViewModel.SelectVesselCommand);
+            fleetViewModel.FleetController = _fleetController;
+            fleetViewModel.VesselSelected += vesselId => _fleetController.SelectVessel(vesselId);
+            _fleetController.Initialize();
+
+            var selectedVessel = nameof(FleetController.SelectedVesselViewModel);
+            VesselInfoPanel.SetBinding(DataContextProperty, new Binding(selectedVessel) { Source = _fleetController });
+            var vesselLayer = new VesselLayer();
+            vesselLayer.SetBinding(DataContextProperty, new Binding(selectedVessel) { Source = _fleetController });
+            Map.Children.Add(vesselLayer);
+            var routesLayer = new RoutesMapLayer();
+            var routes = new MultiBinding { Converter = new RouteCombineMultiConverter() };
+            routes.Bindings.Add(new Binding(selectedVessel + ".VesselRoutesSubViewModel.Routes") { Source = _fleetController });
+            routes.Bindings.Add(new Binding(selectedVessel + ".VesselRoutesSubViewModel.EditedRoutes") { Source = _fleetController });
+            routes.Bindings.Add(new Binding(selectedVessel + ".VesselOrderingSubViewModel.RoutesViewModel.RoutesForLicensingBase") { Source = _fleetController });
+            routesLayer.SetBinding(RoutesMapLayer.RoutesProperty, routes);
+            Map.Children.Add(routesLayer);
+            var aisLayer = new AisMapLayer();
+            aisLayer.SetBinding(AisMapLayer.AisDataProperty, new Binding(selectedVessel + ".VesselModel.VesselReportsSubModel.AisData") { Source = _fleetController });
+            Map.Children.Add(aisLayer);
+            var weatherOpAreaLayer = new WeatherOpAreaMapLayer();
+            weatherOpAreaLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselWeatherOpAreaSubViewModel") { Source = _fleetController });
+            Map.Children.Add(weatherOpAreaLayer);
+
+            MapModeListPanel.DataContext = configuration;
+            SettingsMenuPanel.DataContext = configuration.SettingsToolsState;
+            MapLegend.DataContext = configuration;
+            NewsPanel.DataContext = configuration.CurrentNews;
+
+            _notificationManager = new NotificationManager();
+            NotificationsShortInfoControl.DataContext = new NotificationShortInfoViewModel(_notificationManager);
+            NotificationsFullInfoControl.DataContext = new NotificationsFullInfoViewModel(_notificationManager,
+                new DelegateCommand(parameter => configuration.SettingsToolsState.IsShowNotificationsPanel = false));
+            BindVisibility(NotificationsFullInfoControl, nameof(SettingsToolsState.IsShowNotificationsPanel));
+        }
+
+        /// <summary>
+        /// Shows the element while the settings' switch of that name is on.
+        /// </summary>
+        private static void BindVisibility(FrameworkElement element, string settingsToolsStateSwitch)
+        {
+            element.SetBinding(VisibilityProperty, new Binding(settingsToolsStateSwitch)
+            {
+                Source = CurrentConfiguration.Instance.SettingsToolsState,
+                Converter = new BooleanToVisibilityConverter()
+            });
         }
     }
 }
