@@ -28,7 +28,7 @@ static class OrderOps
 
         app.Op("GetQuotationToolInformation", c => new JsonObject
         {
-            ["databases"] = new JsonArray(c.Db.All("catalogue").SelectMany(g => g["types"]!.AsArray()).Select(t => (JsonNode)(string)t!["typeCode"]).ToArray()),
+            ["databases"] = new JsonArray(c.Db.All("catalogue").Where(g => (string)g["groupCode"] == "ENC").SelectMany(g => g["types"]!.AsArray()).Select(t => (JsonNode)(string)t!["typeCode"]).ToArray()),
             ["currencies"] = new JsonArray(c.Db.Data["exchangeRates"]!.AsObject().Select(r => (JsonNode)r.Key).ToArray()),
             ["licensingPeriods"] = new JsonArray(3, 6, 12),
         });

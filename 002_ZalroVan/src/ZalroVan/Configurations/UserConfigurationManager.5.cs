@@ -751,6 +751,24 @@ namespace ZalroVan.Configurations
             }
         }
 
+        public QuotationToolInformationViewModel GetQuotationToolInformation()
+        {
+            try
+            {
+                if (ApplicationWorkingMode.Offline == CurrentConfiguration.Instance.Mode)
+                {
+                    return null;
+                }
+
+                return OnlineTransportManager.Instance.CurrentTransport.GetQuotationToolInformation();
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.GetQuotationToolInformation]", $"User {(CurrentUser != null ? CurrentUser.EMail : "<unknown>")}", ex);
+                return null;
+            }
+        }
+
         public GetQuotationResultViewModel GetQuotationForBasketFile(QuotationParametersForBasketFileViewModel parameters)
         {
             try

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using ZalroVan.AccountManagement;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Controllers;
 using ZalroVan.UI.Converters;
@@ -80,6 +81,23 @@ namespace ZalroVan.UI
             var weatherOpAreaLayer = new WeatherOpAreaMapLayer();
             weatherOpAreaLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselWeatherOpAreaSubViewModel") { Source = _fleetController });
             Map.Children.Add(weatherOpAreaLayer);
+
+            // The top menu: log out returns to a new login page; the extra functions bring their
+            // finds into view, and the track that the gap inspection fills is drawn on the map.
+            MainPanel.LogOutCommand = new DelegateCommand(parameter =>
+            {
+                AuthenticationManager.Instance.Logout();
+                NavigationService?.Navigate(new LoginPage());
+            });
+            var extraFeatures = (ExtraFeaturesViewModel)MainPanel.ExtraPanelProp.DataContext;
+            extraFeatures.ShowLocationRectCommand = new DelegateCommand(parameter =>
+            {
+                if (parameter is MapControl.LocationRect rect)
+                    Map.ZoomToBounds(rect, 0.2, 13);
+            });
+            var editableTrackLayer = new EditableTrackLayer();
+            editableTrackLayer.SetBinding(EditableTrackLayer.TrackProperty, new Binding("ActiveExtraFunction.ActiveTrack") { Source = extraFeatures });
+            Map.Children.Add(editableTrackLayer);
 
             MapModeListPanel.DataContext = configuration;
             SettingsMenuPanel.DataContext = configuration.SettingsToolsState;
