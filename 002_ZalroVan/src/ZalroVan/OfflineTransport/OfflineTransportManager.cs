@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using NavBox.ConfigUtil;
 using ZalroVan.Auxiliary;
 using ZalroVan.Configurations;
@@ -143,6 +144,14 @@ namespace ZalroVan.OfflineTransport
             userInfo.PreviousMode = offlineMode;
             userInfo.ConnectionString = Serializer.SerializeToString(transport.NavBoxInfo);
             CommonSettingsStorage.Instance.UserInfo = userInfo;
+
+            // The NavStick or the NavBox's share may hold a newer NavTracker, which its updater
+            // offers and restarts with; they look off the caller's thread, so the start goes on.
+            Task.Run(() =>
+            {
+                ApplicationFromNavStickUpdater.CheckAndUpdate();
+                ApplicationFromNavBoxUpdater.CheckAndUpdate(transport.NavBoxInfo.HostName);
+            });
             return true;
         }
 
