@@ -1,11 +1,12 @@
 using System.Windows;
+using ZalroVan.UI.Controls;
 using ZalroVan.UI.Models;
 
 namespace ZalroVan.UI
 {
     /// <summary>
     /// Tells why the offline transport could not start. A NavBox failure closes the program;
-    /// otherwise the user goes on online.
+    /// otherwise the user goes on online. Service mode's troubleshooting starts from here.
     /// </summary>
     public partial class OfflineTransportInitializationErrorPage
     {
@@ -29,6 +30,11 @@ namespace ZalroVan.UI
             }
 
             new StartViewModel { NavigationService = NavigationService }.GoToOnlineModeCommand.Execute(null);
+        }
+
+        private void OnTroubleshootButtonClick(object sender, RoutedEventArgs e)
+        {
+            new NavBoxTroubleshootingWindow { Owner = Application.Current.MainWindow }.ShowDialog();
         }
     }
 }
