@@ -2,7 +2,8 @@
 // five days; gridded fields (temperature, wind u/v, waves direction/height) as little-endian float32
 // grids of the world in two parts, the western and the eastern hemisphere, rows from the south,
 // computed from a low-pressure system that moves east; tropical
-// cyclones from the seed's storm paths as JSON; the vessels' weather subscriptions.
+// cyclones from the seed's storm paths as JSON; the vessels' weather subscriptions (the chosen
+// parameters by code, the high-resolution square inside the low-resolution one).
 using System.Text;
 using System.Text.Json.Nodes;
 
@@ -74,10 +75,10 @@ static class WeatherOps
         {
             var v = c.Db.Vessel(c, c.Int("vesselId"));
             var s = c.Body?.DeepClone().AsObject() ?? throw Fail.Bad("The subscription is required.");
-            var known = c.Db.All("weatherParameters").Select(p => (string)p["name"]).ToHashSet();
+            var known = c.Db.All("weatherParameters").Select(p => (string)p["code"]).ToHashSet();
             if ((s["chosenWeatherParametersNames"] as JsonArray ?? []).Select(n => (string)n).FirstOrDefault(n => !known.Contains(n)) is { } unknown) throw Fail.Bad($"Unknown weather parameter {unknown}.");
-            if ((double?)s["dynamicLowRangeNm"] > (double?)s["dynamicHighRangeNm"]) throw Fail.Bad("The low range must not exceed the high range.");
-            if ((int?)s["subscriptionFrequencyHours"] is { } hours && (hours <= 0 || 24 % hours != 0)) throw Fail.Bad("The frequency must divide 24 hours.");
+            if ((double?)s["dynamicHighRangeNm"] > (double?)s["dynamicLowRangeNm"]) throw Fail.Bad("The high-resolution range must not exceed the low-resolution range.");
+            if ((int?)s["subscriptionFrequencyHours"] is { } hours && (hours <= 0 || 24 % hours != 0 && hours % 24 != 0)) throw Fail.Bad("The frequency must divide a day or be whole days.");
             s.Remove("allPossibleWeatherParameters");
             v["weatherSubscription"] = s;
             return null;
