@@ -8,6 +8,7 @@ using ZalroVan.BL.Routes;
 using ZalroVan.Configurations;
 using ZalroVan.OfflineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
 using ZalroVan.Tests.Support;
 
@@ -42,6 +43,7 @@ namespace ZalroVan.Tests.OfflineTransport
             Assert.Equal("Nordic Tern", vessel.Name);
             Assert.Equal(EncDatabase.Telrovel, vessel.ENCDatabase);
             Assert.Equal(new[] { 59.62, 59.34, 59.05 }, vessel.Track.Select(p => p.Latitude));
+            Assert.Equal(new double?[] { 10.61, 10.52, 10.42 }, new VesselDetailsViewModel(vessel).Track.Select(p => p.Longitude));
             Assert.Equal("NS-77", vessel.NavBoxes.Single().SerialNumber);
             var encType = _transport.GetVesselPortfolio().Single(g => g.GroupCode == "ENC").Types.Single();
             Assert.Equal("TELROVEL", encType.TypeCode);
