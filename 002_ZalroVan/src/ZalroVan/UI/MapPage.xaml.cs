@@ -78,6 +78,9 @@ namespace ZalroVan.UI
             var aisLayer = new AisMapLayer();
             aisLayer.SetBinding(AisMapLayer.AisDataProperty, new Binding(selectedVessel + ".VesselModel.VesselReportsSubModel.AisData") { Source = _fleetController });
             Map.Children.Add(aisLayer);
+            var opAreaLayer = new OpAreaMapLayer();
+            opAreaLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselOpAreaSubViewModel") { Source = _fleetController });
+            Map.Children.Add(opAreaLayer);
             var weatherOpAreaLayer = new WeatherOpAreaMapLayer();
             weatherOpAreaLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselWeatherOpAreaSubViewModel") { Source = _fleetController });
             Map.Children.Add(weatherOpAreaLayer);

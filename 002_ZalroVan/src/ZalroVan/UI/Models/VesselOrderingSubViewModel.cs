@@ -39,7 +39,13 @@ namespace ZalroVan.UI.Models
             ApproveOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.ApproveOrder((int)p, out var message) != ModificationResultEnum.NotSet, "approved", message)));
             RejectOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.RejectOrder((int)p, out var message), "rejected", message)));
             ProductClickCommand = new DelegateCommand(p => _orderModelModifier?.ProcessElement(((global::ProductCatalog.Product)p).ProductKey));
+            OrderByRouteCommand = new DelegateCommand(p => RunAndUpdate(OrderByRoute));
         }
+
+        /// <summary>
+        /// Puts the products along the routes selected in RoutesViewModel into the cart.
+        /// </summary>
+        public ICommand OrderByRouteCommand { get; private set; }
 
         /// <summary>
         /// Loads an order (its id is the parameter) into the cart for modification.
@@ -139,6 +145,25 @@ namespace ZalroVan.UI.Models
             Application.Current.Dispatcher.Invoke(() => SetCart(model));
         }
 
+        /// <summary>
+        /// The products along the selected routes, with each route's exclusions and additions,
+        /// in the widest of their corridors.
+        /// </summary>
+        private void OrderByRoute()
+        {
+            var routes = RoutesViewModel.SelectedRoutesForLicensing?.OfType<RouteViewModelForLicensing2>().ToList();
+            if (routes == null || routes.Count == 0)
+                return;
+            var model = new OrderByRouteSubModel(routes.Select(r => Tuple.Create(r.RouteModel.Route, r.LicensingData)).ToList(),
+                OrderingSubModel.ProductCategoriesAvailableForOrdering.AvailableGroups.ToArray(), 12, 1, routes.Max(r => r.CorridorWidth));
+            if (!model.Initialize().Result)
+            {
+                ShowResult(false, "priced for the routes", null);
+                return;
+            }
+            Application.Current.Dispatcher.Invoke(() => SetCart(model));
+        }
+
         private void SetCart(OrderSubModel model)
         {
             Cart = new OrderSubViewModel(model, null);
@@ -166,6 +191,8 @@ namespace ZalroVan.UI.Models
             if (cart == null)
                 return;
             var routeIds = cart.SubModel.Routes?.Select(r => r.ID).ToList();
+            // The routes keep the products the user excluded or added, for their next order.
+            (cart.SubModel as OrderByRouteSubModel)?.SaveRouteLicensingDataForOrder(cart.Groups);
             var status = OrderingSubModel.RegisterOrder(cart.Groups, routeIds, null);
             if (status == null || status.LicensesOrderingStatus != LicensesOrderingStatusEnum.Succeeded)
             {

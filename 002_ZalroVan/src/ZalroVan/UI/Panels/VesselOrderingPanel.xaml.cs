@@ -1,0 +1,28 @@
+using System.Linq;
+using System.Windows.Controls;
+using ZalroVan.UI.Models;
+
+namespace ZalroVan.UI.Panels
+{
+    /// <summary>
+    /// The ordering tab of the vessel panel.
+    /// </summary>
+    public partial class VesselOrderingPanel
+    {
+        public VesselOrderingPanel()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// The routes chosen in the list are the ones to order by (a list's selected items can't
+        /// be bound).
+        /// </summary>
+        private void OnRoutesSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var routes = (DataContext as VesselOrderingSubViewModel)?.RoutesViewModel;
+            if (routes != null)
+                routes.SelectedRoutesForLicensing = RoutesList.SelectedItems.Cast<object>().ToList();
+        }
+    }
+}
