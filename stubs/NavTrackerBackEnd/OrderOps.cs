@@ -10,6 +10,7 @@ namespace NavTrackerBackEnd;
 static class OrderOps
 {
     const double DefaultCorridorNm = 5;
+    static readonly int[] LicensingPeriods = [3, 6, 12];
 
     public static void Map(WebApplication app)
     {
@@ -30,7 +31,7 @@ static class OrderOps
         {
             ["databases"] = new JsonArray(c.Db.All("catalogue").Where(g => (string)g["groupCode"] == "ENC").SelectMany(g => g["types"]!.AsArray()).Select(t => (JsonNode)(string)t!["typeCode"]).ToArray()),
             ["currencies"] = new JsonArray(c.Db.Data["exchangeRates"]!.AsObject().Select(r => (JsonNode)r.Key).ToArray()),
-            ["licensingPeriods"] = new JsonArray(3, 6, 12),
+            ["licensingPeriods"] = new JsonArray(LicensingPeriods.Select(m => (JsonNode)m).ToArray()),
         });
 
         app.Op("GetProducts", c =>
@@ -162,11 +163,12 @@ static class OrderOps
             foreach (var (name, value) in Short(c, order)) full[name] = value?.DeepClone();
             full["po"] = (string)order["po"];
             full["routes"] = new JsonArray((order["information"]?["routeIds"]?.AsArray() ?? []).Select(r => c.Db.FindOrNull("routes", (int)r)).Where(r => r != null).Select(r => (JsonNode)RouteOps.Full(r)).ToArray());
-            full["items"] = new JsonArray(order["lines"]!.AsArray().Select(l => (JsonNode)new JsonObject
-            {
-                ["productKey"] = Key(c.Db, (string)l!["productCode"]), ["quantity"] = (int)l["quantity"], ["licensePeriod"] = (int)l["months"],
-                ["amount"] = Price(Product(c.Db, (string)l["productCode"]), (int)l["months"]) * (int)l["quantity"], ["changingType"] = "None",
-            }).ToArray());
+            // The products by group and type, each with the period and quantity ordered.
+            var lines = order["lines"]!.AsArray().Select(l => new Line(Product(c.Db, (string)l!["productCode"]), (int)l["months"], (int)l["quantity"], null)).ToList();
+            var items = Groups(c.Db, c.Db.Find("vessels", (int)order["vesselId"]), lines, "USD");
+            foreach (var attributes in items.SelectMany(g => g!["types"]!.AsArray()).SelectMany(t => t!["products"]!.AsArray()).Select(p => p!["attributes"]!))
+                (attributes["OrderingPeriodInMonth"], attributes["OrderingQuantity"]) = (attributes["LicensingPeriod"]!.DeepClone(), attributes["Quantity"]!.DeepClone());
+            full["items"] = items;
             return full;
         });
         app.Op("UpdateOrderState", c =>
@@ -301,12 +303,6 @@ static class OrderOps
 
     static CatalogueItem Item(Store db, JsonObject product) => Catalogue(db).First(x => x.Product == product);
 
-    static JsonObject Key(Store db, string code)
-    {
-        var x = Item(db, Product(db, code));
-        return new JsonObject { ["productCode"] = code, ["productTypeCode"] = (string)x.Type["typeCode"], ["productGroupCode"] = (string)x.Group["groupCode"], ["edition"] = (string)x.Product["editionDate"] };
-    }
-
     static bool Orderable(JsonObject v, JsonObject group, JsonObject type = null)
     {
         if ((string)group["groupCode"] != "ENC") return true;
@@ -347,11 +343,12 @@ static class OrderOps
             var owned = portfolio.FirstOrDefault(p => p.Product == l.Product);
             var attributes = new JsonObject
             {
-                ["Price"] = new JsonObject { [l.Months.ToString(CultureInfo.InvariantCulture)] = Math.Round(Price(l.Product, l.Months) * rate, 2) },
+                // The price of each licensing period offered, so that the period can be changed in the cart.
+                ["Price"] = new JsonObject(LicensingPeriods.Append(l.Months).Distinct().Select(m => KeyValuePair.Create(m.ToString(CultureInfo.InvariantCulture), (JsonNode)Math.Round(Price(l.Product, m) * rate, 2)))),
                 ["Quantity"] = l.Quantity, ["LicensingPeriod"] = l.Months, ["Title"] = (string)l.Product["title"],
                 ["IsInPortfolio"] = owned.Product != null, ["Licensed"] = owned.Valid, ["Expiry"] = owned.Expiry,
                 ["Expiring"] = owned.Expiry != null && owned.Valid && Store.ParseDate(owned.Expiry) < DateTime.UtcNow.AddDays(30),
-                ["Excluded"] = l.Excluded, ["IsAdditional"] = l.Additional, ["RoutesId"] = new JsonArray(l.Routes.Select(r => (JsonNode)r).ToArray()),
+                ["Excluded"] = l.Excluded, ["IsAdditional"] = l.Additional,
             };
             if (l.Subscribed != null) attributes["IsSubscriptionActive"] = l.Subscribed;
             return new JsonObject { ["productCode"] = (string)l.Product["productCode"], ["editionDate"] = (string)l.Product["editionDate"], ["attributes"] = attributes };
@@ -449,10 +446,10 @@ static class OrderOps
         return lat >= (double)box[0] - dLat && lat <= (double)box[2] + dLat && lon >= (double)box[1] - dLon && lon <= (double)box[3] + dLon;
     }
 
-    /// <summary>The bounding box of a WKT polygon ("POLYGON((lon lat, ...))").</summary>
+    /// <summary>The bounding box of a WKT polygon, alone or in a collection ("GEOMETRYCOLLECTION (POLYGON ((lon lat, ...)))").</summary>
     static (double South, double West, double North, double East) Bounds(string wkt)
     {
-        var numbers = wkt[(wkt.IndexOf('(') + 1)..].Replace("(", " ").Replace(")", " ").Split(',')
+        var numbers = wkt[(wkt.LastIndexOf('(') + 1)..].Replace(")", " ").Split(',')
             .Select(p => p.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => double.Parse(s, CultureInfo.InvariantCulture)).ToArray()).ToList();
         if (numbers.Count < 3 || numbers.Any(n => n.Length < 2)) throw Fail.Bad($"Not a polygon: {wkt}");
         return (numbers.Min(n => n[1]), numbers.Min(n => n[0]), numbers.Max(n => n[1]), numbers.Max(n => n[0]));

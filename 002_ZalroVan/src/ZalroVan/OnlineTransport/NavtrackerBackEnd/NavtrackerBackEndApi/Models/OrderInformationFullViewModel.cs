@@ -1,6 +1,7 @@
 namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 {
     using System.Collections.Generic;
+    using System.Linq;
     using Newtonsoft.Json;
 
     /// <summary>
@@ -25,10 +26,13 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
         public IList<GroupInfoViewModel> Items { get; set; }
 
         /// <summary>
-        /// The same products with their licensing period, quantity and history of changes.
+        /// The same products with their licensing period, quantity and history of changes, read
+        /// from their attributes in Items (the server and the NavBox send only Items).
         /// </summary>
-        [JsonProperty(PropertyName = "groupsInOrder")]
-        public IList<GroupInOrderViewModel> GroupsInOrder { get; set; }
+        [JsonIgnore]
+        public IList<GroupInOrderViewModel> GroupsInOrder => _groupsInOrder ?? (_groupsInOrder = Items?.Select(g => new GroupInOrderViewModel(g)).ToList());
+
+        private IList<GroupInOrderViewModel> _groupsInOrder;
 
         [JsonProperty(PropertyName = "deliveryInformation")]
         public DeliveryInformationViewModel DeliveryInformation { get; set; }

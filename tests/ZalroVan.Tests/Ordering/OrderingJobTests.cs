@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Xunit;
+using ZalroVan.Auxiliary;
+using ZalroVan.BL.Ordering;
+using ZalroVan.OnlineTransport;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
+using ZalroVan.Tests.Online;
+using ZalroVan.UI.Models;
+using ZalroVan.UI.Models.Ordering;
+
+namespace ZalroVan.Tests.Ordering
+{
+    /// <summary>
+    /// Issue 13's jobs through the program's transport and ordering models against the back-end
+    /// stand-in: products found along a route and in a rectangle, a quotation of route files, an
+    /// order registered, modified and approved, and the cart's cost.
+    /// </summary>
+    [Collection(OnlineCollection.Name)]
+    public class OrderingJobTests
+    {
+        private const int Aurora = 101;
+        private readonly IOnlineTransport _transport = OnlineSession.SignedIn();
+
+        private static List<ProductOnRouteViewModel> Products(ProductsResultViewModel result)
+        {
+            return new GetQuotationResultViewModel(result).GroupsOnRoute.SelectMany(g => g.TypesInfo).SelectMany(t => t.ProductsOnRoute).ToList();
+        }
+
+        [Fact]
+        public void ProductsAreFoundAlongARouteAndInARectangle()
+        {
+            var alongRoute = Products(_transport.GetRouteQuotation(1)).Select(p => p.ProductCode).ToList();
+            Assert.Contains("NL1NL01M", alongRoute);
+            Assert.DoesNotContain("FR4FR301", alongRoute);
+
+            // The ordering tab's rectangle as SelectedProductsModel writes it (its SqlGeographyBuilder
+            // needs SQL Server's native library, which Linux lacks).
+            var polygons = new[] { "GEOMETRYCOLLECTION (POLYGON ((4.6 53.7, 4.6 53.1, 6.4 53.1, 6.4 53.7, 4.6 53.7)))" };
+            var categories = _transport.GetProductCategoriesAvailableForOrdering(Aurora).AvailableGroups.ToArray();
+            var inRectangle = Products(_transport.GetProductsForPolygons(Aurora, polygons, categories));
+            Assert.Equal(new[] { "NL3NL05M" }, inRectangle.Select(p => p.ProductCode));
+        }
+
+        /// <summary>
+        /// The quotation tool's route file quotation: the products along the file's route priced for
+        /// the period and currency chosen (the seed's 120 USD a year, for 6 months in EUR at 0.92).
+        /// </summary>
+        [Fact]
+        public void RouteFileIsQuotedForThePeriodAndCurrencyChosen()
+        {
+            var quotation = new QuotationSubModel(EncDatabaseEnum.AVCS, 6, 1, "EUR", 5, false, new[] { new GroupInfoViewModel("ENC") });
+            var parameters = (QuotationParametersForRoutesViewModel)quotation.QuotationParameters;
+            parameters.Files = new List<FileInformationViewModel>
+            {
+                new FileInformationViewModel("Maas approach.json", Encoding.UTF8.GetBytes(
+                    "{\"routes\":[{\"waypoints\":[{\"name\":\"A\",\"latitude\":52.0,\"longitude\":4.0},{\"name\":\"B\",\"latitude\":52.4,\"longitude\":4.3}]}]}"))
+            };
+
+            var result = _transport.GetQuotationForRouteFiles(parameters);
+
+            Assert.Equal("EUR", result.Currency);
+            Assert.Equal("Maas approach", Assert.Single(result.Routes).Name);
+            var product = Assert.Single(result.GroupsOnRoute.SelectMany(g => g.TypesInfo).SelectMany(t => t.ProductsOnRoute));
+            Assert.Equal("NL1NL01M", product.ProductCode);
+            Assert.Equal(55.2, product.Price[6], 2);
+        }
+
+        /// <summary>
+        /// An order from the cart (a product's period changed to 6 months) is registered, its PO
+        /// set and its products read back with their periods, as the cart loads an order for
+        /// modification; a pending order is approved.
+        /// </summary>
+        [Fact]
+        public void OrderIsRegisteredModifiedAndApproved()
+        {
+            var cart = Cart(Aurora, "FR4FR301", "FI3FI401");
+            cart.SelectMany(g => g.Products).Single(p => p.Code == "FI3FI401").LicensingPeriodInMonths = 6;
+            var groups = GroupsForOrderViewHelper.GetGroupsInfo(cart, product => new ProductInformationViewModel(
+                new Dictionary<string, object>
+                {
+                    { ProductInOrderPropertyNamesEnum.OrderingPeriodInMonth.ToString(), product.LicensingPeriodInMonths },
+                    { ProductInOrderPropertyNamesEnum.OrderingQuantity.ToString(), product.Quantity },
+                },
+                product.ProductInformation.ProductCode, product.ProductInformation.EditionDate));
+
+            var status = _transport.RegisterOrder(Aurora, new OrderingInformation(groups, null, null));
+
+            Assert.Equal(LicensesOrderingStatusEnum.Succeeded, status.LicensesOrderingStatus);
+            var orderId = status.OrderId.Value;
+            Assert.True(_transport.SetVesselOrderPo(Aurora, orderId, "PO-4711"));
+            var order = _transport.GetOrderFullInformation(Aurora, orderId);
+            Assert.Equal("PO-4711", order.Po);
+            var key = cart.SelectMany(g => g.Products).Single(p => p.Code == "FI3FI401").ProductInformation.Key;
+            Assert.Equal(6, ProductInformationHelper<ProductInOrderViewModel>.FindProductInCollection(order.GroupsInOrder, "TypesInOrder", "ProductsInOrder", key).OrderingPeriodInMonth);
+
+            // The seed's order of the Northwind Crest waits for approval.
+            Assert.True(Assert.Single(_transport.GetOrdersInformationForVessel(103), o => o.OrderId == 1).CanApprove);
+            Assert.Equal(ModificationResultEnum.Set, _transport.ApproveOrder(103, 1, out _));
+            Assert.StartsWith("Approved", Assert.Single(_transport.GetOrdersInformationForVessel(103), o => o.OrderId == 1).Status);
+        }
+
+        /// <summary>
+        /// The cart's cost: unlicensed products count, an excluded one doesn't, nor does one the
+        /// vessel holds (the seed's paper chart NP1).
+        /// </summary>
+        [Fact]
+        public void CartCostSumsTheProductsToOrder()
+        {
+            var cart = Cart(Aurora, "NL3NL05M", "DE4DE22M", "SE3SE601", "NP1");
+            cart.SelectMany(g => g.Products).Single(p => p.Code == "SE3SE601").Status = ProductForOrderViewModel.ProductStatus.ExcludedFromOrder;
+            var cost = new CostInformationForSelectedProductsModel(cart, "USD");
+
+            cost.RecalculateCostCommand.Execute(null);
+
+            Assert.True(SpinWait.SpinUntil(() => !cost.IsCalculatingCost, TimeSpan.FromSeconds(10)));
+            Assert.Equal("145 USD", cost.CostString);
+        }
+
+        /// <summary>
+        /// The cart as the ordering tab shows it, from the server's quotation of the products.
+        /// </summary>
+        private List<GroupForOrderView> Cart(int vesselId, params string[] codes)
+        {
+            var quotation = _transport.GetQuotationForProducts(vesselId, codes.Select(c => new ProductKeyViewModel(c)).ToList());
+            return new GetQuotationResultViewModel(quotation).GroupsOnRoute.Select(g => new GroupForOrderView(g, null, null, NameDetailsFormat.Full, true, true)).ToList();
+        }
+    }
+}
