@@ -4,9 +4,12 @@ using ZalroVan.Configurations;
 using ZalroVan.UI.Controllers;
 using ZalroVan.UI.Helpers;
 using ZalroVan.UI.Layers;
+using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using ZalroVan.UI.Converters;
 
 namespace ZalroVan.UI
 {
@@ -17,6 +20,10 @@ namespace ZalroVan.UI
         /// </summary>
         private const int GoToPositionMarkerLayerPriority = 11;
         private const int GoToPortLayerPriority = 12;
+
+        private const double MapScaleBarWidth = 100;
+        private const double EarthRadius = 6378137;
+        private const double MetersInNauticalMile = 1852;
 
         private GoToPositionController _goToPositionController;
         private GoToPortController _goToPortController;
@@ -44,6 +51,35 @@ namespace ZalroVan.UI
             // A synthetic IsSearchPort change applies the current search state once at startup,
             // since the handler only fires on later changes.
             OnContingencyToolsStatePropertyChanged(null, new PropertyChangedEventArgs(nameof(ContingencyToolsState.IsSearchPort)));
+
+            // The cursor position and scale panels are shown by their switches (MapPage.xaml);
+            // their values follow the mouse and the viewport.
+            _map.MouseMove += (sender, args) => ShowCursorPosition(_map.ViewportPointToLocation(args.GetPosition(_map)));
+            _map.ViewportChanged += (sender, args) => UpdateMapScale();
+        }
+
+        private void ShowCursorPosition(Location location)
+        {
+            _mapPage.CursorPositionTextBlock.Text = LatitudeConverter.Format(location.Latitude, true) + "   " +
+                                                    LatitudeConverter.Format(GeoTools.MapLongitudeTo180_180(location.Longitude), false);
+        }
+
+        /// <summary>
+        /// Sizes the scale bar to a round distance (1, 2 or 5 times a power of ten, in metres below
+        /// a nautical mile, else in nautical miles) about MapScaleBarWidth pixels long at the map's
+        /// center.
+        /// </summary>
+        private void UpdateMapScale()
+        {
+            // At zoom level z the world's 360 degrees of longitude are 256 * 2^z pixels wide.
+            var metersPerPixel = 2 * Math.PI * EarthRadius * Math.Cos(GeoTools.DegToRad(_map.Center.Latitude)) / (256 * Math.Pow(2, _map.ZoomLevel));
+            var meters = metersPerPixel * MapScaleBarWidth;
+            var unit = meters < MetersInNauticalMile ? 1 : MetersInNauticalMile;
+            var magnitude = Math.Pow(10, Math.Floor(Math.Log10(meters / unit)));
+            var length = new[] { 5, 2, 1 }.Select(m => m * magnitude).First(l => l <= meters / unit || l == magnitude);
+
+            _mapPage.MapScaleBar.Width = length * unit / metersPerPixel;
+            _mapPage.MapScaleTextBlock.Text = string.Format(unit == 1 ? "{0} m" : "{0} NM", length);
         }
 
         private void OnContingencyToolsStatePropertyChanged(object sender, PropertyChangedEventArgs propertyChangedEventArgs)

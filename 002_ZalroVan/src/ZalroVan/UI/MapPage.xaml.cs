@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using ZalroVan.BL.Ports;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Controllers;
 using ZalroVan.UI.Converters;
@@ -26,6 +27,7 @@ namespace ZalroVan.UI
         private readonly AisOverviewController _aisOverviewController;
         private readonly ChartCatalogController _chartCatalogController;
         private readonly UserObjectController _userObjectController;
+        private readonly ContingencyToolsManager _contingencyToolsManager;
         private readonly FleetController _fleetController;
         private readonly NotificationManager _notificationManager;
 
@@ -53,6 +55,17 @@ namespace ZalroVan.UI
             _userObjectController = new UserObjectController(Map);
             UserObjectsControl.SetBinding(DataContextProperty, new Binding(nameof(UserObjectController.UserObjectManagerViewModel)) { Source = _userObjectController });
             BindVisibility(UserObjectsControl, nameof(SettingsToolsState.IsUserObjectsPanelOn));
+
+            // The navigation tools: the manager finds the ERBL and distance layers among the map's
+            // children and runs the go-to-position and port search panels.
+            Map.Children.Add(new ErblMapLayer());
+            Map.Children.Add(new DistanceMeasurementToolMapLayer());
+            var gridMapLayer = new GridMapLayer();
+            gridMapLayer.Initialize(Map);
+            Map.Children.Add(gridMapLayer);
+            ContingencyToolsPanel.DataContext = configuration.ContingencyToolsState;
+            PortSearchControlGrid.DataContext = new PortsDataManager();
+            _contingencyToolsManager = new ContingencyToolsManager(Map, this);
 
             // The fleet: the panel's tree selects a vessel through the controller, which shows
             // it on the map and in the vessel panel and layers.
@@ -82,7 +95,9 @@ namespace ZalroVan.UI
             Map.Children.Add(weatherOpAreaLayer);
 
             MapModeListPanel.DataContext = configuration;
+            ContingencyMenuPanel.DataContext = configuration.ContingencyToolsState;
             SettingsMenuPanel.DataContext = configuration.SettingsToolsState;
+            AisOverviewCountsTextBlock.DataContext = _aisOverviewController;
             MapLegend.DataContext = configuration;
             NewsPanel.DataContext = configuration.CurrentNews;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using MapControl;
 using MapControl.Caching;
 
@@ -10,9 +11,10 @@ namespace ZalroVan.UI.Layers
 
         /// <summary>
         /// The arguments are x, y and zoom, but the path wants zoom/row/column, hence {2}/{1}/{0}.
-        /// For example, x=3, y=5, zoom=4 gives .../tile/4/5/3.
+        /// For example, x=3, y=5, zoom=4 gives .../tile/4/5/3. The appSettings ArcgisOceanTileAddress
+        /// may name another server.
         /// </summary>
-        private const string ArcgisChartLink =
+        private static readonly string ArcgisChartLink = ConfigurationManager.AppSettings["ArcgisOceanTileAddress"] ??
             "http://services.arcgisonline.com/ArcGIS/rest/services/Ocean/World_Ocean_Base/MapServer/tile/{2}/{1}/{0}";
 
         public ArcgisMapTileSource(TileSource bingTileSource)
@@ -30,7 +32,7 @@ namespace ZalroVan.UI.Layers
 
         public override bool Equals(object obj)
         {
-            var tileSource = obj as NavionicsMapsTileSource;
+            var tileSource = obj as ArcgisMapTileSource;
             return tileSource != null && string.CompareOrdinal(UriFormat, tileSource.UriFormat) == 0;
         }
 

@@ -1,4 +1,10 @@
+using System;
+using System.ComponentModel;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Media;
+using System.Windows.Media.Effects;
 using MapControl;
 using ZalroVan.Configurations;
 
@@ -16,6 +22,20 @@ namespace ZalroVan.UI.Layers
             {
                 Redraw();
             };
+
+            // The grid is shown while its tool is on, in the colour of the current colour table.
+            var contingencyToolsState = CurrentConfiguration.Instance.ContingencyToolsState;
+            SetBinding(VisibilityProperty, new Binding(nameof(ContingencyToolsState.IsLatLonGridOn))
+            {
+                Source = contingencyToolsState,
+                Converter = new BooleanToVisibilityConverter()
+            });
+            WeakEventManager<ContingencyToolsState, PropertyChangedEventArgs>.AddHandler(contingencyToolsState,
+                nameof(ContingencyToolsState.PropertyChanged), (sender, args) =>
+                {
+                    if (args.PropertyName == nameof(ContingencyToolsState.MapGridColor))
+                        Redraw();
+                });
         }
 
         public bool UseShadows { get; set; }
@@ -29,6 +49,7 @@ namespace ZalroVan.UI.Layers
         public GridMapLayer()
         {
             this.SizeChanged += new SizeChangedEventHandler(GridMapLayer_SizeChanged);
+            IsVisibleChanged += (sender, args) => Redraw();
         }
 
         void GridMapLayer_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -36,8 +57,75 @@ namespace ZalroVan.UI.Layers
             Redraw();
         }
 
+        /// <summary>
+        /// Draws a line at each whole step of latitude and longitude across the visible area, with
+        /// its value at the left and top edges.
+        /// </summary>
         public void Redraw()
         {
+            Children.Clear();
+            if (ParentMap == null || !IsVisible)
+                return;
+
+            var step = GetStep();
+            var bounding = ParentMap.BoundingRect;
+            var brush = new SolidColorBrush(CurrentConfiguration.Instance.ContingencyToolsState.MapGridColor);
+
+            var firstLatitude = RoundOffToStep(bounding.South, step);
+            for (int i = 0; firstLatitude + i * step <= bounding.North; i++)
+            {
+                var latitude = firstLatitude + i * step;
+                AddLine(new Location(latitude, bounding.West), new Location(latitude, bounding.East), brush);
+                AddLabel(FormatCoordinate(latitude, true), new Location(latitude, bounding.West), VerticalAlignment.Bottom, brush);
+            }
+
+            var firstLongitude = RoundOffToStep(bounding.West, step);
+            for (int i = 0; firstLongitude + i * step <= bounding.East; i++)
+            {
+                var longitude = firstLongitude + i * step;
+                AddLine(new Location(bounding.South, longitude), new Location(bounding.North, longitude), brush);
+                AddLabel(FormatCoordinate(GeoTools.MapLongitudeTo180_180(longitude), false), new Location(bounding.North, longitude), VerticalAlignment.Top, brush);
+            }
+        }
+
+        private void AddLine(Location start, Location end, Brush brush)
+        {
+            Children.Add(new MapPolyline
+            {
+                Locations = new[] { start, end },
+                Stroke = brush,
+                StrokeThickness = 1,
+                IsHitTestVisible = false,
+                Effect = UseShadows ? new DropShadowEffect { ShadowDepth = 1, BlurRadius = 2 } : null
+            });
+        }
+
+        private void AddLabel(string text, Location location, VerticalAlignment verticalAlignment, Brush brush)
+        {
+            var label = new TextBlock
+            {
+                Text = text,
+                Foreground = brush,
+                FontSize = 11,
+                Margin = new Thickness(3, 1, 3, 1),
+                VerticalAlignment = verticalAlignment,
+                IsHitTestVisible = false,
+                Effect = UseShadows ? new DropShadowEffect { ShadowDepth = 1, BlurRadius = 2 } : null
+            };
+            MapPanel.SetLocation(label, location);
+            Children.Add(label);
+        }
+
+        /// <summary>
+        /// Whole degrees, or degrees and minutes, with the hemisphere; e.g. 53.5 gives 53°30'N.
+        /// </summary>
+        private static string FormatCoordinate(double value, bool isLatitude)
+        {
+            var minutes = (int)Math.Round(Math.Abs(value) * 60);
+            var hemisphere = isLatitude ? (value < 0 ? "S" : "N") : (value < 0 ? "W" : "E");
+            return minutes % 60 == 0
+                ? string.Format("{0}°{1}", minutes / 60, hemisphere)
+                : string.Format("{0}°{1:00}'{2}", minutes / 60, minutes % 60, hemisphere);
         }
 
         /// <summary>

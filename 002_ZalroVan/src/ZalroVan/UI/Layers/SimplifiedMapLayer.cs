@@ -558,8 +558,38 @@ namespace ZalroVan.UI.Layers
             }
         }
 
+        /// <summary>
+        /// Reads the place labels (point features) from the bzip2 resource at path, as
+        /// ReadMapFeatures reads the land; a missing resource leaves the map without labels.
+        /// </summary>
         private void ReadPhysicalLabels(string path)
         {
+            StreamResourceInfo resourceStream = Application.GetResourceStream(new Uri(path, UriKind.Relative));
+            if (null == resourceStream)
+                return;
+
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (BZip2InputStream bzip2Stream = new BZip2InputStream(resourceStream.Stream))
+                    bzip2Stream.CopyTo(stream);
+
+                stream.Seek(0, SeekOrigin.Begin);
+                JsonReader jsonReader = new JsonTextReader(new StreamReader(stream));
+
+                // find features
+                while (true)
+                {
+                    if (!jsonReader.Read())
+                        throw new Exception("Invalid data");
+
+                    if (JsonToken.StartArray == jsonReader.TokenType)
+                        break;
+                }
+
+                PhysicalLabel label;
+                while (ReadLabel(jsonReader, out label))
+                    _physicalLabels.Add(label);
+            }
         }
 
         private bool ReadLabel(JsonReader jsonReader, out PhysicalLabel label)

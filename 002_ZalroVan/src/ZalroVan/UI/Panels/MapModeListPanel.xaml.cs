@@ -7,8 +7,7 @@ namespace ZalroVan.UI.Panels
     public partial class MapModeListPanel : UserControl
     {
         /// <summary>
-        /// No button is checked on load, so the saved style is not shown here until the user clicks
-        /// one.
+        /// The buttons show the current MapModeType through their bindings (XAML).
         /// </summary>
         public MapModeListPanel()
         {
