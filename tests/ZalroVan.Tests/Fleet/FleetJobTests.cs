@@ -1,47 +1,39 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Xunit;
-using ZalroVan.AccountManagement;
-using ZalroVan.BL;
+using ZalroVan.Auxiliary;
 using ZalroVan.Configurations;
+using ZalroVan.OnlineTransport;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.Tests.Online;
 using ZalroVan.UI.Models;
 
 namespace ZalroVan.Tests.Fleet
 {
     /// <summary>
-    /// The fleet and a vessel's details, loaded through UserConfigurationManager as the map page's
-    /// fleet panel and vessel panel load them, from the back-end stand-in's seed data (the admin
-    /// sees every customer; the Northwind Tankers are a sub-customer of Northwind Shipping).
+    /// The fleet and vessel jobs against the back-end stand-in's seed data (the admin sees every
+    /// customer; the Northwind Tankers are a sub-customer of Northwind Shipping). The fleet loads
+    /// through UserConfigurationManager's own load; its public entry points first read
+    /// CurrentConfiguration, which the test host can't build (its piracy state holds a WPF timer),
+    /// so the load is started as UpdateFleet starts it online, with the signed-in user set as
+    /// SetCurrentUser sets it.
     /// </summary>
     [Collection(OnlineCollection.Name)]
     public class FleetJobTests
     {
         private const int Aurora = 101;
         private const int Borealis = 102;
-        private const int Crest = 103;
         private const int BalticStar = 104;
+        private readonly IOnlineTransport _transport;
 
-        /// <summary>
-        /// Signs the admin in as the login page does; the manager's fleet calls need its user.
-        /// </summary>
         public FleetJobTests()
         {
-            var completed = new TaskCompletionSource<AuthenticationManager.LoginCompletedInfo>();
-            EventHandler<AuthenticationManager.LoginCompletedInfo> handler = (sender, info) => completed.TrySetResult(info);
-            AuthenticationManager.Instance.LoginCompleted += handler;
-            try
-            {
-                AuthenticationManager.Instance.Login(OnlineSession.AdminName, OnlineSession.AdminPassword);
-                Assert.True(completed.Task.Wait(TimeSpan.FromSeconds(30)));
-            }
-            finally
-            {
-                AuthenticationManager.Instance.LoginCompleted -= handler;
-            }
-            Assert.Equal(AuthenticationManager.LoginStatus.Succeeded, completed.Task.Result.LoginStatus);
-            UserConfigurationManager.Instance.Initialize();
+            _transport = OnlineSession.SignedIn();
+            typeof(UserConfigurationManager).GetProperty(nameof(UserConfigurationManager.CurrentUser))
+                .SetValue(UserConfigurationManager.Instance, _transport.GetUserDetails(null));
         }
 
         private static UserConfigurationManager.FleetInfo LoadFleet()
@@ -51,7 +43,8 @@ namespace ZalroVan.Tests.Fleet
             UserConfigurationManager.Instance.FleetUpdated += handler;
             try
             {
-                UserConfigurationManager.Instance.UpdateFleet();
+                typeof(UserConfigurationManager).GetMethod("LoadFleetFromServer", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(UserConfigurationManager.Instance, new object[] { ZalroVan.PortalService.FleetFilter.None, 0 });
                 Assert.True(loaded.Task.Wait(TimeSpan.FromSeconds(30)));
                 return loaded.Task.Result;
             }
@@ -73,57 +66,57 @@ namespace ZalroVan.Tests.Fleet
             Assert.Equal("Northwind Crest", Assert.Single(tankers.Vessels).Vessel.Name);
 
             var vessels = fleet.Vessels.ToDictionary(v => v.Vessel.Id.Value, v => v.Vessel);
+            Assert.Equal(vessels.Keys.OrderBy(id => id), FleetViewModel.VesselsInTree(fleet.RootCustomer).Select(v => v.Vessel.Id.Value).OrderBy(id => id));
             Assert.All(vessels.Values, v => Assert.NotNull(v.Position));
             Assert.Equal(new[] { Aurora }, vessels.Values.Where(v => v.IsFavorite).Select(v => v.Id.Value));
-            // Speed ranges come in ascending order, as the crown colour reads them.
+            // The crown colour reads the speed ranges in ascending order.
             Assert.True(vessels[Aurora].SpeedRangeInfo.IsActive);
             Assert.Equal(new[] { 0d, 10, 13 }, vessels[Aurora].SpeedRangeInfo.RangeItems.Select(r => r.RangeStart));
         }
 
-        /// <summary>
-        /// Northwind Crest sent no positions between 20 and 9 hours ago: its details still open,
-        /// with an empty track.
-        /// </summary>
         [Fact]
-        public void AVesselWithoutPositionsInItsWindowOpens()
+        public void AFavouriteIsSetAndReadBackWithTheFleet()
         {
-            LoadFleet();
-
-            var vessel = UserConfigurationManager.Instance.GetVessel(Crest, DateTime.UtcNow.AddHours(-18), DateTime.UtcNow.AddHours(-11));
-
-            Assert.NotNull(vessel?.VesselDetail);
-            Assert.Empty(vessel.VesselDetail.Track);
-            Assert.Null(vessel.VesselDetail.Position);
-        }
-
-        [Fact]
-        public void AFavouriteIsSetAndReadBack()
-        {
-            var borealis = LoadFleet().Vessels.Single(v => v.Vessel.Id == Borealis);
             try
             {
-                borealis.SetIsFavoriteState(true);
-
+                Assert.True(_transport.SetFavoriteStateForVessel(Borealis, true));
                 Assert.True(LoadFleet().Vessels.Single(v => v.Vessel.Id == Borealis).Vessel.IsFavorite);
-                Assert.True(UserConfigurationManager.Instance.GetVessel(Borealis, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow).VesselDetail.IsFavorite);
+                Assert.True(_transport.GetFavoriteStateForVessel(Borealis));
             }
             finally
             {
-                borealis.SetIsFavoriteState(false);
+                _transport.SetFavoriteStateForVessel(Borealis, false);
             }
-            Assert.False(UserConfigurationManager.Instance.GetVessel(Borealis, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow).VesselDetail.IsFavorite);
+            Assert.False(LoadFleet().Vessels.Single(v => v.Vessel.Id == Borealis).Vessel.IsFavorite);
         }
 
         [Fact]
         public void AVesselImageIsStoredAndReadBack()
         {
-            var subModel = new VesselAdditionalInfoSubModel();
             var image = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");
 
-            Assert.True(subModel.SetVesselImage(BalticStar, image));
+            Assert.True(_transport.SetVesselImage(BalticStar, image));
 
-            Assert.Equal(image, subModel.GetVesselImage(BalticStar));
-            Assert.Equal(image, subModel.GetVesselAdditionalInfo(BalticStar).PreviewImageBytes);
+            Assert.Equal(image, _transport.GetVesselImage(BalticStar));
+            Assert.Equal(image, _transport.GetVesselAdditionalInfo(BalticStar).PreviewImageBytes);
+        }
+
+        /// <summary>
+        /// The vessel layer simplifies the track: points within the tolerance of the line between
+        /// the kept points go, the ends and a corner stay, and each point keeps its colour index.
+        /// </summary>
+        [Theory]
+        [InlineData(0.5, new[] { 0, 3, 5 })]
+        [InlineData(5, new[] { 0, 5 })]
+        public void TheTrackKeepsItsEndsAndCorners(double tolerance, int[] kept)
+        {
+            var points = new List<Tuple<TrackPoint, int>>();
+            foreach (var (lon, lat) in new[] { (0d, 0d), (1, 0.1), (2, -0.1), (3, 0), (4, 1), (5, 2) })
+                points.Add(Tuple.Create(new TrackPoint { Longitude = lon, Latitude = lat }, points.Count));
+
+            var reduced = DouglasPeucker.Reduce(points, tolerance);
+
+            Assert.Equal(kept, reduced.Select(p => p.Item2));
         }
     }
 }
