@@ -65,6 +65,11 @@ namespace ZalroVan.UI
 
             var selectedVessel = nameof(FleetController.SelectedVesselViewModel);
             VesselInfoPanel.SetBinding(DataContextProperty, new Binding(selectedVessel) { Source = _fleetController });
+            VesselInfoPanel.SetBinding(VisibilityProperty, new Binding(nameof(FleetController.IsVesselSelected))
+            {
+                Source = _fleetController,
+                Converter = new BooleanToVisibilityConverter()
+            });
             var vesselLayer = new VesselLayer();
             vesselLayer.SetBinding(DataContextProperty, new Binding(selectedVessel) { Source = _fleetController });
             Map.Children.Add(vesselLayer);
