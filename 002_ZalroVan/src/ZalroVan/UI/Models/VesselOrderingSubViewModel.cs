@@ -109,7 +109,22 @@ namespace ZalroVan.UI.Models
                     new MapLegendItem(FeatureType.ChartNonPays, "ENC not activated for PAYS (Pay-As-You-Sail)\r\nand Paper Charts"),
                 });
             visualState.ProductsEventsManager.ProductLeftButtonClickCommand = ProductClickCommand;
-            RunAndUpdate(OrderingSubModel.Update);
+            // An order opened from a notification, for which the vessel panel switched to this tab,
+            // is loaded into the cart once; the vessel panel then no longer switches for it.
+            var states = AutoStatesStorage.Instance;
+            int? storedOrderId = null;
+            if (states.OrderId.HasValue && !states.IsOrderParameterUsed
+                && states.VesselId.GetValueOrDefault(0) == _vesselViewModel.VesselModel.Vessel.Id.GetValueOrDefault())
+            {
+                storedOrderId = states.OrderId;
+                states.IsOrderParameterUsed = true;
+            }
+            RunAndUpdate(() =>
+            {
+                OrderingSubModel.Update();
+                if (storedOrderId.HasValue)
+                    EditOrder(storedOrderId.Value);
+            });
             // The routes list follows the vessel's routes sub-model from a fresh load on.
             RoutesViewModel.SubscribeToRoutesChangedEvent();
             RoutesViewModel.ActivationCommand.Execute(null);
