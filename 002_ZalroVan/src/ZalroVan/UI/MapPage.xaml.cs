@@ -65,6 +65,9 @@ namespace ZalroVan.UI
             gridMapLayer.Initialize(Map);
             Map.Children.Add(gridMapLayer);
             ContingencyToolsPanel.DataContext = configuration.ContingencyToolsState;
+            // The position boxes start at 0°N 0°E; the location they give starts there too, so
+            // "Go to position" never centres the map on no location.
+            GoToPositionLocationControl.GeoLocation = new MapControl.Location();
             PortSearchControlGrid.DataContext = new PortsDataManager();
             _contingencyToolsManager = new ContingencyToolsManager(Map, this);
 
