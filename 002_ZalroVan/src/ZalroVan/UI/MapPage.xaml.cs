@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using ZalroVan.AccountManagement;
+using ZalroVan.BL.Ports;
 using ZalroVan.Configurations;
 using ZalroVan.UI.Controllers;
 using ZalroVan.UI.Converters;
@@ -27,6 +28,7 @@ namespace ZalroVan.UI
         private readonly AisOverviewController _aisOverviewController;
         private readonly ChartCatalogController _chartCatalogController;
         private readonly UserObjectController _userObjectController;
+        private readonly ContingencyToolsManager _contingencyToolsManager;
         private readonly FleetController _fleetController;
         private readonly NotificationManager _notificationManager;
 
@@ -55,6 +57,20 @@ namespace ZalroVan.UI
             UserObjectsControl.SetBinding(DataContextProperty, new Binding(nameof(UserObjectController.UserObjectManagerViewModel)) { Source = _userObjectController });
             BindVisibility(UserObjectsControl, nameof(SettingsToolsState.IsUserObjectsPanelOn));
 
+            // The navigation tools: the manager finds the ERBL and distance layers among the map's
+            // children and runs the go-to-position and port search panels.
+            Map.Children.Add(new ErblMapLayer());
+            Map.Children.Add(new DistanceMeasurementToolMapLayer());
+            var gridMapLayer = new GridMapLayer();
+            gridMapLayer.Initialize(Map);
+            Map.Children.Add(gridMapLayer);
+            ContingencyToolsPanel.DataContext = configuration.ContingencyToolsState;
+            // The position boxes start at 0°N 0°E; the location they give starts there too, so
+            // "Go to position" never centres the map on no location.
+            GoToPositionLocationControl.GeoLocation = new MapControl.Location();
+            PortSearchControlGrid.DataContext = new PortsDataManager();
+            _contingencyToolsManager = new ContingencyToolsManager(Map, this);
+
             // The fleet: the panel's tree selects a vessel through the controller, which shows
             // it on the map and in the vessel panel and layers.
             var fleetViewModel = (FleetViewModel)FleetPanel.DataContext;
@@ -65,6 +81,11 @@ namespace ZalroVan.UI
 
             var selectedVessel = nameof(FleetController.SelectedVesselViewModel);
             VesselInfoPanel.SetBinding(DataContextProperty, new Binding(selectedVessel) { Source = _fleetController });
+            VesselInfoPanel.SetBinding(VisibilityProperty, new Binding(nameof(FleetController.IsVesselSelected))
+            {
+                Source = _fleetController,
+                Converter = new BooleanToVisibilityConverter()
+            });
             var vesselLayer = new VesselLayer();
             vesselLayer.SetBinding(DataContextProperty, new Binding(selectedVessel) { Source = _fleetController });
             Map.Children.Add(vesselLayer);
@@ -103,7 +124,9 @@ namespace ZalroVan.UI
             Map.Children.Add(editableTrackLayer);
 
             MapModeListPanel.DataContext = configuration;
+            ContingencyMenuPanel.DataContext = configuration.ContingencyToolsState;
             SettingsMenuPanel.DataContext = configuration.SettingsToolsState;
+            AisOverviewCountsTextBlock.DataContext = _aisOverviewController;
             MapLegend.DataContext = configuration;
             NewsPanel.DataContext = configuration.CurrentNews;
 
