@@ -414,9 +414,12 @@ static class OrderOps
         return Convert.TryFromBase64String(s, bytes, out var n) ? Encoding.UTF8.GetString(bytes, 0, n) : s;
     }
 
-    /// <summary>A basket or CSV file: one product a line, optionally with months and quantity (code;months;quantity).</summary>
-    static IEnumerable<Line> Basket(Store db, string text, int defaultMonths) =>
-        text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).Select(l => l.Split(';', ',', '\t'))
+    /// <summary>A basket or CSV file: the program's basket (JSON groups of types of products, each product
+    /// with its Code), or one product a line, optionally with months and quantity (code;months;quantity).</summary>
+    static IEnumerable<Line> Basket(Store db, string text, int defaultMonths) => text.TrimStart().StartsWith('[')
+        ? JsonNode.Parse(text)!.AsArray().SelectMany(g => g!["Types"]!.AsArray()).SelectMany(t => t!["Products"]!.AsArray())
+            .Select(p => new Line(Product(db, (string)p!["Code"]), defaultMonths, 1, null))
+        : text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).Select(l => l.Split(';', ',', '\t'))
             .Where(f => f[0].Length > 0 && Catalogue(db).Any(x => (string)x.Product["productCode"] == f[0].Trim()))
             .Select(f => new Line(Product(db, f[0].Trim()), f.Length > 1 && int.TryParse(f[1], out var m) ? m : defaultMonths, f.Length > 2 && int.TryParse(f[2], out var q) ? q : 1, null));
 

@@ -71,6 +71,28 @@ namespace ZalroVan.Tests.Ordering
         }
 
         /// <summary>
+        /// The basket file that the quotation tool saves from its products is quoted again with the
+        /// same products.
+        /// </summary>
+        [Fact]
+        public void SavedBasketFileIsQuotedAgain()
+        {
+            var content = GroupsForOrderViewHelper.GetBasketFileContent(Cart(Aurora, "GB40001A", "NP100"));
+            var quotation = new QuotationSubModel(EncDatabaseEnum.AVCS, 12, 1, "USD");
+
+            var result = _transport.GetQuotationForBasketFile(new QuotationParametersForBasketFileViewModel
+            {
+                Content = content,
+                DefaultLicensingPeriod = quotation.QuotationParameters.DefaultLicensingPeriod,
+                DefaultQuantityForPhysicalProducts = quotation.QuotationParameters.DefaultQuantityForPhysicalProducts,
+                ProductCategories = quotation.QuotationParameters.ProductCategories,
+                WishedCurrency = quotation.QuotationParameters.WishedCurrency,
+            });
+
+            Assert.Equal(new[] { "GB40001A", "NP100" }, result.GroupsOnRoute.SelectMany(g => g.TypesInfo).SelectMany(t => t.ProductsOnRoute).Select(p => p.ProductCode).OrderBy(c => c));
+        }
+
+        /// <summary>
         /// An order from the cart (a product's period changed to 6 months) is registered, its PO
         /// set and its products read back with their periods, as the cart loads an order for
         /// modification; a pending order is approved.

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using Microsoft.Win32;
 using ZalroVan.Auxiliary;
 using ZalroVan.BL.Ordering;
 using ZalroVan.Configurations;
@@ -29,6 +31,8 @@ namespace ZalroVan.UI.Models
         private OrderSubViewModel _cart;
         private List<OrderInformationShortViewModel> _orders;
         private bool _isLoading;
+        private SelectedProductsViewModel _productSelection;
+        private readonly ICommand _selectionCompleteCommand;
 
         public VesselOrderingSubViewModel(VesselViewModel vesselViewModel)
         {
@@ -40,6 +44,40 @@ namespace ZalroVan.UI.Models
             RejectOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.RejectOrder((int)p, out var message), "rejected", message)));
             ProductClickCommand = new DelegateCommand(p => _orderModelModifier?.ProcessElement(((global::ProductCatalog.Product)p).ProductKey));
             OrderByRouteCommand = new DelegateCommand(p => RunAndUpdate(OrderByRoute));
+            AddProductsFromFileCommand = new DelegateCommand(AddProductsFromFile, p => Cart != null);
+            AddProductsFromCatalogCommand = new DelegateCommand(p => ShowProductList(new ProductFromCatalogViewModel(_selectionCompleteCommand, AddToCart,
+                () => SelectedProductsModel.GetProductsFromCatalog(_vesselViewModel, IsProductInCart), _vesselViewModel)), p => Cart != null);
+            AddRenewableProductsCommand = new DelegateCommand(p => ShowProductList(new ProductsFromRenewableViewModel(_selectionCompleteCommand,
+                () => SelectedProductsModel.GeVesselRenewableProductByGroups(_vesselViewModel, OrderingSubModel.ProductCategoriesAvailableForOrdering.AvailableGroups.ToList(), IsProductInCart),
+                _vesselViewModel, "Products to renew")), p => Cart != null);
+            // A confirmed choice goes into the cart (the catalog list hands on its products itself).
+            _selectionCompleteCommand = new DelegateCommand(p =>
+            {
+                var selection = ProductSelection;
+                ProductSelection = null;
+                if (p is bool && (bool)p && selection != null)
+                    AddToCart(selection.GroupsOnRoute, selection.SelectedLicensePeriod, selection.PhysicalProductsQuantityDefValue, selection.Currency);
+            });
+        }
+
+        public ICommand AddProductsFromFileCommand { get; private set; }
+
+        public ICommand AddProductsFromCatalogCommand { get; private set; }
+
+        public ICommand AddRenewableProductsCommand { get; private set; }
+
+        /// <summary>
+        /// The products offered for the cart (from a basket file, the catalog or for renewal) while
+        /// the user chooses.
+        /// </summary>
+        public SelectedProductsViewModel ProductSelection
+        {
+            get { return _productSelection; }
+            private set
+            {
+                _productSelection = value;
+                RaisePropertyChanged();
+            }
         }
 
         /// <summary>
@@ -177,6 +215,37 @@ namespace ZalroVan.UI.Models
                 return;
             }
             Application.Current.Dispatcher.Invoke(() => SetCart(model));
+        }
+
+        private void AddProductsFromFile(object parameter)
+        {
+            var dialog = new OpenFileDialog { Title = "Choose basket file", Filter = "Basket files (*.*)|*.*" };
+            if (dialog.ShowDialog() != true)
+                return;
+            var selection = new ProductFromFileViewModel(_selectionCompleteCommand, _vesselViewModel, content =>
+            {
+                string currency;
+                var groups = SelectedProductsModel.GetProductsFromBasketContent(_vesselViewModel.VesselModel.Vessel.Id.GetValueOrDefault(), content, IsProductInCart, out currency);
+                return Tuple.Create(groups, currency);
+            });
+            ProductSelection = selection;
+            selection.GetProductsFromBasketFile(File.ReadAllText(dialog.FileName));
+        }
+
+        private void ShowProductList(ProductFromListViewModel selection)
+        {
+            ProductSelection = selection;
+            selection.UpdateProductList();
+        }
+
+        private void AddToCart(List<GroupOnRouteViewModel> groups, int licensingPeriod, int quantity, string currency)
+        {
+            _orderModelModifier?.AddProductsToOrder(groups, null, licensingPeriod, quantity, currency);
+        }
+
+        private bool IsProductInCart(global::ProductCatalog.Product.Key key)
+        {
+            return Cart?.Groups.Any(g => g.FindProduct(key) != null) == true;
         }
 
         private void SetCart(OrderSubModel model)

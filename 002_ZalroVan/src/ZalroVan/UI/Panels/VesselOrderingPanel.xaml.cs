@@ -24,5 +24,15 @@ namespace ZalroVan.UI.Panels
             if (routes != null)
                 routes.SelectedRoutesForLicensing = RoutesList.SelectedItems.Cast<object>().ToList();
         }
+
+        /// <summary>
+        /// The rows chosen in a product table of the offered products are the ones to add.
+        /// </summary>
+        private void OnOfferedProductsSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var selection = (DataContext as VesselOrderingSubViewModel)?.ProductSelection;
+            if (selection != null && e.OriginalSource is DataGrid grid)
+                selection.SelectedProducts = grid.SelectedItems.Cast<object>().ToList();
+        }
     }
 }
