@@ -1,6 +1,7 @@
 // Stand-in for the NavTracker back end: notifications. Services (orders, news) with their action
 // types, the user's notification settings, the latest actions since a time, acknowledgement. News
-// items come from the seed; order events are made when orders wait for approval or are processed.
+// items come from the seed (their text in RTF, as the program shows it); order events are made
+// when orders wait for approval or are processed.
 using System.Text;
 using System.Text.Json.Nodes;
 
@@ -49,7 +50,7 @@ static class NotificationOps
                 ["timestamp"] = Store.Iso(DateTime.UtcNow),
                 ["notifications"] = new JsonArray(actions.GroupBy(a => (int)a["serviceId"]).Select(s => (JsonNode)new JsonObject
                 {
-                    ["serviceId"] = s.Key,
+                    ["serviceId"] = s.Key, ["name"] = ServiceNames[s.Key],
                     ["notificationActionTypesInfo"] = new JsonArray(s.GroupBy(a => (int)a["actionTypeId"]).Select(t => (JsonNode)new JsonObject
                         { ["actionTypeId"] = t.Key, ["name"] = TypeNames[t.Key], ["actions"] = new JsonArray(t.Select(a => (JsonNode)a).ToArray()) }).ToArray()),
                 }).ToArray()),
