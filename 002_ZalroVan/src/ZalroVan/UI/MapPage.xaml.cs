@@ -105,6 +105,9 @@ namespace ZalroVan.UI
             var weatherOpAreaLayer = new WeatherOpAreaMapLayer();
             weatherOpAreaLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselWeatherOpAreaSubViewModel") { Source = _fleetController });
             Map.Children.Add(weatherOpAreaLayer);
+            var orderingSelectionLayer = new OrderingSelectionMapLayer();
+            orderingSelectionLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselOrderingSubViewModel") { Source = _fleetController });
+            Map.Children.Add(orderingSelectionLayer);
 
             // The top menu: log out returns to a new login page; the extra functions bring their
             // finds into view, and the track that the gap inspection fills is drawn on the map.

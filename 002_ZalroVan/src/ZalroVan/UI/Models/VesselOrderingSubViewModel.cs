@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using MapControl;
 using Microsoft.Win32;
 using ZalroVan.Auxiliary;
 using ZalroVan.BL.Ordering;
@@ -15,6 +16,7 @@ using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Controls;
 using ZalroVan.UI.Helpers;
 using ZalroVan.UI.Layers;
+using ZalroVan.UI.Models.Ordering;
 
 namespace ZalroVan.UI.Models
 {
@@ -33,6 +35,11 @@ namespace ZalroVan.UI.Models
         private bool _isLoading;
         private SelectedProductsViewModel _productSelection;
         private readonly ICommand _selectionCompleteCommand;
+        private bool _isSelectingRectangle;
+        private OrderInformationFullViewModel _orderDetails;
+        private List<GroupInOrderView> _orderGroups;
+        private OrderPoViewModel _orderPo;
+        private DeliveryInformationView _deliveryInformation;
 
         public VesselOrderingSubViewModel(VesselViewModel vesselViewModel)
         {
@@ -50,6 +57,16 @@ namespace ZalroVan.UI.Models
             AddRenewableProductsCommand = new DelegateCommand(p => ShowProductList(new ProductsFromRenewableViewModel(_selectionCompleteCommand,
                 () => SelectedProductsModel.GeVesselRenewableProductByGroups(_vesselViewModel, OrderingSubModel.ProductCategoriesAvailableForOrdering.AvailableGroups.ToList(), IsProductInCart),
                 _vesselViewModel, "Products to renew")), p => Cart != null);
+            AddProductsInRectangleCommand = new DelegateCommand(p => AddProductsInRectangle((LocationRect)p));
+            ShowOrderDetailsCommand = new DelegateCommand(p => RunAndUpdate(() => ShowOrderDetails((int)p)));
+            CloseOrderDetailsCommand = new DelegateCommand(p => ShowOrderDetails(null, null));
+            EditPoCommand = new DelegateCommand(p => OrderPo = new OrderPoViewModel(OrderDetails, new DelegateCommand(q => OrderPo = null), po =>
+            {
+                OrderDetails.Po = po;
+                RaisePropertyChanged(nameof(OrderDetails));
+            }));
+            ShowDeliveryInformationCommand = new DelegateCommand(p => DeliveryInformation = new DeliveryInformationView(OrderDetails, new DelegateCommand(q => DeliveryInformation = null)),
+                p => OrderDetails?.DeliveryInformation != null);
             // A confirmed choice goes into the cart (the catalog list hands on its products itself).
             _selectionCompleteCommand = new DelegateCommand(p =>
             {
@@ -65,6 +82,86 @@ namespace ZalroVan.UI.Models
         public ICommand AddProductsFromCatalogCommand { get; private set; }
 
         public ICommand AddRenewableProductsCommand { get; private set; }
+
+        /// <summary>
+        /// While set, a rectangle drawn on the map (OrderingSelectionMapLayer) is handed to
+        /// AddProductsInRectangleCommand instead of the map being panned.
+        /// </summary>
+        public bool IsSelectingRectangle
+        {
+            get { return _isSelectingRectangle; }
+            set
+            {
+                _isSelectingRectangle = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Offers the products under the rectangle drawn on the map (the parameter, a LocationRect)
+        /// for the cart.
+        /// </summary>
+        public ICommand AddProductsInRectangleCommand { get; private set; }
+
+        /// <summary>
+        /// Shows an order of the list (its id is the parameter) with its PO, delivery and products.
+        /// </summary>
+        public ICommand ShowOrderDetailsCommand { get; private set; }
+
+        public ICommand CloseOrderDetailsCommand { get; private set; }
+
+        public ICommand EditPoCommand { get; private set; }
+
+        public ICommand ShowDeliveryInformationCommand { get; private set; }
+
+        public OrderInformationFullViewModel OrderDetails
+        {
+            get { return _orderDetails; }
+            private set
+            {
+                _orderDetails = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// The products of the order shown, by group, with their changes in approval.
+        /// </summary>
+        public List<GroupInOrderView> OrderGroups
+        {
+            get { return _orderGroups; }
+            private set
+            {
+                _orderGroups = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// The PO of the order shown, while it is being edited.
+        /// </summary>
+        public OrderPoViewModel OrderPo
+        {
+            get { return _orderPo; }
+            private set
+            {
+                _orderPo = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// The delivery of the order shown, while it is open.
+        /// </summary>
+        public DeliveryInformationView DeliveryInformation
+        {
+            get { return _deliveryInformation; }
+            private set
+            {
+                _deliveryInformation = value;
+                RaisePropertyChanged();
+            }
+        }
 
         /// <summary>
         /// The products offered for the cart (from a basket file, the catalog or for renewal) while
@@ -178,6 +275,7 @@ namespace ZalroVan.UI.Models
         protected override bool DeactivateInternal(Action postDeactivationAction, out Action reactivationAction)
         {
             reactivationAction = null;
+            IsSelectingRectangle = false;
             RoutesViewModel.DeactivationCommand.Execute(null);
             RoutesViewModel.UnsubscribeFromRoutesChangedEvent();
             var visualState = CurrentConfiguration.Instance.ProductCatalogVisualState;
@@ -232,6 +330,38 @@ namespace ZalroVan.UI.Models
             selection.GetProductsFromBasketFile(File.ReadAllText(dialog.FileName));
         }
 
+        private void AddProductsInRectangle(LocationRect rect)
+        {
+            IsSelectingRectangle = false;
+            var selection = new ProductForRectangleViewModel(_selectionCompleteCommand, _vesselViewModel, (locationRect, groups) =>
+            {
+                string currency;
+                var found = SelectedProductsModel.GetProductsByRectangle(locationRect, _vesselViewModel.VesselModel.Vessel.Id.GetValueOrDefault(), groups, IsProductInCart, out currency);
+                return Tuple.Create(found, currency);
+            });
+            ProductSelection = selection;
+            selection.GetProductsByLocationRect(rect, OrderingSubModel.ProductCategoriesAvailableForOrdering.AvailableGroups.ToArray());
+        }
+
+        private void ShowOrderDetails(int orderId)
+        {
+            var order = OrderingSubModel.GetOrderFullInformation(orderId);
+            if (order == null)
+            {
+                ShowResult(false, "loaded", null);
+                return;
+            }
+            ShowOrderDetails(order, order.GroupsInOrder?.Select(g => new GroupInOrderView(g, null, null, NameDetailsFormat.Full)).ToList());
+        }
+
+        private void ShowOrderDetails(OrderInformationFullViewModel order, List<GroupInOrderView> groups)
+        {
+            OrderPo = null;
+            DeliveryInformation = null;
+            OrderGroups = groups;
+            OrderDetails = order;
+        }
+
         private void ShowProductList(ProductFromListViewModel selection)
         {
             ProductSelection = selection;
@@ -267,7 +397,8 @@ namespace ZalroVan.UI.Models
 
         /// <summary>
         /// Registers the cart (with its routes when it came from them); the user is told the
-        /// order's number and may have its details sent to the vessel.
+        /// order's number and may have its details sent to the vessel and the charts' update
+        /// requested.
         /// </summary>
         private void RegisterOrder()
         {
@@ -278,7 +409,9 @@ namespace ZalroVan.UI.Models
             // The routes keep the products the user excluded or added, for their next order.
             (cart.SubModel as OrderByRouteSubModel)?.SaveRouteLicensingDataForOrder(cart.Groups);
             var status = OrderingSubModel.RegisterOrder(cart.Groups, routeIds, null);
-            if (status == null || status.LicensesOrderingStatus != LicensesOrderingStatusEnum.Succeeded)
+            // An order that waits for approval is registered as well.
+            var isWaitingForApproval = status?.LicensesOrderingStatus == LicensesOrderingStatusEnum.SentForConfirmation;
+            if (status == null || status.LicensesOrderingStatus != LicensesOrderingStatusEnum.Succeeded && !isWaitingForApproval)
             {
                 ShowResult(false, "registered", status?.Message);
                 return;
@@ -288,9 +421,22 @@ namespace ZalroVan.UI.Models
             {
                 Cart = null;
                 _orderModelModifier = null;
-                var box = new OrderCompletionMessageBox { Message = $"Order {status.OrderId} is registered." };
-                if (box.ShowDialog() == true && box.IsSendOrderDetails)
+                var vesselDetail = _vesselViewModel.VesselModel.VesselDetail;
+                var box = new OrderCompletionMessageBox
+                {
+                    Message = $"Order {status.OrderId} is registered" + (isWaitingForApproval ? " and waits for approval." : "."),
+                    // The charts' update that the NavBox did not get by itself may be requested by
+                    // hand where the vessel allows it, as after saving the operational area.
+                    IsChartUpdateCommandVisible = (status.ModificationResultValue == ModificationResultEnum.SetAutoNavBoxNotSent
+                                                   || status.ModificationResultValue == ModificationResultEnum.SetManualNavBox)
+                                                  && vesselDetail != null && vesselDetail.CanUpdateNavBoxManually,
+                };
+                if (box.ShowDialog() != true)
+                    return;
+                if (box.IsSendOrderDetails)
                     Task.Run(() => UserConfigurationManager.Instance.SendOrderReportsToVesselMail(_vesselViewModel.VesselModel.Vessel.Id.GetValueOrDefault(), status.OrderId.GetValueOrDefault()));
+                if (box.IsSendChartUpdateCommand)
+                    _vesselViewModel.VesselReportsSubViewModel.SendNavBoxUpdateCommand.Execute(null);
             });
         }
 
