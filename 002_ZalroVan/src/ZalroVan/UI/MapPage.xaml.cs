@@ -65,6 +65,9 @@ namespace ZalroVan.UI
             gridMapLayer.Initialize(Map);
             Map.Children.Add(gridMapLayer);
             ContingencyToolsPanel.DataContext = configuration.ContingencyToolsState;
+            // The position boxes start at 0°N 0°E; the location they give starts there too, so
+            // "Go to position" never centres the map on no location.
+            GoToPositionLocationControl.GeoLocation = new MapControl.Location();
             PortSearchControlGrid.DataContext = new PortsDataManager();
             _contingencyToolsManager = new ContingencyToolsManager(Map, this);
 
@@ -96,6 +99,9 @@ namespace ZalroVan.UI
             var aisLayer = new AisMapLayer();
             aisLayer.SetBinding(AisMapLayer.AisDataProperty, new Binding(selectedVessel + ".VesselModel.VesselReportsSubModel.AisData") { Source = _fleetController });
             Map.Children.Add(aisLayer);
+            var opAreaLayer = new OpAreaMapLayer();
+            opAreaLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselOpAreaSubViewModel") { Source = _fleetController });
+            Map.Children.Add(opAreaLayer);
             var weatherOpAreaLayer = new WeatherOpAreaMapLayer();
             weatherOpAreaLayer.SetBinding(DataContextProperty, new Binding(selectedVessel + ".VesselWeatherOpAreaSubViewModel") { Source = _fleetController });
             Map.Children.Add(weatherOpAreaLayer);
