@@ -242,13 +242,7 @@ namespace ZalroVan.UI.Models
         {
             var visualState = CurrentConfiguration.Instance.ProductCatalogVisualState;
             _productCatalogVisualState = (ProductCatalogVisualState)visualState.Clone();
-            visualState.ProductFilters = new ProductCatalogFilters(
-                new ObservableCollection<IProductCatalogFilter> { new BasicProductCatalogFilter(true, true) },
-                new List<MapLegendItem>
-                {
-                    new MapLegendItem(FeatureType.ChartPays, "ENC activated for PAYS (Pay-As-You-Sail)"),
-                    new MapLegendItem(FeatureType.ChartNonPays, "ENC not activated for PAYS (Pay-As-You-Sail)\r\nand Paper Charts"),
-                });
+            visualState.ProductFilters = GetCatalogFilters();
             visualState.ProductsEventsManager.ProductLeftButtonClickCommand = ProductClickCommand;
             // An order opened from a notification, for which the vessel panel switched to this tab,
             // is loaded into the cart once; the vessel panel then no longer switches for it.
@@ -276,6 +270,7 @@ namespace ZalroVan.UI.Models
         {
             reactivationAction = null;
             IsSelectingRectangle = false;
+            ShowOrderDetails(null, null);
             RoutesViewModel.DeactivationCommand.Execute(null);
             RoutesViewModel.UnsubscribeFromRoutesChangedEvent();
             var visualState = CurrentConfiguration.Instance.ProductCatalogVisualState;
@@ -351,15 +346,38 @@ namespace ZalroVan.UI.Models
                 ShowResult(false, "loaded", null);
                 return;
             }
-            ShowOrderDetails(order, order.GroupsInOrder?.Select(g => new GroupInOrderView(g, null, null, NameDetailsFormat.Full)).ToList());
+            var groups = order.GroupsInOrder?.Select(g => new GroupInOrderView(g, null, null, NameDetailsFormat.Full)).ToList();
+            Application.Current.Dispatcher.Invoke(() => ShowOrderDetails(order, groups));
         }
 
+        /// <summary>
+        /// While an order is shown the map shows only its products (not those excluded in
+        /// approval); without one, the chart catalog as the tab shows it.
+        /// </summary>
         private void ShowOrderDetails(OrderInformationFullViewModel order, List<GroupInOrderView> groups)
         {
             OrderPo = null;
             DeliveryInformation = null;
             OrderGroups = groups;
             OrderDetails = order;
+            CurrentConfiguration.Instance.ProductCatalogVisualState.ProductFilters = order == null ? GetCatalogFilters() : new ProductCatalogFilters(
+                new ObservableCollection<IProductCatalogFilter>
+                {
+                    new ProductInOrderFilter(groups?.Where(g => g.TypesInOrder != null).SelectMany(g => g.TypesInOrder).SelectMany(t => t.ProductsInOrder).ToList(),
+                        ProductsFilteringMode.ShowOnlyListed, false)
+                },
+                new List<MapLegendItem> { new MapLegendItem(FeatureType.LicensedCell, "Product of the order") });
+        }
+
+        private static ProductCatalogFilters GetCatalogFilters()
+        {
+            return new ProductCatalogFilters(
+                new ObservableCollection<IProductCatalogFilter> { new BasicProductCatalogFilter(true, true) },
+                new List<MapLegendItem>
+                {
+                    new MapLegendItem(FeatureType.ChartPays, "ENC activated for PAYS (Pay-As-You-Sail)"),
+                    new MapLegendItem(FeatureType.ChartNonPays, "ENC not activated for PAYS (Pay-As-You-Sail)\r\nand Paper Charts"),
+                });
         }
 
         private void ShowProductList(ProductFromListViewModel selection)
