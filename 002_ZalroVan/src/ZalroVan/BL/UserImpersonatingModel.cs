@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using System.Windows.Navigation;
@@ -12,7 +9,6 @@ using ZalroVan.OnlineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI;
-using ZalroVan.UI.Helpers;
 
 namespace ZalroVan.BL
 {
@@ -21,57 +17,18 @@ namespace ZalroVan.BL
     /// then called with a token for that user (the administrator's session gets it), and the map
     /// page is built again for that user.
     /// </summary>
-    internal class UserImpersonatingModel : INotifyPropertyChanged
+    internal class UserImpersonatingModel : UserListModel
     {
         private readonly ICommand _logOutCommand;
         private readonly NavigationService _navigationService;
         private readonly Dispatcher _dispatcher;
-        private List<UserBaseViewModel> _users;
-        private UserBaseViewModel _selectedUser;
-        private string _searchText;
         private UserDetailsViewModel _userDetails;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public UserImpersonatingModel(ICommand logOutCommand, NavigationService navigationService, Dispatcher dispatcher)
         {
             _logOutCommand = logOutCommand;
             _navigationService = navigationService;
             _dispatcher = dispatcher;
-            FindNextCommand = new DelegateCommand(FindNext);
-        }
-
-        public ICommand FindNextCommand { get; }
-
-        public List<UserBaseViewModel> Users
-        {
-            get { return _users; }
-            private set
-            {
-                _users = value;
-                RaisePropertyChanged();
-            }
-        }
-
-        public UserBaseViewModel SelectedUser
-        {
-            get { return _selectedUser; }
-            set
-            {
-                _selectedUser = value;
-                RaisePropertyChanged();
-            }
-        }
-
-        public string SearchText
-        {
-            get { return _searchText; }
-            set
-            {
-                _searchText = value;
-                RaisePropertyChanged();
-                FindNext(null);
-            }
         }
 
         /// <summary>
@@ -134,20 +91,6 @@ namespace ZalroVan.BL
             CurrentConfiguration.Instance.Initialize();
             UserConfigurationManager.Instance.Initialize();
             _navigationService.Navigate(new MapPage());
-        }
-
-        private void FindNext(object parameter)
-        {
-            var found = SearchHelper<UserBaseViewModel>.FindNextItemByName(Users, SelectedUser, u => $"{u.FullName} {u.EMail}", SearchText);
-            if (found != null)
-            {
-                SelectedUser = found;
-            }
-        }
-
-        protected virtual void RaisePropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -10,7 +10,6 @@ using ZalroVan.OnlineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.PortalService;
-using Route = ZalroVan.PortalService.Route;
 using TrackPoint = ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models.TrackPoint;
 
 namespace ZalroVan.Configurations
@@ -961,14 +960,7 @@ namespace ZalroVan.Configurations
                 }
 
                 return OnlineTransportManager.Instance.CurrentTransport.GetRoutes(vesselId)?
-                    .Select(r => new RouteModel(new FullRoute(new Route
-                    {
-                        ID = r.Id.GetValueOrDefault(),
-                        Name = r.Name,
-                        Length = r.LengthInMeters,
-                        CreatedOn = r.CreatedOn.GetValueOrDefault(),
-                        UpdatedOn = r.UpdatedOn.GetValueOrDefault()
-                    })))
+                    .Select(r => new RouteModel(new FullRoute(RouteFullInfoModel.ToRoute(r))))
                     .ToList();
             }
             catch (Exception ex)
@@ -1062,23 +1054,7 @@ namespace ZalroVan.Configurations
                     DeparturePort = passagePlan.DeparturePort,
                     ArrivalPort = passagePlan.ArrivalPort,
                     PassagePlanPdf = passagePlan.PassagePlanPdf,
-                    Route = route == null ? null : new Route
-                    {
-                        ID = route.Id.GetValueOrDefault(),
-                        Name = route.Name,
-                        Length = route.LengthInMeters,
-                        CreatedOn = route.CreatedOn.GetValueOrDefault(),
-                        UpdatedOn = route.UpdatedOn.GetValueOrDefault(),
-                        Waypoints = route.Waypoints?.Select(w => new Route.Waypoint
-                        {
-                            Name = w.Name,
-                            Latitude = w.Latitude.GetValueOrDefault(),
-                            Longitude = w.Longitude.GetValueOrDefault(),
-                            GreatCircle = w.GreatCircle.GetValueOrDefault(),
-                            DriftDirection = w.DriftDirection.GetValueOrDefault(),
-                            DriftSpeed = w.DriftSpeed.GetValueOrDefault()
-                        }).ToArray()
-                    }
+                    Route = RouteFullInfoModel.ToRoute(route)
                 });
             }
             catch (Exception ex)

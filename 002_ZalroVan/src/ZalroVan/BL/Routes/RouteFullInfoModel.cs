@@ -10,14 +10,24 @@ namespace ZalroVan.BL.Routes
     class RouteFullInfoModel : FullRoute
     {
         public RouteFullInfoModel(RouteFullInfoViewModel route)
-            : base(route == null ? null : new Route
+            : base(ToRoute(route))
+        {
+        }
+
+        /// <summary>
+        /// The portal route of a back-end route (null for none); the waypoints come only with a
+        /// RouteFullInfoViewModel.
+        /// </summary>
+        public static Route ToRoute(RouteMetaInfoViewModel route)
+        {
+            return route == null ? null : new Route
             {
                 ID = route.Id.GetValueOrDefault(),
                 Name = route.Name,
                 Length = route.LengthInMeters,
                 CreatedOn = route.CreatedOn.GetValueOrDefault(),
                 UpdatedOn = route.UpdatedOn.GetValueOrDefault(),
-                Waypoints = route.Waypoints?.Select(w => new Route.Waypoint
+                Waypoints = (route as RouteFullInfoViewModel)?.Waypoints?.Select(w => new Route.Waypoint
                 {
                     Name = w.Name,
                     Latitude = w.Latitude.GetValueOrDefault(),
@@ -26,8 +36,7 @@ namespace ZalroVan.BL.Routes
                     DriftDirection = w.DriftDirection.GetValueOrDefault(),
                     DriftSpeed = w.DriftSpeed.GetValueOrDefault()
                 }).ToArray()
-            })
-        {
+            };
         }
     }
 }

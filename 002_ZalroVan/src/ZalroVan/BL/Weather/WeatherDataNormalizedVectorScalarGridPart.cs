@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using MapControl;
@@ -12,33 +11,25 @@ namespace ZalroVan.BL.Weather
     /// values. GetValue gives the vector of length h pointing along d, or null where there is no
     /// data.
     /// </summary>
-    internal class WeatherDataNormalizedVectorScalarGridPart : WeatherDataGridPartBase
+    internal class WeatherDataNormalizedVectorScalarGridPart : WeatherDataValuesGridPart
     {
         private readonly float[] _direction;
         private readonly float[] _value;
-        private readonly Size _gridSize;
 
         public WeatherDataNormalizedVectorScalarGridPart(float[] direction, float[] value, LocationRect rect, Size gridSize)
+            : base(rect, gridSize, Tuple.Create("d", direction), Tuple.Create("h", value))
         {
             _direction = direction;
             _value = value;
-            _gridSize = gridSize;
-            Rect = rect;
         }
-
-        public override uint DataSize => (uint)((_direction.Length + _value.Length) * sizeof(float));
-
-        public override List<Tuple<string, float[]>> GridData => new List<Tuple<string, float[]>> { Tuple.Create("d", _direction), Tuple.Create("h", _value) };
-
-        public override Size GridSize => _gridSize;
 
         public override object GetValue(Location location)
         {
-            var latitudeStep = Rect.Height / _gridSize.Height;
-            var longitudeStep = Rect.Width / _gridSize.Width;
-            var value = GetValue(_value, Rect, latitudeStep, longitudeStep, _gridSize, location);
+            var latitudeStep = Rect.Height / GridSize.Height;
+            var longitudeStep = Rect.Width / GridSize.Width;
+            var value = GetValue(_value, location);
             // The direction is taken from the nearest node: degrees do not blend across north.
-            var direction = GetValue(_direction, Rect, latitudeStep, longitudeStep, _gridSize,
+            var direction = GetValue(_direction,
                 new Location(Math.Round((location.Latitude - Rect.South) / latitudeStep) * latitudeStep + Rect.South,
                              Math.Round(GeoTools.GeoLonDistance(Rect.West, location.Longitude) / longitudeStep) * longitudeStep + Rect.West));
             if (!value.HasValue || !direction.HasValue)
@@ -68,7 +59,7 @@ namespace ZalroVan.BL.Weather
                 var turn = ((d2 - d) % 360 + 540) % 360 - 180;
                 return (float)(((d + turn * factor) % 360 + 360) % 360);
             }).ToArray();
-            return new WeatherDataNormalizedVectorScalarGridPart(direction, WeatherDataScalarGridPart.Interpolate(_value, other._value, factor), Rect, _gridSize);
+            return new WeatherDataNormalizedVectorScalarGridPart(direction, WeatherDataScalarGridPart.Interpolate(_value, other._value, factor), Rect, GridSize);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using MapControl;
@@ -12,35 +11,27 @@ namespace ZalroVan.BL.Weather
     /// GetValue gives the value at a location, bilinear between the nodes, or null where there is
     /// no data.
     /// </summary>
-    internal class WeatherDataScalarGridPart : WeatherDataGridPartBase
+    internal class WeatherDataScalarGridPart : WeatherDataValuesGridPart
     {
         public const string ValueName = "value";
 
         private readonly float[] _data;
-        private readonly Size _gridSize;
 
         public WeatherDataScalarGridPart(float[] data, LocationRect rect, Size gridSize)
+            : base(rect, gridSize, Tuple.Create(ValueName, data))
         {
             _data = data;
-            _gridSize = gridSize;
-            Rect = rect;
         }
-
-        public override uint DataSize => (uint)(_data.Length * sizeof(float));
-
-        public override List<Tuple<string, float[]>> GridData => new List<Tuple<string, float[]>> { Tuple.Create(ValueName, _data) };
-
-        public override Size GridSize => _gridSize;
 
         public override object GetValue(Location location)
         {
-            return GetValue(_data, Rect, Rect.Height / _gridSize.Height, Rect.Width / _gridSize.Width, _gridSize, location);
+            return GetValue(_data, location);
         }
 
         public override IWeatherDataGridPart Interpolate(IWeatherDataGridPart grid, double factor)
         {
             var other = (WeatherDataScalarGridPart)grid;
-            return new WeatherDataScalarGridPart(Interpolate(_data, other._data, factor), Rect, _gridSize);
+            return new WeatherDataScalarGridPart(Interpolate(_data, other._data, factor), Rect, GridSize);
         }
 
         /// <summary>

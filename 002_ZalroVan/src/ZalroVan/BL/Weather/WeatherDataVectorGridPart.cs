@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows;
 using MapControl;
 
@@ -10,32 +9,22 @@ namespace ZalroVan.BL.Weather
     /// east and "v" towards the north), laid out as WeatherDataScalarGridPart's values. GetValue
     /// gives the vector (u, v) at a location, or null where there is no data.
     /// </summary>
-    internal class WeatherDataVectorGridPart : WeatherDataGridPartBase
+    internal class WeatherDataVectorGridPart : WeatherDataValuesGridPart
     {
         private readonly float[] _u;
         private readonly float[] _v;
-        private readonly Size _gridSize;
 
         public WeatherDataVectorGridPart(float[] u, float[] v, LocationRect rect, Size gridSize)
+            : base(rect, gridSize, Tuple.Create("u", u), Tuple.Create("v", v))
         {
             _u = u;
             _v = v;
-            _gridSize = gridSize;
-            Rect = rect;
         }
-
-        public override uint DataSize => (uint)((_u.Length + _v.Length) * sizeof(float));
-
-        public override List<Tuple<string, float[]>> GridData => new List<Tuple<string, float[]>> { Tuple.Create("u", _u), Tuple.Create("v", _v) };
-
-        public override Size GridSize => _gridSize;
 
         public override object GetValue(Location location)
         {
-            var latitudeStep = Rect.Height / _gridSize.Height;
-            var longitudeStep = Rect.Width / _gridSize.Width;
-            var u = GetValue(_u, Rect, latitudeStep, longitudeStep, _gridSize, location);
-            var v = GetValue(_v, Rect, latitudeStep, longitudeStep, _gridSize, location);
+            var u = GetValue(_u, location);
+            var v = GetValue(_v, location);
             return u.HasValue && v.HasValue ? new Vector(u.Value, v.Value) : (Vector?)null;
         }
 
@@ -43,7 +32,7 @@ namespace ZalroVan.BL.Weather
         {
             var other = (WeatherDataVectorGridPart)grid;
             return new WeatherDataVectorGridPart(WeatherDataScalarGridPart.Interpolate(_u, other._u, factor),
-                WeatherDataScalarGridPart.Interpolate(_v, other._v, factor), Rect, _gridSize);
+                WeatherDataScalarGridPart.Interpolate(_v, other._v, factor), Rect, GridSize);
         }
     }
 }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using MapControl;
@@ -17,14 +16,13 @@ namespace ZalroVan.UI.Layers
     /// to the mouse shows the total so far. ContingencyToolsManager finds the layer among the map's
     /// children and runs it while ContingencyToolsState.IsMessurementToolOn is set.
     /// </summary>
-    public class DistanceMeasurementToolMapLayer : MapLayer
+    public class DistanceMeasurementToolMapLayer : MapToolLayer
     {
         private readonly List<Location> _points = new List<Location>();
         private readonly MapPolyline _legs = new MapPolyline { StrokeThickness = 2, IsHitTestVisible = false };
         private readonly MapPolyline _nextLeg = new MapPolyline { StrokeThickness = 1, StrokeDashArray = new DoubleCollection { 4, 2 }, IsHitTestVisible = false };
         private readonly TextBlock _nextLegLabel = new TextBlock { Margin = new Thickness(10, 0, 0, 0), FontWeight = FontWeights.SemiBold, IsHitTestVisible = false };
         private double _distance;
-        private MapBase _measuredMap;
 
         /// <summary>
         /// Starts a new measurement: the next click on the map sets its first point.
@@ -32,15 +30,12 @@ namespace ZalroVan.UI.Layers
         public void StartMeasuring()
         {
             StopMeasuring();
-            _measuredMap = ParentMap;
-            if (_measuredMap == null)
+            if (!StartFollowingMouse())
                 return;
 
             Children.Add(_legs);
             Children.Add(_nextLeg);
             Children.Add(_nextLegLabel);
-            _measuredMap.MouseLeftButtonClick += OnMapClick;
-            _measuredMap.MouseMove += OnMapMouseMove;
         }
 
         /// <summary>
@@ -48,13 +43,7 @@ namespace ZalroVan.UI.Layers
         /// </summary>
         public void StopMeasuring()
         {
-            if (_measuredMap != null)
-            {
-                _measuredMap.MouseLeftButtonClick -= OnMapClick;
-                _measuredMap.MouseMove -= OnMapMouseMove;
-                _measuredMap = null;
-            }
-
+            StopFollowingMouse();
             _points.Clear();
             _distance = 0;
             _legs.Locations = null;
@@ -62,9 +51,8 @@ namespace ZalroVan.UI.Layers
             Children.Clear();
         }
 
-        private void OnMapClick(object sender, MouseButtonEventArgs e)
+        protected override void OnMapClick(Location location)
         {
-            var location = _measuredMap.ViewportPointToLocation(e.GetPosition(_measuredMap));
             if (_points.Count > 0)
                 _distance += GeoTools.GetRhumbDistance(_points[_points.Count - 1], location);
             _points.Add(location);
@@ -92,13 +80,12 @@ namespace ZalroVan.UI.Layers
             _legs.Locations = _points.ToList();
         }
 
-        private void OnMapMouseMove(object sender, MouseEventArgs e)
+        protected override void OnMapMouseMove(Location location)
         {
             if (_points.Count == 0)
                 return;
 
             var last = _points[_points.Count - 1];
-            var location = _measuredMap.ViewportPointToLocation(e.GetPosition(_measuredMap));
             var leg = GeoTools.GetRhumbDistance(last, location);
             var colorTable = CurrentConfiguration.Instance.ColorTable;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using MapControl;
@@ -16,7 +15,7 @@ namespace ZalroVan.UI.Layers
     /// fixes the end. ContingencyToolsManager finds the layer among the map's children and runs it
     /// while ContingencyToolsState.IsErblOn is set.
     /// </summary>
-    public class ErblMapLayer : MapLayer
+    public class ErblMapLayer : MapToolLayer
     {
         private const int RingPointsCount = 90;
 
@@ -29,7 +28,6 @@ namespace ZalroVan.UI.Layers
         };
         private readonly TextBlock _label = new TextBlock { Margin = new Thickness(10, 0, 0, 0), FontWeight = FontWeights.SemiBold, IsHitTestVisible = false };
 
-        private MapBase _editedMap;
         private Location _origin;
 
         /// <summary>
@@ -38,12 +36,7 @@ namespace ZalroVan.UI.Layers
         public void CreateNew()
         {
             StopEditing();
-            _editedMap = ParentMap;
-            if (_editedMap == null)
-                return;
-
-            _editedMap.MouseLeftButtonClick += OnMapClick;
-            _editedMap.MouseMove += OnMapMouseMove;
+            StartFollowingMouse();
         }
 
         /// <summary>
@@ -56,19 +49,8 @@ namespace ZalroVan.UI.Layers
             Children.Clear();
         }
 
-        private void StopFollowingMouse()
+        protected override void OnMapClick(Location location)
         {
-            if (_editedMap == null)
-                return;
-
-            _editedMap.MouseLeftButtonClick -= OnMapClick;
-            _editedMap.MouseMove -= OnMapMouseMove;
-            _editedMap = null;
-        }
-
-        private void OnMapClick(object sender, MouseButtonEventArgs e)
-        {
-            var location = _editedMap.ViewportPointToLocation(e.GetPosition(_editedMap));
             if (_origin == null)
             {
                 _origin = location;
@@ -82,10 +64,10 @@ namespace ZalroVan.UI.Layers
             StopFollowingMouse();
         }
 
-        private void OnMapMouseMove(object sender, MouseEventArgs e)
+        protected override void OnMapMouseMove(Location location)
         {
             if (_origin != null)
-                Draw(_editedMap.ViewportPointToLocation(e.GetPosition(_editedMap)));
+                Draw(location);
         }
 
         private void Draw(Location end)

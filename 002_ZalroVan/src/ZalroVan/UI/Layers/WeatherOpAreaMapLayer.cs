@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using System.Windows.Input;
 using System.Windows.Media;
 using MapControl;
 using ZalroVan.UI.Models;
@@ -14,55 +13,16 @@ namespace ZalroVan.UI.Layers
     /// round the vessel, and while editing the tile under the mouse (green: a click adds it, red: a
     /// click takes it out). The map's mouse moves and clicks go to the view model.
     /// </summary>
-    internal class WeatherOpAreaMapLayer : MapLayer
+    internal class WeatherOpAreaMapLayer : OpAreaMapLayerBase<VesselWeatherOpAreaSubViewModel>
     {
         private const int WeatherOpAreaLayerPriority = 4;
-
-        private VesselWeatherOpAreaSubViewModel _viewModel;
-        private MapBase _map;
 
         public WeatherOpAreaMapLayer()
         {
             System.Windows.Controls.Panel.SetZIndex(this, WeatherOpAreaLayerPriority);
-            IsHitTestVisible = false;
-            DataContextChanged += (sender, args) =>
-            {
-                if (_viewModel != null)
-                    _viewModel.PropertyChanged -= OnViewModelChanged;
-                _viewModel = DataContext as VesselWeatherOpAreaSubViewModel;
-                if (_viewModel != null)
-                    _viewModel.PropertyChanged += OnViewModelChanged;
-                Redraw();
-            };
         }
 
-        protected override void OnViewportChanged()
-        {
-            base.OnViewportChanged();
-            if (_map != ParentMap && ParentMap != null)
-            {
-                _map = ParentMap;
-                _map.MouseMove += OnMapMouseMove;
-                _map.MouseLeftButtonClick += OnMapMouseLeftButtonClick;
-            }
-        }
-
-        private void OnMapMouseMove(object sender, MouseEventArgs e)
-        {
-            if (_viewModel == null || !_viewModel.IsEditing)
-                return;
-
-            _viewModel.ZoomLevel = _map.ZoomLevel;
-            _viewModel.MousePosition = _map.ViewportPointToLocation(e.GetPosition(_map));
-        }
-
-        private void OnMapMouseLeftButtonClick(object sender, MouseButtonEventArgs e)
-        {
-            if (_viewModel != null && _viewModel.IsEditing)
-                _viewModel.MouseLeftButtonClickCommand.Execute(_map.ViewportPointToLocation(e.GetPosition(_map)));
-        }
-
-        private void OnViewModelChanged(object sender, PropertyChangedEventArgs e)
+        protected override void OnViewModelChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "QuadString" || e.PropertyName == "Cursor" || e.PropertyName == "IsActive" ||
                 e.PropertyName == "VesselPosition" || e.PropertyName == "WeatherSubscriptionInfo" || e.PropertyName == "EstimatedSize")
@@ -71,7 +31,7 @@ namespace ZalroVan.UI.Layers
             }
         }
 
-        private void Redraw()
+        protected override void Redraw()
         {
             Children.Clear();
             if (_viewModel == null || !_viewModel.IsActive)

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
-using ZalroVan.Auxiliary;
 using ZalroVan.BL;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
@@ -21,22 +18,16 @@ namespace ZalroVan.UI.Models
     /// edited, the customers tree with the permissions on each customer and vessel. New users are
     /// created for a customer; changes are saved with the user.
     /// </summary>
-    internal class UserManagementModel : INotifyPropertyChanged
+    internal class UserManagementModel : UserListModel
     {
-        private ObservableCollection<UserBaseViewModel> _users;
-        private UserBaseViewModel _selectedUser;
         private UserDetailsViewModel _editedUser;
         private List<CustomerPermissionsViewModel> _customers;
         private IList<CustomerViewModel> _customerList;
-        private string _searchText;
         private bool _isLoading;
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public UserManagementModel()
         {
             EditCommand = new DelegateCommand(Edit);
-            FindNextCommand = new DelegateCommand(FindNext);
             SaveCommand = new DelegateCommand(Save);
             NewUserCommand = new DelegateCommand(NewUser);
             DeleteUserCommand = new DelegateCommand(DeleteUser);
@@ -44,33 +35,11 @@ namespace ZalroVan.UI.Models
 
         public ICommand EditCommand { get; }
 
-        public ICommand FindNextCommand { get; }
-
         public ICommand SaveCommand { get; }
 
         public ICommand NewUserCommand { get; }
 
         public ICommand DeleteUserCommand { get; }
-
-        public ObservableCollection<UserBaseViewModel> Users
-        {
-            get { return _users; }
-            private set
-            {
-                _users = value;
-                RaisePropertyChanged();
-            }
-        }
-
-        public UserBaseViewModel SelectedUser
-        {
-            get { return _selectedUser; }
-            set
-            {
-                _selectedUser = value;
-                RaisePropertyChanged();
-            }
-        }
 
         /// <summary>
         /// The user whose permissions are shown in the tree; null until one is opened for editing.
@@ -108,17 +77,6 @@ namespace ZalroVan.UI.Models
             {
                 _customerList = value;
                 RaisePropertyChanged();
-            }
-        }
-
-        public string SearchText
-        {
-            get { return _searchText; }
-            set
-            {
-                _searchText = value;
-                RaisePropertyChanged();
-                FindNext(null);
             }
         }
 
@@ -298,29 +256,10 @@ namespace ZalroVan.UI.Models
                 });
         }
 
-        private void FindNext(object parameter)
-        {
-            if (Users == null)
-            {
-                return;
-            }
-
-            var found = SearchHelper<UserBaseViewModel>.FindNextItemByName(Users, SelectedUser, u => $"{u.FullName} {u.EMail}", SearchText);
-            if (found != null)
-            {
-                SelectedUser = found;
-            }
-        }
-
         private static void ShowMessage(string message, bool isError)
         {
             MessageBoxEx.ShowDialog(message, isError ? "Error" : "User management", MessageBoxEx.MessageBoxExButton.Ok,
                 isError ? MessageBoxEx.IconType.Error : MessageBoxEx.IconType.Info);
-        }
-
-        protected virtual void RaisePropertyChanged([CallerMemberName] string propertyName = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

@@ -28,7 +28,7 @@ namespace ZalroVan.UI.Models
     /// editing, a TileEditor holds the working copy of the area and the vessel model keeps the
     /// saved one.
     /// </summary>
-    internal class VesselOpAreaSubViewModel : ModuleActivatorDeactivator, ISubViewModel
+    internal class VesselOpAreaSubViewModel : ModuleActivatorDeactivator, ISubViewModel, IOpAreaEditor
     {
         #region Fields
 

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ZalroVan.Auxiliary;
-using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.UI.Controls;
 using ZalroVan.UI.Helpers;
 
 namespace ZalroVan.UI.Models
@@ -105,27 +102,9 @@ namespace ZalroVan.UI.Models
             if (!(parameter is bool) || !(bool)parameter || selection == null)
                 return;
 
-            Task.Run(() =>
-            {
-                try
-                {
-                    var data = _vesselViewModel.VesselModel.VesselPortfolioSubModel.GetVesselPortfolioReport(selection.SelectedGroups,
-                        selection.SelectedStatuses.Contains(ProductStatusEnum.Valid), selection.SelectedStatuses.Contains(ProductStatusEnum.Cancelled));
-                    if (data == null)
-                    {
-                        MessageBoxEx.ShowDialog("Failed to load report file", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
-                        return;
-                    }
-                    var path = System.IO.Path.Combine(UserConfigurationManager.Instance.GetTempFolderPath(), "PortfolioReport_" + Guid.NewGuid().ToString("N") + ".pdf");
-                    System.IO.File.WriteAllBytes(path, data);
-                    System.Diagnostics.Process.Start(path);
-                }
-                catch (Exception e)
-                {
-                    Logger.Log(Logger.LoggingType.Error, "[VesselProductsSubViewModel.ShowReport]", string.Empty, e);
-                    MessageBoxEx.ShowDialog("Failed to open report file", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
-                }
-            });
+            PdfReportHelper.ShowReport(() => _vesselViewModel.VesselModel.VesselPortfolioSubModel.GetVesselPortfolioReport(selection.SelectedGroups,
+                selection.SelectedStatuses.Contains(ProductStatusEnum.Valid), selection.SelectedStatuses.Contains(ProductStatusEnum.Cancelled)),
+                "PortfolioReport", "[VesselProductsSubViewModel.ShowReport]");
         }
     }
 }

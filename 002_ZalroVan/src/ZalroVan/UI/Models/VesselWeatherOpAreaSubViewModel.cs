@@ -18,7 +18,7 @@ using ZalroVan.UI.Helpers;
 
 namespace ZalroVan.UI.Models
 {
-    class VesselWeatherOpAreaSubViewModel : ModuleActivatorDeactivator, ISubViewModel
+    class VesselWeatherOpAreaSubViewModel : ModuleActivatorDeactivator, ISubViewModel, IOpAreaEditor
     {
         public class WeatherParametersViewModel
         {

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Windows.Input;
-using ZalroVan.Auxiliary;
 using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
-using ZalroVan.UI.Controls;
 using ZalroVan.UI.Helpers;
 using ZalroVan.UI.Layers;
 
@@ -79,26 +76,8 @@ namespace ZalroVan.UI.Models.ProductsSubscriptions
             var isIncludePassiveItems = !"Active".Equals(parameter);
             var vesselId = _vesselViewModel.VesselModel.VesselDetail.Id.GetValueOrDefault();
             var serviceId = ServiceInfo.Id.GetValueOrDefault();
-            Task.Run(() =>
-            {
-                try
-                {
-                    var data = _getReport(vesselId, serviceId, isIncludeActiveItems, isIncludePassiveItems);
-                    if (data == null)
-                    {
-                        MessageBoxEx.ShowDialog("Failed to load report file", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
-                        return;
-                    }
-                    var path = System.IO.Path.Combine(UserConfigurationManager.Instance.GetTempFolderPath(), "SubscriptionReport_" + Guid.NewGuid().ToString("N") + ".pdf");
-                    System.IO.File.WriteAllBytes(path, data);
-                    System.Diagnostics.Process.Start(path);
-                }
-                catch (Exception e)
-                {
-                    Logger.Log(Logger.LoggingType.Error, "[ProductSubscriptionServiceViewModel.ShowReport]", string.Empty, e);
-                    MessageBoxEx.ShowDialog("Failed to open report file", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
-                }
-            });
+            PdfReportHelper.ShowReport(() => _getReport(vesselId, serviceId, isIncludeActiveItems, isIncludePassiveItems),
+                "SubscriptionReport", "[ProductSubscriptionServiceViewModel.ShowReport]");
         }
     }
 }
