@@ -34,13 +34,13 @@ namespace ZalroVan.UI.Layers
         /// product under a click.
         /// </summary>
         private readonly List<KeyValuePair<Product, Geometry>> _drawnProducts = new List<KeyValuePair<Product, Geometry>>();
+        private MapBase _map;
 
         public ChartCatalogMapLayer()
         {
-            // The layer takes clicks only on what it draws.
+            // The layer takes right clicks only on what it draws.
             Background = null;
             CurrentConfiguration.Instance.ProductCatalogVisualState.PropertyChanged += OnVisualStateChanged;
-            MouseLeftButtonUp += (sender, args) => OnProductClick(args, ProductLeftButtonClickCommand);
             MouseRightButtonUp += (sender, args) => OnProductClick(args, ProductRightButtonClickCommand);
         }
 
@@ -65,6 +65,12 @@ namespace ZalroVan.UI.Layers
         protected override void OnViewportChanged()
         {
             base.OnViewportChanged();
+            if (_map != ParentMap && ParentMap != null)
+            {
+                // The map captures the mouse on the left press, so its left clicks come from the map.
+                _map = ParentMap;
+                _map.MouseLeftButtonClick += (sender, args) => OnProductClick(args, ProductLeftButtonClickCommand);
+            }
             InvalidateVisual();
         }
 
