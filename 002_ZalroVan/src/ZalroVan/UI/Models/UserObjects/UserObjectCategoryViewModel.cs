@@ -78,6 +78,12 @@ namespace ZalroVan.UI.Models.UserObjects
         }
 
         /// <summary>
+        /// The tree's rows follow their view model's IsSelected; only objects are selected, so a
+        /// category's row never is.
+        /// </summary>
+        public bool IsSelected => false;
+
+        /// <summary>
         /// True when every object below the category is shown, false when none is. Setting true or
         /// false shows or hides all of them.
         /// </summary>
