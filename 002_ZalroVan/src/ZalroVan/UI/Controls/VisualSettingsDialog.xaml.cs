@@ -14,6 +14,17 @@ namespace ZalroVan.UI.Controls
 			// XAML loads.
 			Owner = Application.Current.MainWindow;
 			InitializeComponent();
+
+			var state = CurrentConfiguration.Instance.SettingsToolsState;
+			UseLocalTimeCheckBox.IsChecked = state.IsUseLocalTime;
+			ShowImoNumbersCheckBox.IsChecked = state.IsShowImoNumbers;
+			NotGroupVesselsCheckBox.IsChecked = state.IsNotGroupVessels;
+			ShowCustomersWithoutVesselsCheckBox.IsChecked = state.IsShowCustomersWithoutVessels;
+			NotShowActivePassagePlanCheckBox.IsChecked = state.IsNotShowActivePassagePlan;
+			NotUseTrackColouringCheckBox.IsChecked = state.IsNotUseTrackColouring;
+			ExtendedCoordinatesFormatCheckBox.IsChecked = state.IsExtendedCoordinatesFormat;
+			DecimalDegreesInReportsCheckBox.IsChecked = UserConfigurationManager.Instance.IsDecimalDegreesCoordinatesFormatInReports;
+			KnotsForWindUnitsCheckBox.IsChecked = UserConfigurationManager.Instance.IsUseKnotsForWindUnits;
 		}
 
 		/// <summary>
@@ -75,6 +86,18 @@ namespace ZalroVan.UI.Controls
 
 		private void OnOkButtonClick(object sender, RoutedEventArgs e)
 		{
+			// The settings state stores each change through UserConfigurationManager and tells the
+			// map, the fleet and the converters that read it.
+			var state = CurrentConfiguration.Instance.SettingsToolsState;
+			state.IsUseLocalTime = UseLocalTimeCheckBox.IsChecked == true;
+			state.IsShowImoNumbers = ShowImoNumbersCheckBox.IsChecked == true;
+			state.IsNotGroupVessels = NotGroupVesselsCheckBox.IsChecked == true;
+			state.IsShowCustomersWithoutVessels = ShowCustomersWithoutVesselsCheckBox.IsChecked == true;
+			state.IsNotShowActivePassagePlan = NotShowActivePassagePlanCheckBox.IsChecked == true;
+			state.IsNotUseTrackColouring = NotUseTrackColouringCheckBox.IsChecked == true;
+			state.IsExtendedCoordinatesFormat = ExtendedCoordinatesFormatCheckBox.IsChecked == true;
+			UserConfigurationManager.Instance.IsDecimalDegreesCoordinatesFormatInReports = DecimalDegreesInReportsCheckBox.IsChecked == true;
+			UserConfigurationManager.Instance.IsUseKnotsForWindUnits = KnotsForWindUnitsCheckBox.IsChecked == true;
 			DialogResult = true;
 		}
 

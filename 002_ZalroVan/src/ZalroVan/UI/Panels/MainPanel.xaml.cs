@@ -60,6 +60,11 @@ namespace ZalroVan.UI.Panels
             changePassword.ShowDialog();
         }
 
+        private void OnVisualSettingsClick(object sender, RoutedEventArgs e)
+        {
+            new VisualSettingsDialog().ShowDialog();
+        }
+
         private void OnImpersonateUserClick(object o, RoutedEventArgs e)
         {
             // Impersonation needs the hosting page's NavigationService, so without one the menu
