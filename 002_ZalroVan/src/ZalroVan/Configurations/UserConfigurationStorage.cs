@@ -82,7 +82,7 @@ namespace ZalroVan.Configurations
                     rng.GetBytes(key);
                 }
                 _userConfiguration.CacheEncryptionKey = key;
-                SaveConfiguration(_userConfiguration);
+                SetUserConfiguration(_userConfiguration);
             }
             return _userConfiguration;
         }
