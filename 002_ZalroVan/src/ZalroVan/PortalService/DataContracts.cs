@@ -551,6 +551,12 @@ namespace ZalroVan.PortalService {
         public int CustomerID { get; set; }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
+        public string FullName { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string EMail { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string CustomerName { get; set; }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
