@@ -2,13 +2,15 @@ using System;
 using System.IO;
 using System.Linq;
 using Xunit;
+using ZalroVan.Configurations;
 using ZalroVan.OfflineTransport;
 
 namespace ZalroVan.Tests.ServiceMode
 {
     /// <summary>
     /// The steps that the updaters from the NavBox, from the NavStick and online share: the version
-    /// of a NavTracker.application manifest and the install script, on a folder the test makes.
+    /// of a NavTracker.application manifest against the program's own and the install script, on a
+    /// folder the test makes.
     /// </summary>
     public sealed class ApplicationViaOfflineTransportUpdaterTests : IDisposable
     {
@@ -39,6 +41,16 @@ namespace ZalroVan.Tests.ServiceMode
             File.WriteAllText(path, manifest);
 
             Assert.Equal(version == null ? null : Version.Parse(version), Updater.Version(path));
+        }
+
+        [Fact]
+        public void ManifestOfTheInstalledVersionIsNotOfferedAgain()
+        {
+            var path = Path.Combine(_folder, "NavTracker.application");
+            File.WriteAllText(path, "<assembly><assemblyIdentity name='NavTracker.application' version='1.0.0.0' /></assembly>");
+
+            // The updaters install a manifest only when its version is above the program's own.
+            Assert.False(Updater.Version(path) > Version.Parse(VersionManager.CurrentVersion));
         }
 
         [Fact]
