@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using NavBox.ConfigUtil;
 using Xunit;
 using ZalroVan.Configurations;
@@ -36,6 +37,41 @@ namespace ZalroVan.Tests.OfflineTransport
             }
         }
 
+        [Fact]
+        public void NavStickWaitHandsOverTheTransportOnlyOnceReady()
+        {
+            var manager = OfflineTransportManager.Instance;
+            using (var ready = new ManualResetEventSlim())
+            {
+                EventHandler onReady = (sender, e) => ready.Set();
+                manager.TransportReady += onReady;
+                try
+                {
+                    Assert.Equal(OfflineTransportManager.InitializationResult.WaitingForNavStickNeeded, manager.Initialize(ApplicationMode.NavStick, null));
+                    Assert.Null(manager.CurrentTransport);
+
+                    // Online chosen: a stick found after that is not taken.
+                    manager.StopWaitingForNavStick();
+                    manager.WaitForNavStick(new NavBoxRestApiTransport(new NavBoxInfo { HostName = "127.0.0.1", Token = _navBox.Device.NavBoxToken }), ApplicationMode.NavStick);
+                    manager.StopWaitingForNavStick();
+                    Assert.False(ready.Wait(TimeSpan.FromSeconds(3)));
+                    Assert.Null(manager.CurrentTransport);
+
+                    // The stick's NavBoxInfo names the stand-in.
+                    manager.WaitForNavStick(new NavBoxRestApiTransport(new NavBoxInfo { HostName = "127.0.0.1", Token = _navBox.Device.NavBoxToken }), ApplicationMode.NavStick);
+                    Assert.True(ready.Wait(TimeSpan.FromSeconds(30)));
+                    Assert.Equal("Nordic Tern", manager.CurrentTransport.GetVesselDetails().Name);
+                    Assert.Equal("Connected to NavBox 127.0.0.1", manager.CurrentTransport.StatusInfo.Text);
+                }
+                finally
+                {
+                    manager.TransportReady -= onReady;
+                    manager.StopWaitingForNavStick();
+                    manager.CurrentTransport?.Uninitialize();
+                }
+            }
+        }
+
         [Theory]
         [InlineData("NavBox", null, null, "FailedToFindNavBoxInfo")]
         [InlineData("NavStick", null, null, "WaitingForNavStickNeeded")]
@@ -56,6 +92,7 @@ namespace ZalroVan.Tests.OfflineTransport
             }
             finally
             {
+                manager.StopWaitingForNavStick();
                 manager.CurrentTransport?.Uninitialize();
             }
         }

@@ -45,6 +45,15 @@ namespace ZalroVan.OfflineTransport
 
         public OfflineTransportType TransportType { get; private set; }
 
+        /// <summary>
+        /// Raised on a worker thread when the transport that waited for the NavStick has connected
+        /// and become CurrentTransport.
+        /// </summary>
+        public event EventHandler TransportReady;
+
+        private readonly object _navStickWaitLock = new object();
+        private NavBoxRestApiTransport _navStickTransport;
+
         public InitializationResult Initialize(ApplicationMode previousMode)
         {
             NavBoxInfo navBoxInfo;
@@ -68,20 +77,14 @@ namespace ZalroVan.OfflineTransport
         {
             try
             {
+                StopWaitingForNavStick();
                 CurrentTransport?.Uninitialize();
                 CurrentTransport = null;
 
                 var transport = new NavBoxRestApiTransport(navBoxInfo);
                 if (navBoxInfo == null && previousMode == ApplicationMode.NavStick)
                 {
-                    CurrentTransport = transport;
-                    transport.WaitForInitialization(result =>
-                    {
-                        if (result != OfflineTransportInitializationResult.Succeeded || !Accept(transport, null, previousMode))
-                        {
-                            transport.Uninitialize();
-                        }
-                    });
+                    WaitForNavStick(transport, previousMode);
                     return InitializationResult.WaitingForNavStickNeeded;
                 }
 
@@ -121,6 +124,40 @@ namespace ZalroVan.OfflineTransport
             {
                 Logger.Log(Logger.LoggingType.Error, ex);
                 return InitializationResult.UnexpectedNavBoxError;
+            }
+        }
+
+        /// <summary>
+        /// The transport looks for the NavStick until it is found and connected; then it becomes
+        /// CurrentTransport and TransportReady is raised, unless StopWaitingForNavStick came first.
+        /// </summary>
+        internal void WaitForNavStick(NavBoxRestApiTransport transport, ApplicationMode previousMode)
+        {
+            _navStickTransport = transport;
+            transport.WaitForInitialization(result =>
+            {
+                lock (_navStickWaitLock)
+                {
+                    if (result != OfflineTransportInitializationResult.Succeeded || _navStickTransport != transport || !Accept(transport, null, previousMode))
+                    {
+                        transport.Uninitialize();
+                        return;
+                    }
+                    _navStickTransport = null;
+                }
+                TransportReady?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>
+        /// Ends the wait for the NavStick (the user goes online instead).
+        /// </summary>
+        public void StopWaitingForNavStick()
+        {
+            lock (_navStickWaitLock)
+            {
+                _navStickTransport?.Uninitialize();
+                _navStickTransport = null;
             }
         }
 

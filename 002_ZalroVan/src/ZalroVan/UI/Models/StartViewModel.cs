@@ -25,7 +25,8 @@ namespace ZalroVan.UI.Models
         public StartViewModel()
         {
             GoToOnlineModeCommand = new DelegateCommand(GoToOnlineMode);
-            GoToOfflineModeCommand = new DelegateCommand(GoToOfflineMode);
+            // Offline is offered once the transport is ready.
+            GoToOfflineModeCommand = new DelegateCommand(GoToOfflineMode, obj => OfflineTransportManager.Instance.CurrentTransport != null);
         }
 
         /// <summary>
@@ -109,6 +110,10 @@ namespace ZalroVan.UI.Models
                 return;
             }
 
+            // Online ends the wait for the NavStick.
+            OfflineTransportManager.Instance.TransportReady -= OnNavStickTransportReady;
+            OfflineTransportManager.Instance.StopWaitingForNavStick();
+
             // This comes first, so the update's web requests use the detected DefaultWebProxy.
             DetectProxy();
 
@@ -154,11 +159,21 @@ namespace ZalroVan.UI.Models
             }
 
             // The page gets this view model as its DataContext so it can bind to the online and
-            // offline commands.
+            // offline commands. It goes on to the map once the NavStick's transport is ready.
+            OfflineTransportManager.Instance.TransportReady += OnNavStickTransportReady;
             navigationService.Navigate(new OfflineModeInitialPage
                 {
                     DataContext = this
                 });
+        }
+
+        private void OnNavStickTransportReady(object sender, EventArgs e)
+        {
+            Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+            {
+                OfflineTransportManager.Instance.TransportReady -= OnNavStickTransportReady;
+                GoToOfflineMode(null);
+            }));
         }
 
         private void GoToOfflineModeErrorPage(OfflineTransportManager.InitializationResult result)
