@@ -4,6 +4,7 @@ using System.Windows.Data;
 using ZalroVan.AccountManagement;
 using ZalroVan.BL.Ports;
 using ZalroVan.Configurations;
+using ZalroVan.OfflineTransport;
 using ZalroVan.UI.Controllers;
 using ZalroVan.UI.Converters;
 using ZalroVan.UI.Helpers;
@@ -138,6 +139,13 @@ namespace ZalroVan.UI
             NotificationsFullInfoControl.DataContext = new NotificationsFullInfoViewModel(_notificationManager,
                 new DelegateCommand(parameter => configuration.SettingsToolsState.IsShowNotificationsPanel = false));
             BindVisibility(NotificationsFullInfoControl, nameof(SettingsToolsState.IsShowNotificationsPanel));
+
+            // Offline, the NavBox status follows the transport.
+            if (configuration.Mode == ApplicationWorkingMode.Offline)
+            {
+                TransportStatusTextBlock.DataContext = OfflineTransportManager.Instance.CurrentTransport;
+                TransportStatusTextBlock.Visibility = Visibility.Visible;
+            }
         }
 
         /// <summary>
