@@ -140,7 +140,8 @@ namespace ZalroVan.UI
                 new DelegateCommand(parameter => configuration.SettingsToolsState.IsShowNotificationsPanel = false));
             BindVisibility(NotificationsFullInfoControl, nameof(SettingsToolsState.IsShowNotificationsPanel));
 
-            // Offline, the NavBox status follows the transport.
+            // The customer's logo and the version; offline, the NavBox status follows the transport.
+            ApplicationLogoPanel.DataContext = new ApplicationLogoViewModel();
             if (configuration.Mode == ApplicationWorkingMode.Offline)
             {
                 TransportStatusTextBlock.DataContext = OfflineTransportManager.Instance.CurrentTransport;

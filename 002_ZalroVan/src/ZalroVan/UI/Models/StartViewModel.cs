@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Navigation;
+using ZalroVan.AccountManagement;
 using ZalroVan.BL;
 using ZalroVan.Configurations;
 using ZalroVan.OfflineTransport;
@@ -146,6 +147,8 @@ namespace ZalroVan.UI.Models
 
             CurrentConfiguration.Instance.Initialize();
             UserConfigurationManager.Instance.Initialize();
+            // Offline mode has no login: the offline user is the current user.
+            CurrentConfiguration.Instance.CurrentUser = new OfflineUser();
 
             navigationService.Navigate(new MapPage());
         }
