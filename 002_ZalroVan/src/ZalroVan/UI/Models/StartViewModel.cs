@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Navigation;
+using ZalroVan.AccountManagement;
 using ZalroVan.BL;
 using ZalroVan.Configurations;
 using ZalroVan.OfflineTransport;
@@ -25,7 +26,8 @@ namespace ZalroVan.UI.Models
         public StartViewModel()
         {
             GoToOnlineModeCommand = new DelegateCommand(GoToOnlineMode);
-            GoToOfflineModeCommand = new DelegateCommand(GoToOfflineMode);
+            // Offline is offered once the transport is ready.
+            GoToOfflineModeCommand = new DelegateCommand(GoToOfflineMode, obj => OfflineTransportManager.Instance.CurrentTransport != null);
         }
 
         /// <summary>
@@ -109,6 +111,10 @@ namespace ZalroVan.UI.Models
                 return;
             }
 
+            // Online ends the wait for the NavStick.
+            OfflineTransportManager.Instance.TransportReady -= OnNavStickTransportReady;
+            OfflineTransportManager.Instance.StopWaitingForNavStick();
+
             // This comes first, so the update's web requests use the detected DefaultWebProxy.
             DetectProxy();
 
@@ -141,6 +147,8 @@ namespace ZalroVan.UI.Models
 
             CurrentConfiguration.Instance.Initialize();
             UserConfigurationManager.Instance.Initialize();
+            // Offline mode has no login: the offline user is the current user.
+            CurrentConfiguration.Instance.CurrentUser = new OfflineUser();
 
             navigationService.Navigate(new MapPage());
         }
@@ -154,11 +162,21 @@ namespace ZalroVan.UI.Models
             }
 
             // The page gets this view model as its DataContext so it can bind to the online and
-            // offline commands.
+            // offline commands. It goes on to the map once the NavStick's transport is ready.
+            OfflineTransportManager.Instance.TransportReady += OnNavStickTransportReady;
             navigationService.Navigate(new OfflineModeInitialPage
                 {
                     DataContext = this
                 });
+        }
+
+        private void OnNavStickTransportReady(object sender, EventArgs e)
+        {
+            Application.Current.Dispatcher.BeginInvoke((Action)(() =>
+            {
+                OfflineTransportManager.Instance.TransportReady -= OnNavStickTransportReady;
+                GoToOfflineMode(null);
+            }));
         }
 
         private void GoToOfflineModeErrorPage(OfflineTransportManager.InitializationResult result)
