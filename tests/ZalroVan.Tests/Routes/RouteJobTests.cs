@@ -55,7 +55,10 @@ namespace ZalroVan.Tests.Routes
                 edited.Waypoints.RemoveAt(1);
                 edited.Name = "Routes job passage, direct";
                 Assert.Equal(new[] { routeId }, _transport.UpdateRoute(routeId, edited.Name + ".route", RouteTelrovelWriter.SerializeRouteToArray(edited)).RouteIds);
-                Assert.True(edited.IsEqual(new RouteFullInfoModel(_transport.GetRouteFullInfo(routeId))));
+                var updated = new RouteFullInfoModel(_transport.GetRouteFullInfo(routeId));
+                Assert.True(edited.IsEqual(updated));
+                // The edit keeps the waypoints' names.
+                Assert.Equal("Hoek", updated.Waypoints[0].Name);
             }
             finally
             {

@@ -43,10 +43,11 @@ namespace ZalroVan.BL.Routes
         {
             Name = route.Name;
             RouteId = route.ID;
-            // Copies position and leg type only; waypoint names are dropped. The new items are
-            // separate objects, so edits never reach the source route.
+            // Copies name, position and leg type. The new items are separate objects, so edits
+            // never reach the source route.
             Waypoints = new BindingList<EditableWaypoint>(route.Waypoints.Select(w => new EditableWaypoint
             {
+                Name = w.Name,
                 Latitude = w.Position.Latitude,
                 Longitude = w.Position.Longitude,
                 IsGreatCircle = w.IsGreatCircle
