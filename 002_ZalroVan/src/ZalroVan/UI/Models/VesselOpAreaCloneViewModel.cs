@@ -2,12 +2,13 @@ using System;
 using System.Windows;
 using ZalroVan.BL;
 using ZalroVan.Configurations;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 
 namespace ZalroVan.UI.Models
 {
     /// <summary>
-    /// Clones an operational area: the chosen vessel's area, read with its details, becomes the
-    /// edited area, which is saved like any change.
+    /// Clones an operational area: the chosen vessel's area, read with its details, is saved as
+    /// the edited vessel's area, which the op-area tab then shows.
     /// </summary>
     internal class VesselOpAreaCloneViewModel : VesselCloneViewModelBase
     {
@@ -24,8 +25,7 @@ namespace ZalroVan.UI.Models
             if (string.IsNullOrEmpty(area))
                 return false;
 
-            VesselViewModel.VesselOpAreaSubViewModel.QuadString = area;
-            return true;
+            return ModificationResultEnum.NotSet != VesselViewModel.VesselModel.VesselOpAreaSubModel.SaveOperationalArea(area);
         }
     }
 }
