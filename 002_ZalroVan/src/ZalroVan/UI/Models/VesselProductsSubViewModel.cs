@@ -1,23 +1,29 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using ZalroVan.Configurations;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.UI.Helpers;
+using ZalroVan.UI.Layers;
+using ZalroVan.UI.Models.Ordering;
 
 namespace ZalroVan.UI.Models
 {
     /// <summary>
     /// The vessel's ENC products tab (portfolio). The vessel panel activates it with its tab and
-    /// refreshes it through LazyUpdate. The portfolio report covers the groups and product states
-    /// chosen in ReportSelection.
+    /// refreshes it through LazyUpdate. While active, the chart catalog shows the products listed.
+    /// The portfolio report covers the groups and product states chosen in ReportSelection.
     /// </summary>
     internal class VesselProductsSubViewModel : ModuleActivatorDeactivator, ISubViewModel
     {
         private readonly VesselViewModel _vesselViewModel;
         private List<PortfolioGroupInfoView> _portfolio;
         private ProductGroupsSelectionViewModel _reportSelection;
+        private PortfolioContentFilteringMode _contentFilteringMode;
+        private ProductCatalogVisualState _productCatalogVisualState;
 
         public VesselProductsSubViewModel(VesselViewModel vesselViewModel)
         {
@@ -30,6 +36,26 @@ namespace ZalroVan.UI.Models
         /// Which products the portfolio list shows: valid, cancelled or both.
         /// </summary>
         public IPortfolioContentFilter ContentFilter { get; set; }
+
+        /// <summary>
+        /// The user's choice of products shown; each mode has its content filter.
+        /// </summary>
+        public PortfolioContentFilteringMode ContentFilteringMode
+        {
+            get { return _contentFilteringMode; }
+            set
+            {
+                if (_contentFilteringMode == value)
+                    return;
+                _contentFilteringMode = value;
+                ContentFilter = PortfolioContentFilteringMode.ShowCancelled == value ? new CancelledProductsFilter()
+                    : PortfolioContentFilteringMode.ShowAll == value ? (IPortfolioContentFilter)new ValidAndCancelledProductsFilter()
+                    : new ValidProductsFilter();
+                RaisePropertyChanged();
+                if (Portfolio != null)
+                    ShowPortfolio(Portfolio);
+            }
+        }
 
         public List<PortfolioGroupInfoView> Portfolio
         {
@@ -64,6 +90,7 @@ namespace ZalroVan.UI.Models
 
         protected override void ActivateInternal()
         {
+            _productCatalogVisualState = (ProductCatalogVisualState)CurrentConfiguration.Instance.ProductCatalogVisualState.Clone();
             UpdatePortfolio();
         }
 
@@ -71,6 +98,8 @@ namespace ZalroVan.UI.Models
         {
             reactivationAction = null;
             ReportSelection = null;
+            if (_productCatalogVisualState != null)
+                CurrentConfiguration.Instance.ProductCatalogVisualState.Reinitialize(_productCatalogVisualState);
             return true;
         }
 
@@ -81,9 +110,38 @@ namespace ZalroVan.UI.Models
                 var views = _vesselViewModel.VesselModel.VesselPortfolioSubModel.GetPortfolio()?
                     .Select(g => new PortfolioGroupInfoView(g, null, null)).ToList();
                 if (views != null)
-                    ContentFilter?.Filter(views);
-                Portfolio = views;
+                    ShowPortfolio(views);
+                else
+                    Portfolio = null;
             });
+        }
+
+        /// <summary>
+        /// Lists the products the content filter keeps and, while the tab is active, shows them on
+        /// the chart catalog.
+        /// </summary>
+        private void ShowPortfolio(List<PortfolioGroupInfoView> views)
+        {
+            ContentFilter?.Filter(views);
+            Portfolio = views;
+            if (!IsActivated)
+                return;
+            // The catalog's product filter takes the listed products with their group and type.
+            var groups = views.Select(g => new GroupInfoViewModel(g.RawInfo.GroupCode)
+            {
+                Types = g.ProductTypes.Select(t => new TypeInfoViewModel(t.RawInfo.TypeCode)
+                {
+                    Products = t.Products.Select(p => new ProductInformationViewModel(p.Code, p.RawInfo.EditionDate)).ToList()
+                }).ToList()
+            }).ToList();
+            groups.ForEach(g => g.FixTypes());
+            CurrentConfiguration.Instance.ProductCatalogVisualState.ProductFilters = new ProductCatalogFilters(
+                new ObservableCollection<IProductCatalogFilter>
+                {
+                    new ProductFilter(groups.SelectMany(g => g.Types).SelectMany(t => t.Products).Select(p => new ProductInfoViewModel(p)).ToList(),
+                        ProductsFilteringMode.ShowOnlyListed, false)
+                },
+                new List<MapLegendItem> { new MapLegendItem(FeatureType.LicensedCell, "Product of the portfolio") });
         }
 
         private void SelectReportContent(object parameter)
