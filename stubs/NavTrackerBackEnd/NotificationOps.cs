@@ -1,7 +1,8 @@
 // Stand-in for the NavTracker back end: notifications. Services (orders, news) with their action
 // types, the user's notification settings, the latest actions since a time, acknowledgement. News
 // items come from the seed (their text in RTF, as the program shows it); order events are made
-// when orders wait for approval or are processed.
+// when orders wait for approval or are processed. Times keep the fraction of the second, so an
+// update from the last answer's timestamp misses no event of the same second.
 using System.Text;
 using System.Text.Json.Nodes;
 
@@ -43,11 +44,11 @@ static class NotificationOps
             var acknowledged = (c.User["acknowledged"]?.AsArray() ?? []).Select(a => (int)a).ToHashSet();
             var actions = c.Db.All("notifications")
                 .Where(a => settings.TryGetValue((int)a["serviceId"], out var types) && types.Contains((int)a["actionTypeId"]) && (wanted == null || wanted.Contains((int)a["serviceId"])))
-                .Where(a => (from == null || Store.ParseDate((string)a["time"]) > from) && For(c, a))
+                .Where(a => Since(a, from) && For(c, a))
                 .Select(a => Action(c.Db, a, acknowledged.Contains((int)a["id"]))).ToList();
             return new JsonObject
             {
-                ["timestamp"] = Store.Iso(DateTime.UtcNow),
+                ["timestamp"] = Store.IsoExact(DateTime.UtcNow),
                 ["notifications"] = new JsonArray(actions.GroupBy(a => (int)a["serviceId"]).Select(s => (JsonNode)new JsonObject
                 {
                     ["serviceId"] = s.Key, ["name"] = ServiceNames[s.Key],
@@ -65,12 +66,26 @@ static class NotificationOps
         }, body: true);
     }
 
-    /// <summary>Records an order event: one waiting for approval, or one approved or rejected.</summary>
-    public static void OrderEvent(Store db, JsonObject order, int type) => db.Add("notifications", new JsonObject
+    /// <summary>Records an order event: one waiting for approval, or one approved or rejected, which
+    /// settles (cancels) the order's wait for approval.</summary>
+    public static void OrderEvent(Store db, JsonObject order, int type)
     {
-        ["serviceId"] = Orders, ["actionTypeId"] = type == PendingApproval ? PendingApproval : OrderProcessed, ["time"] = Store.Iso(DateTime.UtcNow),
-        ["orderId"] = (int)order["id"], ["isPopUp"] = true,
-    });
+        var now = Store.IsoExact(DateTime.UtcNow);
+        if (type != PendingApproval)
+            foreach (var pending in db.All("notifications").Where(a => (int?)a["orderId"] == (int)order["id"] && (int)a["actionTypeId"] == PendingApproval && a["canceledTime"] == null))
+                pending["canceledTime"] = now;
+        db.Add("notifications", new JsonObject
+        {
+            ["serviceId"] = Orders, ["actionTypeId"] = type == PendingApproval ? PendingApproval : OrderProcessed, ["time"] = now,
+            ["orderId"] = (int)order["id"], ["isPopUp"] = true,
+        });
+    }
+
+    /// <summary>Whether an update from <paramref name="from"/> brings the action: one made since, or
+    /// one cancelled since that an earlier update brought (so the program takes it away).</summary>
+    static bool Since(JsonObject a, DateTime? from) => (string)a["canceledTime"] is { } canceled
+        ? from != null && Store.ParseDate((string)a["time"]) <= from && Store.ParseDate(canceled) > from
+        : from == null || Store.ParseDate((string)a["time"]) > from;
 
     static IEnumerable<int> Available(Call c) =>
         c.Db.VisibleVessels(c.User).Any(v => c.Db.PermissionsOnVessel(c.User, v).Overlaps(["CanOrderProducts", "CanApproveSSA"])) ? [Orders, News] : [News];
@@ -102,7 +117,7 @@ static class NotificationOps
     static JsonObject Action(Store db, JsonObject a, bool acknowledged)
     {
         var id = (int)a["id"];
-        var info = new JsonObject { ["id"] = id, ["isCanceled"] = false, ["isPopUp"] = (bool?)a["isPopUp"] ?? false, ["isAcknowledged"] = acknowledged };
+        var info = new JsonObject { ["id"] = id, ["isCanceled"] = a["canceledTime"] != null, ["isPopUp"] = (bool?)a["isPopUp"] ?? false, ["isAcknowledged"] = acknowledged };
         if ((int)a["serviceId"] == News)
         {
             info["type"] = "NewsItemFullInfo";

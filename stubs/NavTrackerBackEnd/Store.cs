@@ -34,6 +34,9 @@ public sealed class Store
 
     public static string Iso(DateTime t) => t.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
 
+    /// <summary>With the fraction of the second, for times that a later request sends back to compare.</summary>
+    public static string IsoExact(DateTime t) => t.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ss.fffffffZ", CultureInfo.InvariantCulture);
+
     // ---- collections ----
     public JsonArray List(string name) => Data[name] as JsonArray ?? (JsonArray)(Data[name] = new JsonArray());
     public IEnumerable<JsonObject> All(string name) => List(name).Select(n => n.AsObject());

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Reflection;
@@ -50,6 +51,25 @@ namespace ZalroVan.Tests.Online
                 _signedIn = true;
             }
             return transport;
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/> as another user, impersonated as UserImpersonatingModel
+        /// does, then signs the admin in again as after the log-out.
+        /// </summary>
+        public static void AsUser(int userId, Action<IOnlineTransport> action)
+        {
+            var transport = SignedIn();
+            try
+            {
+                Assert.Equal(OnlineTransportInitializationResultEnum.Success, transport.Impersonate(userId).Status);
+                action(transport);
+            }
+            finally
+            {
+                transport.Uninitialize();
+                Assert.Equal(OnlineTransportInitializationResultEnum.Success, transport.Initialize(AdminName, AdminPassword).Status);
+            }
         }
     }
 }
