@@ -721,6 +721,10 @@ namespace ZalroVan.UI.Models
                                 InitializationFailedCommang.Execute(null);
                             }
 
+                            // A stored action whose vessel fails to open ends here too.
+                            if (AutoStatesStorage.Instance.IsShowingAction)
+                                Application.Current.Dispatcher.BeginInvoke(new Action(() => AutoStatesStorage.Instance.IsShowingAction = false));
+
                             MessageBoxEx.ShowDialog("Failed to load vessel details", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
                         }
                         return;
@@ -786,6 +790,12 @@ namespace ZalroVan.UI.Models
                                     reactivationAction();
                                 }
                             }
+
+                            // The stored action has been shown: the vessel is open and the ordering
+                            // tab has taken its order, so the UI locked for it is let go (on the UI
+                            // thread, where the lock was taken).
+                            if (AutoStatesStorage.Instance.IsShowingAction)
+                                Application.Current.Dispatcher.BeginInvoke(new Action(() => AutoStatesStorage.Instance.IsShowingAction = false));
                         }
                     }
                 }
