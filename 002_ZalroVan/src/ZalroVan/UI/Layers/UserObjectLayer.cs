@@ -352,13 +352,16 @@ namespace ZalroVan.UI.Layers
                     {
                         foreach (var userObjectViewModel in categoryViewModel.UserObjects)
                         {
-                            // Existing entries are kept as they are. Their style colours are read
-                            // only when the entry is first created, so a later style change on a
-                            // cached object is not picked up here.
-                            if (!userObjectIds.Remove(userObjectViewModel.UserObject.Id))
+                            // An entry is kept while it holds the same view model. One that the
+                            // tree has replaced (it is read again after a save or a delete) is
+                            // drawn anew from the new view model, with its new style and geography.
+                            var id = userObjectViewModel.UserObject.Id;
+                            if (!userObjectIds.Remove(id) || _userObjectInfos[id].UserObject != userObjectViewModel)
                             {
+                                _userObjectInfos.TryGetValue(id, out var replaced);
+                                replaced?.VisualElements?.ForEach(element => Children.Remove(element));
                                 var style = userObjectViewModel.UserObject.VisualStyle;
-                                _userObjectInfos[userObjectViewModel.UserObject.Id] = new UserObjectInfo(userObjectViewModel)
+                                _userObjectInfos[id] = new UserObjectInfo(userObjectViewModel)
                                 {
                                     Fill = style?.FillColor,
                                     Stroke = style?.StrokeColor,
