@@ -65,8 +65,10 @@ static class AccountOps
                 user["customerPermissions"] = new JsonArray(permissions.Select(p =>
                 {
                     CheckManages(c, (int)p!["customerId"]);
-                    return (JsonNode)Store.Pick(p.AsObject(), "customerId", "permissions", "vesselPermissions");
+                    return (JsonNode)Store.Pick(p.AsObject(), "customerId", "permissions", "vesselPermissions", "canEditUsers");
                 }).ToArray());
+                // The user's right to manage users is the one the Users column grants on any customer.
+                (user["flags"] ??= new JsonObject())["CanEditUser"] = permissions.Any(p => (bool?)p!["canEditUsers"] == true);
             }
             return null;
         }, body: true);
@@ -98,7 +100,8 @@ static class AccountOps
         }, anonymous: true);
 
         app.Op("GetCustomers", c => c.Db.All("customers")
-            .Where(k => c.Db.PermissionsOn(c.User, (int)k["id"]).Contains("CanAccess") || (int)k["id"] == (int)c.User["customerId"])
+            .Where(k => c.Db.PermissionsOn(c.User, (int)k["id"]).Contains("CanAccess") || (int)k["id"] == (int)c.User["customerId"]
+                || c.Db.VisibleVessels(c.User).Any(v => (int)v["customerId"] == (int)k["id"]))
             .Select(k => k.DeepClone()).ToList());
 
         app.Op("GetUserCustomerPermissions", c => CustomerPermissions(c.Db, ManagedUser(c, c.Int("userId"), allowSelf: true)));
@@ -149,14 +152,15 @@ static class AccountOps
         return r;
     }
 
-    /// <summary>What the user may do on each customer and vessel that they can reach.</summary>
+    /// <summary>What the user may do on each customer and vessel that they can reach (a customer
+    /// granted only some of its vessels included); the right to manage its users is the user's own.</summary>
     static JsonArray CustomerPermissions(Store db, JsonObject u) => new(db.All("customers")
-        .Where(k => db.PermissionsOn(u, (int)k["id"]).Count > 0)
+        .Where(k => db.PermissionsOn(u, (int)k["id"]).Count > 0 || db.All("vessels").Any(v => (int)v["customerId"] == (int)k["id"] && db.PermissionsOnVessel(u, v).Count > 0))
         .Select(k => (JsonNode)new JsonObject
         {
             ["customerId"] = (int)k["id"],
             ["customerName"] = (string)k["name"],
-            ["canEditUsers"] = (bool?)k["canEditUsers"] ?? false,
+            ["canEditUsers"] = (bool?)u["flags"]?["IsAdmin"] == true || (bool?)db.Grant(u, (int)k["id"])?["canEditUsers"] == true,
             ["permissions"] = new JsonArray(db.PermissionsOn(u, (int)k["id"]).Select(p => (JsonNode)p).ToArray()),
             ["vesselPermissions"] = new JsonArray(db.All("vessels").Where(v => (int)v["customerId"] == (int)k["id"]).Select(v => (JsonNode)new JsonObject
             {

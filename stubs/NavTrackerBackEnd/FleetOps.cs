@@ -107,8 +107,8 @@ static class FleetOps
         app.Op("UpdateVesselOperationalArea", c =>
         {
             var v = c.Db.Vessel(c, c.Int("vesselId"));
-            c.Db.Require(c, v, "CanEditOpArea");
             if (!HasFeature(v, "OpArea")) throw Fail.Bad("The vessel has no operational area.");
+            c.Db.Require(c, v, "CanEditOpArea");
             var changed = (string)v["operationalArea"] != (string)c.Body;
             v["operationalArea"] = (string)c.Body ?? "";
             return new JsonObject { ["result"] = !HasFeature(v, "NavBox") ? "Set" : changed ? "SetAutoNavBox" : "SetAutoNavBoxNoChanges" };

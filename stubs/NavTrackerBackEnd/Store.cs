@@ -121,12 +121,18 @@ public sealed class Store
     public HashSet<string> PermissionsOn(JsonObject user, int customerId)
     {
         if ((bool?)user["flags"]?["IsAdmin"] == true) return new(AllPermissionNames);
+        return Grant(user, customerId)?["permissions"]!.AsArray().Select(p => (string)p).ToHashSet() ?? [];
+    }
+
+    /// <summary>The user's grant on a customer, or else on the nearest parent of it that has one.</summary>
+    public JsonNode Grant(JsonObject user, int customerId)
+    {
         for (int? id = customerId; id != null; id = (int?)FindOrNull("customers", id.Value)?["parentId"])
         {
             var granted = user["customerPermissions"]?.AsArray().FirstOrDefault(p => (int?)p["customerId"] == id);
-            if (granted != null) return granted["permissions"]!.AsArray().Select(p => (string)p).ToHashSet();
+            if (granted != null) return granted;
         }
-        return [];
+        return null;
     }
 
     public static readonly string[] AllPermissionNames =
@@ -151,19 +157,19 @@ public sealed class Store
     }
 
     public IEnumerable<JsonObject> VisibleVessels(JsonObject user) =>
-        All("vessels").Where(v => PermissionsOn(user, (int)v["customerId"]).Contains("CanAccess"));
+        All("vessels").Where(v => PermissionsOnVessel(user, v).Contains("CanAccess"));
 
     /// <summary>A vessel the caller may see: 404 when unknown, 403 when not the user's.</summary>
     public JsonObject Vessel(Call call, int vesselId)
     {
         var vessel = Find("vessels", vesselId);
-        if (!PermissionsOn(call.User, (int)vessel["customerId"]).Contains("CanAccess")) throw Fail.Forbidden("You have no access to this vessel.");
+        if (!PermissionsOnVessel(call.User, vessel).Contains("CanAccess")) throw Fail.Forbidden("You have no access to this vessel.");
         return vessel;
     }
 
     public void Require(Call call, JsonObject vessel, string permission)
     {
-        if (!PermissionsOn(call.User, (int)vessel["customerId"]).Contains(permission)) throw Fail.Forbidden($"Permission {permission} is required.");
+        if (!PermissionsOnVessel(call.User, vessel).Contains(permission)) throw Fail.Forbidden($"Permission {permission} is required.");
     }
 
     public void RequireAdmin(Call call)

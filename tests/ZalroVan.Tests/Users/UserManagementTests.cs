@@ -11,7 +11,7 @@ namespace ZalroVan.Tests.Users
     [Collection(OnlineCollection.Name)]
     public class UserManagementTests
     {
-        private const int Northwind = 2, NorthwindTankers = 3, NorthwindCrest = 103, Baltic = 4, BalticOfficeUser = 4;
+        private const int Northwind = 2, NorthwindTankers = 3, NorthwindCrest = 103, Borealis = 102, Baltic = 4, BalticOfficeUser = 4;
 
         /// <summary>
         /// A new user of Northwind gets, in the dialog's customers tree, the finance permission on
@@ -48,6 +48,45 @@ namespace ZalroVan.Tests.Users
         }
 
         /// <summary>
+        /// A new user of Northwind Tankers is granted, in the dialog's tree, Northwind with its
+        /// vessels but the Borealis, and the Users column on his own customer; saved as the
+        /// dialog's Save sends it each time. The vessel grant on the Aurora counts: he sees it,
+        /// and Northwind stays among his permissions; the Users column is his own and makes him a
+        /// user manager.
+        /// </summary>
+        [Fact]
+        public void VesselGrantsAndTheUsersRightAreTheUsersOwn()
+        {
+            var transport = OnlineSession.SignedIn();
+            var id = transport.CreateUser(new CreateUserRequest(NorthwindTankers, "vessel.grant@northwind.test", "Vessel Grant"), out var error);
+            Assert.True(id.HasValue, error);
+            try
+            {
+                Save(transport, id.Value, customers =>
+                {
+                    customers.Single(c => c.Id == Northwind).IsViewPermitted = true;
+                    customers.Single(c => c.Id == Northwind).Children.Single(c => c.Id == NorthwindTankers).IsUserManagementPermitted = true;
+                });
+                Save(transport, id.Value, customers =>
+                    customers.Single(c => c.Id == Northwind).VesselElements.Single(v => v.VesselPermission.VesselId == Borealis).IsViewPermitted = false);
+
+                var saved = transport.GetUserCustomerPermissions(id.Value);
+                var northwind = Assert.Single(saved, p => p.CustomerId == Northwind);
+                Assert.False(northwind.CanAccess);
+                Assert.Equal(new[] { "Northwind Aurora" }, northwind.VesselPermissions.Where(v => v.CanAccess).Select(v => v.VesselName));
+                Assert.True(Assert.Single(saved, p => p.CustomerId == NorthwindTankers).CanEditUsers);
+                Assert.True(transport.GetUserDetails(id.Value).CanEditUser);
+
+                OnlineSession.AsUser(id.Value, user =>
+                    Assert.Equal(new[] { "Northwind Aurora", "Northwind Crest" }, user.GetFleet(null, null).Select(v => v.Name).OrderBy(n => n)));
+            }
+            finally
+            {
+                Assert.True(transport.DeleteUser(id.Value));
+            }
+        }
+
+        /// <summary>
         /// The steps of UserImpersonatingModel (whose NavigationService the test host lacks): the
         /// picked user's token, then that user read with it; a further impersonation that the back
         /// end refuses keeps the session. Logging in again, as after the log-out, gives the admin back.
@@ -72,6 +111,19 @@ namespace ZalroVan.Tests.Users
                 Assert.Equal(OnlineTransportInitializationResultEnum.Success, transport.Initialize(OnlineSession.AdminName, OnlineSession.AdminPassword).Status);
             }
             Assert.Equal(1, transport.GetUserDetails(null).Id);
+        }
+
+        /// <summary>
+        /// The user's permissions in the dialog's tree, changed by <paramref name="change"/> and
+        /// saved with what the tree grants, as the dialog's Edit and Save do.
+        /// </summary>
+        private static void Save(IOnlineTransport transport, int id, System.Action<List<CustomerPermissionsViewModel>> change)
+        {
+            var tree = UserManagementModel.BuildCustomersTree(transport.GetCustomers(), transport.GetUserCustomerPermissions(id));
+            change(tree);
+            var user = transport.GetUserDetails(id);
+            var granted = Flatten(tree).Where(p => p.Permissions.Count > 0 || p.VesselPermissions.Any(v => v.Permissions.Count > 0)).ToList();
+            Assert.True(transport.UpdateUser(id, new UpdateUserRequest(id, user.CustomerId, user.EMail, user.FullName, granted)));
         }
 
         private static IEnumerable<CustomerPermissionViewModel> Flatten(IEnumerable<CustomerPermissionsViewModel> customers) =>

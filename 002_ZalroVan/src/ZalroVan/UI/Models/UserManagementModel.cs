@@ -191,8 +191,14 @@ namespace ZalroVan.UI.Models
         private void NewUser(object parameter)
         {
             var dialog = new UserManagementNewUserDialog { DataContext = this };
-            if (dialog.ShowDialog() != true || dialog.Customer?.Id == null)
+            if (dialog.ShowDialog() != true)
             {
+                return;
+            }
+
+            if (dialog.Customer?.Id == null)
+            {
+                ShowMessage("Choose the customer of the new user", true);
                 return;
             }
 
