@@ -114,7 +114,13 @@ static class FleetOps
             return new JsonObject { ["result"] = !HasFeature(v, "NavBox") ? "Set" : changed ? "SetAutoNavBox" : "SetAutoNavBoxNoChanges" };
         }, body: true);
 
-        app.Op("GetAllTargets", c => c.Db.VisibleVessels(c.User).SelectMany(v => Targets(c.Db, v, DateTime.UtcNow.AddHours(-6), DateTime.UtcNow)).ToList());
+        app.Op("GetAllTargets", c =>
+        {
+            // The overview: the vessels whose AIS sees the targets are the sources, listed with them.
+            var sources = c.Db.VisibleVessels(c.User).Where(v => HasFeature(v, "AisData")).ToList();
+            var to = DateTime.UtcNow;
+            return sources.Select(v => Source(c.Db, v, to)).Concat(sources.SelectMany(v => Targets(c.Db, v, to.AddHours(-6), to))).ToList();
+        });
         app.Op("GetAllTargetsByVessel", c =>
         {
             var v = c.Db.Vessel(c, c.Int("vesselId"));
@@ -243,10 +249,24 @@ static class FleetOps
                 return new JsonObject
                 {
                     ["mmsi"] = (int)t["mmsi"], ["name"] = (string)t["name"], ["destination"] = voyage.Destination(voyage.At(last).Outbound),
-                    ["eta"] = Store.Iso(last.AddHours(voyage.At(last).HoursLeft)), ["lastPosition"] = Voyage.Point(voyage, last, 2), ["isAisSource"] = true,
+                    ["eta"] = Store.Iso(last.AddHours(voyage.At(last).HoursLeft)), ["lastPosition"] = Voyage.Point(voyage, last, 2), ["isAisSource"] = false,
                 };
             })
             : [];
+
+    /// <summary>A vessel as the source of AIS targets: its last reported position and its destination.</summary>
+    static JsonObject Source(Store db, JsonObject v, DateTime to)
+    {
+        var voyage = new Voyage(v["voyage"]!.AsObject());
+        var last = Track(db, v, to.AddDays(-1), to).Last()!;
+        var time = Store.ParseDate((string)last["timeStamp"]);
+        var at = voyage.At(time);
+        return new JsonObject
+        {
+            ["name"] = (string)v["name"], ["destination"] = voyage.Destination(at.Outbound), ["eta"] = Store.Iso(time.AddHours(at.HoursLeft)),
+            ["lastPosition"] = last.DeepClone(), ["isAisSource"] = true,
+        };
+    }
 
     static byte[] Image(JsonObject v) => v["image"] is { } image ? Convert.FromBase64String((string)image) : Files.Png(64, 40, 0x1E5AA0 + (int)v["id"] % 7 * 0x101010);
 
