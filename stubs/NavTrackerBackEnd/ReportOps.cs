@@ -71,7 +71,7 @@ static class ReportOps
             var last = NavSyncs(c.Db, v).Where(s => (bool?)s["success"] == true).Select(s => Store.ParseDate((string)s["timeStamp"])).DefaultIfEmpty().Max();
             if (DateTime.UtcNow - last < TimeSpan.FromHours(1)) return new JsonObject { ["status"] = "NoChangesFound" };
             var syncs = v["navSyncs"] as JsonArray ?? (JsonArray)(v["navSyncs"] = new JsonArray());
-            syncs.Add(new JsonObject { ["at"] = Store.Iso(DateTime.UtcNow), ["success"] = true, ["fileSize"] = Math.Min(900, (int?)v["dataUpdateMaxSize"] * 1024 ?? 900) });
+            syncs.Add(new JsonObject { ["at"] = Store.Iso(DateTime.UtcNow), ["success"] = true, ["fileSize"] = Math.Min(900, (int?)v["dataUpdateMaxSize"] / 1024 ?? 900) });
             return new JsonObject { ["status"] = "Succeeded" };
         });
         app.Op("UpdateVesselDataUpdateMaxSize", c =>
@@ -106,16 +106,18 @@ static class ReportOps
             var from = c.DateOr("from", to.AddDays(-7));
             var ranges = Ranges(v);
             var containers = new JsonArray();
-            for (var day = from; day < to; day = day.Date.AddDays(1))
+            // One container per calendar month, as the report window labels its rows.
+            for (var month = from; month < to; month = month.Date.AddDays(1 - month.Day).AddMonths(1))
             {
-                var end = day.Date.AddDays(1) < to ? day.Date.AddDays(1) : to;
-                containers.Add(new JsonObject { ["statisticsPeriodStart"] = Store.Iso(day), ["statisticsPeriodEnd"] = Store.Iso(end), ["rangesStatictics"] = Statistics(FleetOps.Track(c.Db, v, day, end), ranges) });
+                var next = month.Date.AddDays(1 - month.Day).AddMonths(1);
+                var end = next < to ? next : to;
+                containers.Add(new JsonObject { ["statisticsPeriodStart"] = Store.Iso(month), ["statisticsPeriodEnd"] = Store.Iso(end), ["rangesStatictics"] = Statistics(FleetOps.Track(c.Db, v, month, end), ranges) });
             }
             var table = containers.Select(k => new object[] { (string)k!["statisticsPeriodStart"] }.Concat(k["rangesStatictics"]!.AsArray().Select(s => (object)(double)s!["distanceNm"])));
             return new JsonObject
             {
                 ["speedRangeItems"] = Items(v), ["speedRangeStatisticsContainers"] = containers,
-                ["reportData"] = Convert.ToBase64String(Files.Xlsx("Speed distribution", new[] { new object[] { "Day" }.Concat(ranges.Select(r => (object)$"from {r} kn")) }.Concat(table))),
+                ["reportData"] = Convert.ToBase64String(Files.Xlsx("Speed distribution", new[] { new object[] { "Month" }.Concat(ranges.Select(r => (object)$"from {r} kn")) }.Concat(table))),
             };
         });
         app.Op("GetAdditionalNoonReportInfo", c =>
@@ -132,9 +134,9 @@ static class ReportOps
             var v = c.Db.Vessel(c, c.Int("vesselId"));
             var date = Store.ParseDate((string)c.Body?["date"] ?? throw Fail.Bad("The report date is required.")).Date;
             var reports = v["noonReports"] as JsonArray ?? (JsonArray)(v["noonReports"] = new JsonArray());
-            if (reports.Any(r => (string)r!["date"] == Store.Iso(date))) throw Fail.Bad($"A noon report for {date:yyyy-MM-dd} was already sent.");
             if (date > DateTime.UtcNow) throw Fail.Bad("A noon report can not be sent for a future day.");
-            var info = c.Body["additionalInfo"] as JsonObject ?? [];
+            // Only the fields given a value are kept: the program sends an empty field as null.
+            var info = new JsonObject((c.Body["additionalInfo"] as JsonObject ?? []).Where(p => p.Value != null).Select(p => KeyValuePair.Create(p.Key, p.Value!.DeepClone())));
             foreach (var field in c.Db.All("noonReportFields"))
             {
                 var value = info[((int)field["id"]).ToString(CultureInfo.InvariantCulture)];
@@ -142,7 +144,9 @@ static class ReportOps
                 if (value != null && (string)field["typeName"] == "double" && ((double)value < ((double?)field["minValue"] ?? double.MinValue) || (double)value > ((double?)field["maxValue"] ?? double.MaxValue)))
                     throw Fail.Bad($"{field["name"]} is out of range.");
             }
-            reports.Add(new JsonObject { ["date"] = Store.Iso(date), ["reportInfo"] = Store.Copy(c.Body["reportInfo"]) ?? new JsonObject(), ["additionalInfo"] = info.DeepClone() });
+            // A report sent again for a day (the program asks first) replaces that day's report.
+            reports.Remove(reports.FirstOrDefault(r => (string)r!["date"] == Store.Iso(date)));
+            reports.Add(new JsonObject { ["date"] = Store.Iso(date), ["reportInfo"] = Store.Copy(c.Body["reportInfo"]) ?? new JsonObject(), ["additionalInfo"] = info });
             return null;
         }, body: true);
         app.Op("GetVesselNoonReport", c =>
@@ -197,8 +201,9 @@ static class ReportOps
         });
         app.Op("GetFleetStatusReport", c =>
         {
-            var customers = c.Db.CustomerAndChildren(c.Int("customerId")).ToHashSet();
-            var rows = c.Db.VisibleVessels(c.User).Where(v => customers.Contains((int)v["customerId"])).Select(v =>
+            var id = c.Int("customerId");
+            var customers = c.Db.CustomerAndChildren(id).ToHashSet();
+            var rows = c.Db.VisibleVessels(c.User).Where(v => id == RootCustomerId || customers.Contains((int)v["customerId"])).Select(v =>
             {
                 var p = FleetOps.Track(c.Db, v, DateTime.UtcNow.AddHours(-1), DateTime.UtcNow).Last()!;
                 return new object[] { (string)v["name"], (int)v["imo"], (string)c.Db.Find("customers", (int)v["customerId"])["name"], (string)v["status"], (string)p["timeStamp"], (double)p["latitude"], (double)p["longitude"], (double)p["speed"], (double)p["course"] };
@@ -277,7 +282,11 @@ static class ReportOps
         if (v["imo"] != null) yield return "IsHasImo";
     }
 
-    /// <summary>A fleet report: the customer tree from <c>customerId</c> down, each vessel node with
+    /// <summary>The customer id of the fleet tree's root, "My Fleet": its reports cover the user's whole fleet.</summary>
+    const int RootCustomerId = 0;
+
+    /// <summary>A fleet report: the customer tree from <c>customerId</c> down (from the customers
+    /// without a parent for the root), each vessel node with
     /// the fields <paramref name="vesselNode"/> gives, and the vessel rows as an xlsx.</summary>
     static JsonObject Fleet(Call c, Func<JsonObject, JsonObject> vesselNode, bool costs = false)
     {
@@ -285,7 +294,7 @@ static class ReportOps
         var rows = new List<object[]>();
         JsonObject Customer(JsonObject k)
         {
-            var sub = c.Db.All("customers").Where(x => (int?)x["parentId"] == (int)k["id"]).Select(Customer).Where(n => n != null).ToList();
+            var sub = c.Db.All("customers").Where(x => ((int?)x["parentId"] ?? RootCustomerId) == (int)k["id"]).Select(Customer).Where(n => n != null).ToList();
             foreach (var v in vessels.Where(v => (int)v["customerId"] == (int)k["id"]))
             {
                 var node = vesselNode(v);
@@ -306,7 +315,8 @@ static class ReportOps
             }
             return customer;
         }
-        var root = Customer(c.Db.Find("customers", c.Int("customerId")));
+        var id = c.Int("customerId");
+        var root = Customer(id == RootCustomerId ? new JsonObject { ["id"] = RootCustomerId, ["name"] = "My Fleet" } : c.Db.Find("customers", id));
         return new JsonObject
         {
             ["nodes"] = root == null ? new JsonArray() : new JsonArray(root),

@@ -1,13 +1,22 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Rest;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using ZalroVan.BL;
 using ZalroVan.BL.VesselsData;
 using ZalroVan.OnlineTransport;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.Tests.Online;
+using ZalroVan.Tests.Support;
 
 namespace ZalroVan.Tests.Reports
 {
@@ -23,22 +32,43 @@ namespace ZalroVan.Tests.Reports
         private const int Crest = 103;
         private const int Northwind = 2;
         private readonly IOnlineTransport _transport;
+        private readonly BackEndFixture _backEnd;
 
-        public ReportsJobTests()
+        public ReportsJobTests(BackEndFixture backEnd)
         {
             _transport = OnlineSession.SignedIn();
+            _backEnd = backEnd;
         }
 
         /// <summary>
-        /// Each day's statistics have one entry per speed range, whose time shares add up to the
-        /// whole day; the report's ranges are those of the vessel, in order.
+        /// An operation sent through the program's API client, its body and answer as JSON: the
+        /// noon and fleet report models hold WPF members (brushes, margins) that the test host
+        /// can't load, so the body is what the model gives and the answer is read as it comes.
+        /// </summary>
+        private JObject Call(string operation, object body, params (string Name, object Value)[] query)
+        {
+            using (var client = new NavTrackerApiClient(new Uri(_backEnd.BaseAddress), new TokenCredentials(new TokenProvider(OnlineSession.AdminName, OnlineSession.AdminPassword, out _))))
+            {
+                var send = typeof(NavTrackerApiClient).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance).Single(m => m.Name == "SendAsync" && m.IsGenericMethod == (body == null));
+                var sent = (Task)(body == null ? send.MakeGenericMethod(typeof(JObject)) : send).Invoke(client, new object[] { operation, body != null, body, null, CancellationToken.None, query });
+                sent.Wait();
+                return (sent as Task<HttpOperationResponse<JObject>>)?.Result.Body;
+            }
+        }
+
+        /// <summary>
+        /// The statistics come one container per month, as the report window labels its rows
+        /// ("MMM yyyy"); each month's have one entry per speed range, whose time shares add up to
+        /// the whole month; the report's ranges are those of the vessel, in order.
         /// </summary>
         [Fact]
         public void OperationalReportDistributesSpeedOverTheRanges()
         {
             var to = DateTime.UtcNow;
-            var report = _transport.GetHistoricSpeedDistributionReportData(Aurora, to.AddDays(-3), to);
+            var report = _transport.GetHistoricSpeedDistributionReportData(Aurora, to.AddMonths(-2), to);
 
+            Assert.Equal(new[] { to.AddMonths(-2), to.AddMonths(-1), to }.Select(d => d.ToString("MMM yyyy")),
+                report.SpeedRangeStatisticsContainers.Select(c => c.StatisticsPeriodStart.Value.ToString("MMM yyyy")));
             var ranges = new SpeedRangeInfoModel(new SpeedRangeInfoViewModel(null, null, report.SpeedRangeItems)).RangeItems;
             Assert.Equal(new[] { 0d, 10, 13 }, ranges.Select(r => r.RangeStart));
             Assert.NotEmpty(report.SpeedRangeStatisticsContainers);
@@ -104,6 +134,70 @@ namespace ZalroVan.Tests.Reports
             Assert.True(_transport.AddVesselTrackDummyPoints(Crest, points, out _));
 
             Assert.DoesNotContain(_transport.GetTooLongLegsInfo().TooLongTrackLegInfoViewModels, v => v.VesselId == Crest);
+        }
+
+        /// <summary>
+        /// A noon report sent again for its day, as the program does after "rewrite?" Yes, replaces
+        /// that day's report; of the extra fields only those given a value are kept (the program
+        /// sends an empty one as null, which the report window could not show).
+        /// </summary>
+        [Fact]
+        public void NoonReportSentAgainReplacesTheDayKeepingTheFieldsGivenAValue()
+        {
+            var day = DateTime.UtcNow.Date.AddDays(-5);
+            Dictionary<string, object> NoonReport(double meRpm, Dictionary<int, object> additionalInfo) => new Dictionary<string, object>
+            {
+                ["date"] = day, ["reportInfo"] = new Dictionary<string, double> { ["Latitude"] = 50.5, ["Longitude"] = -1, ["MeRpm"] = meRpm }, ["additionalInfo"] = additionalInfo,
+            };
+            Call("SendNoonReport", NoonReport(80, new Dictionary<int, object> { { 1, 1200d }, { 2, null } }), ("vesselId", Borealis));
+
+            Call("SendNoonReport", NoonReport(95, new Dictionary<int, object> { { 1, null }, { 2, "Rewritten" } }), ("vesselId", Borealis));
+
+            var report = Assert.Single(Call("GetVesselNoonReport", null, ("vesselId", Borealis), ("from", day), ("to", day.AddHours(23)), ("coordinatesFormat", "Dms"))["reportItems"]);
+            Assert.Equal(95, (double)report["reportInfo"]["MeRpm"]);
+            Assert.Equal("{\"2\":\"Rewritten\"}", report["additionalInfo"].ToString(Newtonsoft.Json.Formatting.None));
+        }
+
+        /// <summary>
+        /// The NavBox update size is in bytes, as the program reads and sends it: the seed's limit
+        /// reads as whole megabytes, and an update under a 3 MB limit is no larger than 3 MB.
+        /// </summary>
+        [Fact]
+        public void NavBoxUpdateMaxSizeIsInBytes()
+        {
+            var info = _transport.GetVesselNavSyncNavBoxInfo(Aurora, DateTime.UtcNow.AddDays(-30), DateTime.UtcNow).NavSyncInfo;
+            info.SetDefaultNavBoxUpdateMaxSize();
+            Assert.Equal(50, info.NavBoxUpdateMaxSize);
+            try
+            {
+                Assert.True(_transport.SetVesselDataUpdateMaxSize(Aurora, 3 * 1024 * 1024));
+                Assert.Equal("Succeeded", _transport.UpdateDataOnVesselNavBox(Aurora).Status);
+
+                var update = _transport.GetVesselNavSyncNavBoxInfo(Aurora, DateTime.UtcNow.AddDays(-30), DateTime.UtcNow.AddMinutes(1)).NavSyncInfo.NavSyncs.Last();
+                Assert.InRange(update.FileSize.Value, 1, 3 * 1024);
+            }
+            finally
+            {
+                _transport.SetVesselDataUpdateMaxSize(Aurora, info.DataUpdateMaxSize.Value);
+            }
+        }
+
+        /// <summary>
+        /// The fleet tree's root, "My Fleet" (customer id 0), offers the customers' reports: they
+        /// cover the user's whole fleet.
+        /// </summary>
+        [Fact]
+        public void FleetReportsOfTheRootCoverTheWholeFleet()
+        {
+            var root = Assert.Single(Call("GetFleetUpdateStatusReport", null, ("customerId", 0))["nodes"]);
+            Assert.Equal(new[] { "Baltic Coasters", "Northwind Shipping" }, root["subNodes"].Select(n => (string)n["name"]).OrderBy(n => n));
+
+            using (var archive = new ZipArchive(new MemoryStream(_transport.GetFleetStatusReport(0))))
+            {
+                var text = string.Concat(archive.Entries.Where(e => e.FullName.StartsWith("xl/")).Select(e => new StreamReader(e.Open()).ReadToEnd()));
+                Assert.Contains("Northwind Crest", text);
+                Assert.Contains("Baltic Star", text);
+            }
         }
 
         /// <summary>
