@@ -76,7 +76,8 @@ namespace ZalroVan.UI.Controls
                 // through the dispatcher, so it happens after the handler returns.
                 if (sibling.Deactivate == null || sibling.Deactivate(() => Dispatcher.BeginInvoke((Action) OnToggle),
                                                                  out reactivationAction))
-                    sibling.IsChecked = false;
+                    // As the current value, so a binding of the sibling's IsChecked stays in place.
+                    sibling.SetCurrentValue(IsCheckedProperty, false);
                 else
                 {
                     // Action may return an action to enable the prior toggle
