@@ -7,9 +7,10 @@ namespace ZalroVan.Extensions
     internal static class ItemsControlExtensions
     {
         /// <summary>
-        /// Returns the container of a direct item of a tree or tree node, realising it first: the
-        /// node is expanded and a virtualized item is brought into view so that its container
-        /// exists. Null when item is not one of container's items.
+        /// Returns the container of an item of a tree or tree node, realising it first: the node
+        /// is expanded and a virtualized item is brought into view so that its container exists.
+        /// An item below the direct items is looked for in their subtrees. Null when item is not
+        /// in container's subtree.
         /// </summary>
         public static TreeViewItem GetTreeViewItem(this ItemsControl container, object item)
         {
@@ -21,7 +22,7 @@ namespace ZalroVan.Extensions
 
             var index = container.Items.IndexOf(item);
             if (index < 0)
-                return null;
+                return FindInSubtrees(container, item);
 
             if (container is TreeViewItem node && !node.IsExpanded)
                 node.IsExpanded = true;
@@ -36,6 +37,30 @@ namespace ZalroVan.Extensions
                 container.UpdateLayout();
 
             return container.ItemContainerGenerator.ContainerFromIndex(index) as TreeViewItem;
+        }
+
+        /// <summary>
+        /// Depth first through the direct items' subtrees; a node opened for the search that does
+        /// not hold the item is closed again.
+        /// </summary>
+        private static TreeViewItem FindInSubtrees(ItemsControl container, object item)
+        {
+            foreach (var child in container.Items)
+            {
+                var node = container.GetTreeViewItem(child);
+                if (node == null || node.Items.Count == 0)
+                    continue;
+
+                var wasExpanded = node.IsExpanded;
+                var found = node.GetTreeViewItem(item);
+                if (found != null)
+                    return found;
+
+                if (!wasExpanded)
+                    node.IsExpanded = false;
+            }
+
+            return null;
         }
 
         private static Panel FindItemsHost(DependencyObject parent)

@@ -31,5 +31,14 @@ namespace ZalroVan.UI.Helpers
         {
             return null;
         }
+
+        /// <summary>
+        /// Nested nodes are of this type too, so they make no peers either and take the tree's
+        /// item container style.
+        /// </summary>
+        protected override DependencyObject GetContainerForItemOverride ()
+        {
+            return new NoAutomationTreeViewItem ();
+        }
     }
 }

@@ -312,7 +312,7 @@ namespace ZalroVan.UI.Panels
                                 customer.IsExpanded = true;
                                 _isFoundItem = true;
                                 Searchbox.Tag = item;
-                                GetTreeViewItem(FleetTreeView, item);
+                                GetTreeViewItem(FleetTreeView, item)?.BringIntoView();
                                 customer.IsSelected = true;
                             }
                         }
@@ -345,7 +345,7 @@ namespace ZalroVan.UI.Panels
                             vessel.IsExpanded = true;
                             _isFoundItem = true;
                             Searchbox.Tag = item;
-                            GetTreeViewItem(FleetTreeView, item);
+                            GetTreeViewItem(FleetTreeView, item)?.BringIntoView();
                             vessel.IsSelected = true;
                         }
                     }
@@ -405,8 +405,10 @@ namespace ZalroVan.UI.Panels
             {
                 return treeView.GetTreeViewItem(model);
             }
-            else if (UserConfigurationManager.Instance.IsNotGroupVessels)
+            else if (UserConfigurationManager.Instance.IsNotGroupVessels || UserConfigurationManager.Instance.IsShowFavoriteVessels)
             {
+                // The flat list (FleetViewModel.UpdateInternalFleet) holds the vessel under its
+                // own root, not under the vessel's Parent.
                 return treeView.GetTreeViewItem(model);
             }
             else
