@@ -116,6 +116,7 @@ namespace ZalroVan.UI
                 AuthenticationManager.Instance.Logout();
                 NavigationService?.Navigate(new LoginPage());
             });
+            MainPanel.FleetController = _fleetController;
             var extraFeatures = (ExtraFeaturesViewModel)MainPanel.ExtraPanelProp.DataContext;
             extraFeatures.ShowLocationRectCommand = new DelegateCommand(parameter =>
             {

@@ -1,11 +1,13 @@
 using ZalroVan.BL;
 using ZalroVan.Configurations;
+using ZalroVan.UI.Controllers;
 using ZalroVan.UI.Controls;
 using ZalroVan.UI.Helpers;
 using ZalroVan.UI.Models;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
 
@@ -37,6 +39,31 @@ namespace ZalroVan.UI.Panels
         /// Set by the owner of this panel. When it is null, log out does nothing.
         /// </summary>
         public ICommand LogOutCommand { get; set; }
+
+        private FleetController _fleetController;
+        /// <summary>
+        /// Set by the owner of this panel: the back arrow is shown while its vessel is selected and
+        /// returns to the fleet.
+        /// </summary>
+        internal FleetController FleetController
+        {
+            get { return _fleetController; }
+            set
+            {
+                _fleetController = value;
+                BackToFleetButton.SetBinding(VisibilityProperty, new Binding(nameof(FleetController.IsVesselSelected))
+                {
+                    Source = value,
+                    Converter = new BooleanToVisibilityConverter()
+                });
+            }
+        }
+
+        private void OnBackToFleetClick(object sender, RoutedEventArgs e)
+        {
+            if (FleetController != null)
+                FleetController.SelectVessel(null);
+        }
 
         public ExtraFunctionsPanel ExtraPanelProp
         {
