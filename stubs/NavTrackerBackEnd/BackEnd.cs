@@ -1,5 +1,6 @@
 // Stand-in for the NavTracker back end (the REST server of the program's online mode): builds the
-// server, bound to 127.0.0.1, with every operation that the program calls.
+// server, bound to 127.0.0.1, with every operation that the program calls and the files that outside
+// servers publish for it (PortalData).
 namespace NavTrackerBackEnd;
 
 public static class BackEnd
@@ -23,6 +24,7 @@ public static class BackEnd
         ObjectOps.Map(app);
         PaperOps.Map(app);
         PortOps.Map(app);
+        PortalData.Map(app);
         return app;
     }
 }

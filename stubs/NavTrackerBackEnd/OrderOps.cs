@@ -307,7 +307,7 @@ static class OrderOps
     {
         if ((string)group["groupCode"] != "ENC") return true;
         var database = v["subscriptions"]?.AsArray().Select(s => (string)s).FirstOrDefault(s => s.StartsWith("EncDatabase-"))?["EncDatabase-".Length..];
-        return database is not (null or "NoENC") && (type == null || database == "AVCS" == ((string)type["typeCode"] == "AVCS"));
+        return database is not (null or "NoENC") && (type == null || string.Equals(database, (string)type["typeCode"], StringComparison.OrdinalIgnoreCase));
     }
 
     /// <summary>The price of <paramref name="months"/> of a licence (the seed price is for 12), in USD.</summary>
