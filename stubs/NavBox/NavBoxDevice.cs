@@ -119,8 +119,8 @@ public class NavBoxDevice
     }
 
     /// <summary>
-    /// The bytes of a named file of the seed's part, for example the catalog "ProductCatalog" of
-    /// "productCatalogs"; null when the device has no such file.
+    /// The bytes of a named file of the seed's part, for example the weekly NtM "2024-18" of
+    /// "weeklyNtmFiles"; null when the device has no such file.
     /// </summary>
     public byte[] GetFile(string part, string name)
     {
@@ -128,6 +128,20 @@ public class NavBoxDevice
         {
             var data = (string)_data[part]?[name];
             return data == null ? null : Convert.FromBase64String(data);
+        }
+    }
+
+    /// <summary>
+    /// The chart catalog file of that name (for example "ProductCatalog"), made from its catalogue
+    /// in "productCatalogs" as the catalog server publishes it: the version, then the catalog
+    /// LZMA-compressed; null when the device has no such catalog.
+    /// </summary>
+    public byte[] GetProductCatalog(string name)
+    {
+        lock (_sync)
+        {
+            var catalog = _data["productCatalogs"]?[name];
+            return catalog == null ? null : NavTrackerBackEnd.CatalogFile.Compressed(catalog["catalogue"].AsArray(), (uint)catalog["version"]);
         }
     }
 

@@ -67,7 +67,7 @@ public static class Program
         navTracker.MapGet("GetMode", () => Json(device.GetMode()));
         navTracker.MapGet("GetLastDataUpdateTimestamp", () => Json(device.Get("lastDataUpdate")));
         navTracker.MapGet("GetVesselDetails", () => Json(device.Get("vessel")));
-        navTracker.MapGet("GetProductCatalog", (string calalogName) => File(device.GetFile("productCatalogs", calalogName)));
+        navTracker.MapGet("GetProductCatalog", (string calalogName) => File(device.GetProductCatalog(calalogName)));
         navTracker.MapPost("SetOperationalArea", (string quadString) => Json(device.SetOperationalArea(quadString)));
         navTracker.MapGet("GetRoutes", () => Json(device.Get("routes")));
         navTracker.MapPost("SaveRoute", ([FromBody] JsonObject route) => Json(device.SaveRoute(route)));

@@ -74,7 +74,7 @@ public static class SoapService
                             new XElement(NavService + "TrackPoint", Members(point.AsObject(), NavService, point.AsObject().Select(p => p.Key))))),
                         Members(vessel, OfflineTransport, VesselDetailOfflineMembers)));
                 case "NavTrackerGetChartCatalog":
-                    var catalogue = device.GetFile("productCatalogs", operation.Element(Hosting + "calalogueName")?.Value ?? string.Empty);
+                    var catalogue = device.GetProductCatalog(operation.Element(Hosting + "calalogueName")?.Value ?? string.Empty);
                     // The catalogue's version is its first four bytes.
                     return Succeeded(name, Bytes(Hosting + "catalogueData", catalogue), Bytes(Hosting + "versionData", catalogue?.Take(4).ToArray()));
                 case "NavTrackerGetPaperPortfolio":

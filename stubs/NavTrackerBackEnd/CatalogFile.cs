@@ -14,7 +14,7 @@ using SevenZip;
 
 namespace NavTrackerBackEnd;
 
-public static class CatalogFile
+static class CatalogFile
 {
     static readonly int[] LicensingPeriods = [3, 6, 12];
     /// <summary>The key of Product.Costs that marks a product available for PAYS (pay as you sail).</summary>
