@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using NavBox.ConfigUtil;
 using Xunit;
 using ZalroVan.Auxiliary;
+using ZalroVan.BL.ProductCatalog;
 using ZalroVan.BL.Routes;
 using ZalroVan.Configurations;
 using ZalroVan.OfflineTransport;
@@ -48,6 +51,25 @@ namespace ZalroVan.Tests.OfflineTransport
             var encType = _transport.GetVesselPortfolio().Single(g => g.GroupCode == "ENC").Types.Single();
             Assert.Equal("TELROVEL", encType.TypeCode);
             Assert.Equal(new[] { "TV4A1201", "TV5A1207" }, encType.Products.Select(p => p.ProductCode));
+        }
+
+        /// <summary>
+        /// The chart catalog as the loader reads it offline (LoadProductCatalogByOfflineTransport):
+        /// the NavBox's copy of the catalog server's, with the cells of the vessel's database.
+        /// </summary>
+        [Fact]
+        public void ChartCatalogIsReadFromTheNavBox()
+        {
+            _transport.GetChartCatalogStreams("ProductCatalog", out var catalogStream, out _);
+            var data = new MemoryStream();
+            catalogStream.CopyTo(data);
+            data.Position = 0;
+            var args = new object[] { data, null };
+
+            var catalog = (global::ProductCatalog.ProductCatalog)typeof(ProductCatalogLoader).GetMethod("ReadCatalogFromStream", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+
+            Assert.Equal(2u, args[1]);
+            Assert.Equal("Oslofjord", catalog.FindProduct("ENC", EncDatabase.Telrovel.ToString(), "TV4A1201", null).Name);
         }
 
         [Fact]

@@ -25,17 +25,24 @@ namespace ZalroVan.Tests.Online
         private static bool _signedIn;
 
         /// <summary>
-        /// Points the program's setting NavtrackerBackEndApiBaseAddress at the stand-in, for the
-        /// whole run: the transport reads it once, when anything (a test, the Logger) first makes
-        /// it. The test host has no NavTracker.exe.config and its appSettings are read-only, so the
-        /// value is set in memory.
+        /// Points the program's setting NavtrackerBackEndApiBaseAddress, and those of the files that
+        /// outside servers publish (which the stand-in serves under portaldata/, as App.config
+        /// names them), at the stand-in, for the whole run: the transport and the loaders read them
+        /// once, when anything (a test, the Logger) first makes them. The test host has no
+        /// NavTracker.exe.config and its appSettings are read-only, so the values are set in memory.
         /// </summary>
         [ModuleInitializer]
         internal static void PointTheProgramAtTheStandIn()
         {
             var settings = ConfigurationManager.AppSettings;
             typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
-            settings["NavtrackerBackEndApiBaseAddress"] = new BackEndFixture().BaseAddress;
+            var address = new BackEndFixture().BaseAddress;
+            settings["NavtrackerBackEndApiBaseAddress"] = address;
+            settings["ProductCatalogBaseAddress"] = address + "portaldata/";
+            settings["NewsAddress"] = address + "portaldata/navtrackernews.txt";
+            settings["UserManualAddress"] = address + "portaldata/NavTrackerUserManual.pdf";
+            settings["PiracyDataAddress"] = address + "portaldata/PiracyIncidents.bz2";
+            settings["WeatherEstimationTableAddress"] = address + "portaldata/WeatherEstimationTable.bzip2";
         }
 
         /// <summary>

@@ -18,13 +18,19 @@ namespace ZalroVan.Tests.Ordering
     /// <summary>
     /// Issue 13's jobs through the program's transport and ordering models against the back-end
     /// stand-in: products found along a route and in a rectangle, a quotation of route files, an
-    /// order registered, modified and approved, and the cart's cost.
+    /// order registered, modified and approved, and the cart's cost. The cart keeps only the
+    /// products that the chart catalog, loaded from the stand-in, lets be ordered.
     /// </summary>
     [Collection(OnlineCollection.Name)]
     public class OrderingJobTests
     {
         private const int Aurora = 101;
         private readonly IOnlineTransport _transport = OnlineSession.SignedIn();
+
+        public OrderingJobTests()
+        {
+            ZalroVan.Tests.ProductCatalog.ProductCatalogLoaderTests.LoadServedCatalog();
+        }
 
         private static List<ProductOnRouteViewModel> Products(ProductsResultViewModel result)
         {
@@ -37,6 +43,9 @@ namespace ZalroVan.Tests.Ordering
             var alongRoute = Products(_transport.GetRouteQuotation(1)).Select(p => p.ProductCode).ToList();
             Assert.Contains("NL1NL01M", alongRoute);
             Assert.DoesNotContain("FR4FR301", alongRoute);
+            var cart = Cart(_transport.GetRouteQuotation(1)).SelectMany(g => g.Products).ToList();
+            Assert.Equal(alongRoute.OrderBy(c => c), cart.Select(p => p.Code).OrderBy(c => c));
+            Assert.All(cart, p => Assert.True(p.CanBeOrdered));
 
             // The ordering tab's rectangle as SelectedProductsModel writes it (its SqlGeographyBuilder
             // needs SQL Server's native library, which Linux lacks).
@@ -148,8 +157,12 @@ namespace ZalroVan.Tests.Ordering
         /// </summary>
         private List<GroupForOrderView> Cart(int vesselId, params string[] codes)
         {
-            var quotation = _transport.GetQuotationForProducts(vesselId, codes.Select(c => new ProductKeyViewModel(c)).ToList());
-            return new GetQuotationResultViewModel(quotation).GroupsOnRoute.Select(g => new GroupForOrderView(g, null, null, NameDetailsFormat.Full, true, true)).ToList();
+            return Cart(_transport.GetQuotationForProducts(vesselId, codes.Select(c => new ProductKeyViewModel(c)).ToList()));
+        }
+
+        private static List<GroupForOrderView> Cart(ProductsResultViewModel quotation)
+        {
+            return new GetQuotationResultViewModel(quotation).GroupsOnRoute.Select(g => new GroupForOrderView(g, null, null, NameDetailsFormat.Full, true)).ToList();
         }
     }
 }

@@ -71,6 +71,9 @@ namespace ZalroVan.Tests.ServiceMode
             Assert.Equal(Result.Succeeded, navBox.NavTrackerGetPaperPortfolio(out var portfolio, out var isDraft));
             Assert.Equal(new[] { 1, 2 }, portfolio.Select(i => i.ProductType));
             Assert.False(isDraft);
+            Assert.Equal(Result.Succeeded, navBox.NavTrackerGetChartCatalog("ProductCatalog", out var catalogue, out var catalogueVersion));
+            Assert.Equal(2u, BitConverter.ToUInt32(catalogueVersion, 0));
+            Assert.Equal(catalogueVersion, catalogue.Take(4));
         }
 
         [Fact]
