@@ -228,7 +228,19 @@ static class OrderOps
         app.Op("GetVesselPortfolio", c =>
         {
             var v = c.Db.Vessel(c, c.Int("vesselId"));
-            return Groups(c.Db, v, Portfolio(c.Db, v).Select(p => new Line(p.Product, 12, 1, null)).ToList(), "USD");
+            var portfolio = Portfolio(c.Db, v);
+            var groups = Groups(c.Db, v, portfolio.Select(p => new Line(p.Product, 12, 1, null)).ToList(), "USD");
+            // Each licence under the names of the program's PortfolioProductInfo: a time-limited one (not
+            // paper, not PAYS) can be renewed, expired or not.
+            foreach (var product in groups.SelectMany(g => g!["types"]!.AsArray()).SelectMany(t => t!["products"]!.AsArray()))
+            {
+                var owned = portfolio.First(p => (string)p.Product["productCode"] == (string)product!["productCode"]);
+                var attributes = product!["attributes"]!;
+                (attributes["ExpiryDate"], attributes["IsExpired"], attributes["IsPays"]) = (owned.Expiry, !owned.Valid, owned.Pays);
+                attributes["IsRenewable"] = owned.Expiry != null && !owned.Pays;
+                attributes["Status"] = new JsonObject { [owned.Valid ? "Valid" : "Expired"] = 1 };
+            }
+            return groups;
         });
         app.Op("GetVesselPortfolioReport", c =>
         {
@@ -315,12 +327,12 @@ static class OrderOps
 
     static double Rate(Store db, string currency) => (double?)db.Data["exchangeRates"]?[currency] ?? throw Fail.Bad($"Unknown currency {currency}.");
 
-    static List<(JsonObject Product, string GroupCode, string TypeCode, string Expiry, bool Valid)> Portfolio(Store db, JsonObject v) =>
+    static List<(JsonObject Product, string GroupCode, string TypeCode, string Expiry, bool Valid, bool Pays)> Portfolio(Store db, JsonObject v) =>
         (v["portfolio"]?.AsArray() ?? []).Select(p =>
         {
             var x = Item(db, Product(db, (string)p!["productCode"]));
             var expiry = (string)p["expiry"];
-            return (x.Product, (string)x.Group["groupCode"], (string)x.Type["typeCode"], expiry, expiry == null || Store.ParseDate(expiry) > DateTime.UtcNow);
+            return (x.Product, (string)x.Group["groupCode"], (string)x.Type["typeCode"], expiry, expiry == null || Store.ParseDate(expiry) > DateTime.UtcNow, (bool?)p["pays"] == true);
         }).ToList();
 
     static JsonObject Group(JsonObject group, IEnumerable<(JsonObject Type, List<JsonObject> Products)> types) => new()
