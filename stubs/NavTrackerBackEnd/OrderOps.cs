@@ -90,9 +90,10 @@ static class OrderOps
         {
             var request = c.Body?["request"] as JsonObject ?? throw Fail.Bad("The report request is required.");
             var currency = Find(request, "wishedCurrency")?.GetValue<string>() ?? "USD";
+            var defaultMonths = (int?)Find(request, "defaultLicensingPeriod") ?? 12;
             var lines = ((Find(request, "groupsInfo") ?? Find(request, "groups")) as JsonArray ?? [])
                 .SelectMany(g => g!["types"]?.AsArray() ?? []).SelectMany(t => t!["products"]?.AsArray() ?? [])
-                .Select(p => new Line(Product(c.Db, (string)p!["productCode"]), Months(p.AsObject(), 12), Quantity(p.AsObject()), null)).ToList();
+                .Select(p => new Line(Product(c.Db, (string)p!["productCode"]), Months(p.AsObject(), defaultMonths), Quantity(p.AsObject()), null)).ToList();
             return new FileReply(Quotation(c.Db, lines, currency), "application/pdf", "Quotation.pdf");
         }, body: true);
 
@@ -169,6 +170,7 @@ static class OrderOps
             foreach (var attributes in items.SelectMany(g => g!["types"]!.AsArray()).SelectMany(t => t!["products"]!.AsArray()).Select(p => p!["attributes"]!))
                 (attributes["OrderingPeriodInMonth"], attributes["OrderingQuantity"]) = (attributes["LicensingPeriod"]!.DeepClone(), attributes["Quantity"]!.DeepClone());
             full["items"] = items;
+            full["deliveryInformation"] = Delivery(c.Db, order);
             return full;
         });
         app.Op("UpdateOrderState", c =>
@@ -404,8 +406,10 @@ static class OrderOps
         _ => [],
     };
 
+    /// <summary>The months of a product in a request; a quotation's product names them as the key of its one price.</summary>
     static int Months(JsonObject k, int fallback) =>
-        (int?)k["attributes"]?["OrderingPeriodInMonth"] ?? (int?)k["attributes"]?["LicensingPeriod"] ?? (int?)k["licensePeriod"] ?? (int?)k["months"] ?? fallback;
+        (int?)k["attributes"]?["OrderingPeriodInMonth"] ?? (int?)k["attributes"]?["LicensingPeriod"] ?? (int?)k["licensePeriod"] ?? (int?)k["months"]
+        ?? (k["attributes"]?["Price"] is JsonObject { Count: 1 } price ? int.Parse(price.Single().Key, CultureInfo.InvariantCulture) : fallback);
     static int Quantity(JsonObject k) => (int?)k["attributes"]?["OrderingQuantity"] ?? (int?)k["attributes"]?["Quantity"] ?? (int?)k["quantity"] ?? 1;
 
     static HashSet<string> Codes(JsonNode keys) => (keys as JsonArray ?? []).Select(k => (string)k!["productCode"]).ToHashSet();
@@ -512,6 +516,24 @@ static class OrderOps
         }
         NotificationOps.OrderEvent(db, order, 0);
         return FleetOps.HasFeature(v, "NavBox") ? "SetAutoNavBox" : "Set";
+    }
+
+    /// <summary>Where the order's paper products go: the seed's delivery agent in the port the vessel was bound for when
+    /// the order was made, with its arrival there; null for an order of licences alone or a port without an agent.</summary>
+    static JsonObject Delivery(Store db, JsonObject order)
+    {
+        if (!order["lines"]!.AsArray().Any(l => (bool?)Product(db, (string)l!["productCode"])["physical"] == true)) return null;
+        var v = db.Find("vessels", (int)order["vesselId"]);
+        var created = Store.ParseDate((string)order["creationDate"]);
+        var voyage = new Voyage(v["voyage"]!.AsObject());
+        var at = voyage.At(created);
+        var port = voyage.Destination(at.Outbound);
+        var agent = db.All("deliveryAgents").FirstOrDefault(a => (string)a["port"] == port);
+        if (agent == null) return null;
+        var delivery = Store.Pick(agent, "address", "addressAttention", "zipCode", "email", "telephoneNumber");
+        (delivery["city"], delivery["estimatedTimeOfArrival"]) = (port, Store.Iso(created.AddHours(at.HoursLeft)));
+        delivery["country"] = new JsonObject { ["name"] = (string)db.All("ports").FirstOrDefault(p => (string)p["name"] == port)?["country"] };
+        return delivery;
     }
 
     static byte[] OrderReport(Store db, JsonObject order)
