@@ -237,13 +237,20 @@ public class NavBoxDevice
 
     /// <summary>
     /// Records the order of the cells for the routes; it waits for the office's approval
-    /// (no Status yet).
+    /// (no Status yet). An order for a route the device doesn't keep, or for a cell that isn't
+    /// one of its ENC cells, is refused as an invalid request.
     /// </summary>
     public JsonObject OrderChartLicensesForRoutes(JsonObject request)
     {
         lock (_sync)
         {
             var routeIds = request["route_ids"]?.AsArray().Select(i => (int?)i).ToList() ?? new List<int?>();
+            var cells = _data["encCells"].AsArray().Select(c => (string)c["Name"]).ToHashSet();
+            if (routeIds.Any(id => !_data["routes"].AsArray().Any(r => (int?)r["ID"] == id))
+                || (request["ordering_infos"]?.AsArray() ?? new JsonArray()).Any(i => !cells.Contains((string)i["CellName"])))
+            {
+                return new JsonObject { ["status"] = "InvalidRequest", ["update_result"] = NotSet };
+            }
             var orders = _data["orders"].AsArray();
             int orderId = orders.Select(o => (int?)o["ID"] ?? 0).DefaultIfEmpty().Max() + 1;
             var vessel = _data["vessel"];
