@@ -1,6 +1,7 @@
 // Stand-in for the NavTracker back end: products and orders. The seed's product catalogue with prices
 // and coverage; products along routes, in areas, from basket or CSV files; quotations summed from the
-// prices; orders with approval, PO and reports; shipments; the ENC portfolio and subscription services.
+// prices; orders with modification while pending, approval, PO, delivery and reports; shipments; the ENC
+// portfolio with each licence's expiry and state; subscription services.
 using System.Globalization;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -134,12 +135,16 @@ static class OrderOps
             var lines = Keys(c.Body?.AsObject() ?? []).Select(k => new { productCode = (string)k["productCode"], months = Months(k, 12), quantity = Quantity(k) }).ToList();
             if (lines.Count == 0) return new JsonObject { ["status"] = "InvalidRequest", ["modificationResult"] = "NotSet", ["message"] = "The order holds no products." };
             foreach (var l in lines) Product(c.Db, l.productCode);
-            var order = c.Db.Add("orders", new JsonObject
+            // An order being modified (orderId) is saved as that order while it waits for approval.
+            var order = c.Body["orderId"] is { } modified ? c.Db.FindOrNull("orders", (int)modified) : null;
+            if (c.Body["orderId"] != null && (order == null || (int)order["vesselId"] != (int)v["id"] || (string)order["state"] != "Pending"))
+                return new JsonObject { ["status"] = "InvalidRequest", ["modificationResult"] = "NotSet", ["message"] = $"Order {c.Body["orderId"]} of this vessel is not pending approval, so it can't be modified." };
+            order ??= c.Db.Add("orders", new JsonObject
             {
                 ["vesselId"] = (int)v["id"], ["userId"] = c.UserId, ["creationDate"] = Store.Iso(DateTime.UtcNow), ["state"] = "Pending",
-                ["po"] = (string)Find(c.Body.AsObject(), "po"), ["information"] = c.Body.DeepClone(),
-                ["lines"] = new JsonArray(lines.Select(l => (JsonNode)JsonSerializerNode(l)).ToArray()),
+                ["po"] = (string)Find(c.Body.AsObject(), "po"),
             });
+            (order["information"], order["lines"]) = (c.Body.DeepClone(), new JsonArray(lines.Select(l => (JsonNode)JsonSerializerNode(l)).ToArray()));
             var result = new JsonObject { ["orderId"] = (int)order["id"] };
             if (permissions.Contains("CanApproveSSA"))
             {
@@ -148,7 +153,7 @@ static class OrderOps
             else
             {
                 (result["status"], result["modificationResult"]) = ("SentForConfirmation", "NotSet");
-                NotificationOps.OrderEvent(c.Db, order, 48);
+                if (c.Body["orderId"] == null) NotificationOps.OrderEvent(c.Db, order, 48);
             }
             return result;
         }, body: true);

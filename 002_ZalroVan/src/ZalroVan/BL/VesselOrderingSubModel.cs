@@ -80,9 +80,10 @@ namespace ZalroVan.BL
 
         /// <summary>
         /// Registers the products of the cart that are to be ordered, each with its licensing
-        /// period and quantity, for the routes given; the orders list is reloaded afterwards.
+        /// period and quantity, for the routes given, as a new order or as the order modified
+        /// (orderId); the orders list is reloaded afterwards.
         /// </summary>
-        public OrderRegistrationStatus RegisterOrder(IEnumerable<GroupForOrderView> groups, List<int> routeIds, string qcOpArea)
+        public OrderRegistrationStatus RegisterOrder(IEnumerable<GroupForOrderView> groups, List<int> routeIds, string qcOpArea, int? orderId)
         {
             var orderedGroups = GroupsForOrderViewHelper.GetGroupsInfo(groups, product => new ProductInformationViewModel(
                 new Dictionary<string, object>
@@ -95,7 +96,7 @@ namespace ZalroVan.BL
                 return null;
 
             var status = UserConfigurationManager.Instance.RegisterOrder(VesselId,
-                new OrderingInformation(orderedGroups, routeIds?.Select(id => (int?)id).ToList(), qcOpArea));
+                new OrderingInformation(orderedGroups, routeIds?.Select(id => (int?)id).ToList(), qcOpArea) { OrderId = orderId });
             UpdateOrders();
             return status;
         }

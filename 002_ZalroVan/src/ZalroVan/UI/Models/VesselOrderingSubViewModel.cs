@@ -414,9 +414,9 @@ namespace ZalroVan.UI.Models
         }
 
         /// <summary>
-        /// Registers the cart (with its routes when it came from them); the user is told the
-        /// order's number and may have its details sent to the vessel and the charts' update
-        /// requested.
+        /// Registers the cart (with its routes when it came from them), as the order it was loaded
+        /// from when that is being modified; the user is told the order's number and may have its
+        /// details sent to the vessel and the charts' update requested.
         /// </summary>
         private void RegisterOrder()
         {
@@ -426,7 +426,7 @@ namespace ZalroVan.UI.Models
             var routeIds = cart.SubModel.Routes?.Select(r => r.ID).ToList();
             // The routes keep the products the user excluded or added, for their next order.
             (cart.SubModel as OrderByRouteSubModel)?.SaveRouteLicensingDataForOrder(cart.Groups);
-            var status = OrderingSubModel.RegisterOrder(cart.Groups, routeIds, null);
+            var status = OrderingSubModel.RegisterOrder(cart.Groups, routeIds, null, (cart.SubModel as EditOrderModel)?.EditingOrder?.OrderId);
             // An order that waits for approval is registered as well.
             var isWaitingForApproval = status?.LicensesOrderingStatus == LicensesOrderingStatusEnum.SentForConfirmation;
             if (status == null || status.LicensesOrderingStatus != LicensesOrderingStatusEnum.Succeeded && !isWaitingForApproval)

@@ -5,7 +5,7 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 
     /// <summary>
     /// What to order for a vessel: the products by group, the routes they are for and the
-    /// operational area.
+    /// operational area; with OrderId, the order that this one modifies.
     /// </summary>
     public class OrderingInformation
     {
@@ -28,5 +28,8 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 
         [JsonProperty(PropertyName = "qcOpArea")]
         public string QcOpArea { get; set; }
+
+        [JsonProperty(PropertyName = "orderId")]
+        public int? OrderId { get; set; }
     }
 }
