@@ -49,14 +49,14 @@ namespace ZalroVan.UI.Models
             RegisterOrderCommand = new DelegateCommand(p => RunAndUpdate(RegisterOrder));
             ApproveOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.ApproveOrder((int)p, out var message) != ModificationResultEnum.NotSet, "approved", message)));
             RejectOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.RejectOrder((int)p, out var message), "rejected", message)));
-            ProductClickCommand = new DelegateCommand(p => _orderModelModifier?.ProcessElement(((global::ProductCatalog.Product)p).ProductKey));
+            ProductClickCommand = new DelegateCommand(p => CartModifier().ProcessElement(((global::ProductCatalog.Product)p).ProductKey));
             OrderByRouteCommand = new DelegateCommand(p => RunAndUpdate(OrderByRoute));
-            AddProductsFromFileCommand = new DelegateCommand(AddProductsFromFile, p => Cart != null);
+            AddProductsFromFileCommand = new DelegateCommand(AddProductsFromFile);
             AddProductsFromCatalogCommand = new DelegateCommand(p => ShowProductList(new ProductFromCatalogViewModel(_selectionCompleteCommand, AddToCart,
-                () => SelectedProductsModel.GetProductsFromCatalog(_vesselViewModel, IsProductInCart), _vesselViewModel)), p => Cart != null);
+                () => SelectedProductsModel.GetProductsFromCatalog(_vesselViewModel, IsProductInCart), _vesselViewModel)));
             AddRenewableProductsCommand = new DelegateCommand(p => ShowProductList(new ProductsFromRenewableViewModel(_selectionCompleteCommand,
                 () => SelectedProductsModel.GeVesselRenewableProductByGroups(_vesselViewModel, OrderingSubModel.ProductCategoriesAvailableForOrdering.AvailableGroups.ToList(), IsProductInCart),
-                _vesselViewModel, "Products to renew")), p => Cart != null);
+                _vesselViewModel, "Products to renew")));
             AddProductsInRectangleCommand = new DelegateCommand(p => AddProductsInRectangle((LocationRect)p));
             ShowOrderDetailsCommand = new DelegateCommand(p => RunAndUpdate(() => ShowOrderDetails((int)p)));
             CloseOrderDetailsCommand = new DelegateCommand(p => ShowOrderDetails(null, null));
@@ -388,7 +388,21 @@ namespace ZalroVan.UI.Models
 
         private void AddToCart(List<GroupOnRouteViewModel> groups, int licensingPeriod, int quantity, string currency)
         {
-            _orderModelModifier?.AddProductsToOrder(groups, null, licensingPeriod, quantity, currency);
+            CartModifier().AddProductsToOrder(groups, null, licensingPeriod, quantity, currency);
+        }
+
+        /// <summary>
+        /// Where there is no cart yet, an empty one is started for the products chosen.
+        /// </summary>
+        private OrderModelModifier CartModifier()
+        {
+            if (_orderModelModifier == null)
+            {
+                var model = new NewOrderSubModel();
+                model.Initialize();
+                SetCart(model);
+            }
+            return _orderModelModifier;
         }
 
         private bool IsProductInCart(global::ProductCatalog.Product.Key key)
