@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -31,6 +32,7 @@ namespace ZalroVan.UI.Models
         private ProductCatalogVisualState _productCatalogVisualState;
         private OrderModelModifier _orderModelModifier;
         private OrderSubViewModel _cart;
+        private ModifyOrderModel _cartModification;
         private List<OrderInformationShortViewModel> _orders;
         private bool _isLoading;
         private SelectedProductsViewModel _productSelection;
@@ -216,6 +218,19 @@ namespace ZalroVan.UI.Models
             private set
             {
                 _cart = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Include and Exclude for the products selected in the cart's groups.
+        /// </summary>
+        public ModifyOrderModel CartModification
+        {
+            get { return _cartModification; }
+            private set
+            {
+                _cartModification = value;
                 RaisePropertyChanged();
             }
         }
@@ -412,7 +427,15 @@ namespace ZalroVan.UI.Models
 
         private void SetCart(OrderSubModel model)
         {
-            Cart = new OrderSubViewModel(model, null);
+            var cart = new OrderSubViewModel(model, null);
+            Cart = cart;
+            // Include and Exclude follow the groups the cart holds, also those that join it later.
+            CartModification = new ModifyOrderModel(cart);
+            cart.Groups.ListChanged += (sender, e) =>
+            {
+                if (e.ListChangedType == ListChangedType.ItemAdded && Cart == cart)
+                    CartModification = new ModifyOrderModel(cart);
+            };
             _orderModelModifier = new OrderModelModifier(Cart, _vesselViewModel,
                 key =>
                 {
@@ -452,6 +475,7 @@ namespace ZalroVan.UI.Models
             Application.Current.Dispatcher.Invoke(() =>
             {
                 Cart = null;
+                CartModification = null;
                 _orderModelModifier = null;
                 var vesselDetail = _vesselViewModel.VesselModel.VesselDetail;
                 var box = new OrderCompletionMessageBox

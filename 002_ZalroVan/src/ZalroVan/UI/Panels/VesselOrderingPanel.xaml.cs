@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Controls;
 using ZalroVan.UI.Models;
+using ZalroVan.UI.Models.Ordering;
 
 namespace ZalroVan.UI.Panels
 {
@@ -23,6 +24,20 @@ namespace ZalroVan.UI.Panels
             var routes = (DataContext as VesselOrderingSubViewModel)?.RoutesViewModel;
             if (routes != null)
                 routes.SelectedRoutesForLicensing = RoutesList.SelectedItems.Cast<object>().ToList();
+        }
+
+        /// <summary>
+        /// The rows chosen in a product table of the cart are its group's selection, which
+        /// Include and Exclude act on.
+        /// </summary>
+        private void OnCartProductsSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var cart = (DataContext as VesselOrderingSubViewModel)?.Cart;
+            if (cart == null || !(e.OriginalSource is DataGrid grid) || !(grid.DataContext is TypeForOrderingView type))
+                return;
+            var group = cart.Groups.FirstOrDefault(g => g.Types != null && g.Types.Contains(type));
+            if (group != null)
+                group.SelectedProductsForOrdering = grid.SelectedItems.OfType<ProductForOrderViewModel>().ToList();
         }
 
         /// <summary>
