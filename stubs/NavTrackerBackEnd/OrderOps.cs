@@ -1,6 +1,7 @@
 // Stand-in for the NavTracker back end: products and orders. The seed's product catalogue with prices
 // and coverage; products along routes, in areas, from basket or CSV files; quotations summed from the
-// prices; orders with approval, PO and reports; shipments; the ENC portfolio and subscription services.
+// prices; orders with modification while pending, approval, PO, delivery and reports; shipments; the ENC
+// portfolio with each licence's expiry and state; subscription services.
 using System.Globalization;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -90,9 +91,10 @@ static class OrderOps
         {
             var request = c.Body?["request"] as JsonObject ?? throw Fail.Bad("The report request is required.");
             var currency = Find(request, "wishedCurrency")?.GetValue<string>() ?? "USD";
+            var defaultMonths = (int?)Find(request, "defaultLicensingPeriod") ?? 12;
             var lines = ((Find(request, "groupsInfo") ?? Find(request, "groups")) as JsonArray ?? [])
                 .SelectMany(g => g!["types"]?.AsArray() ?? []).SelectMany(t => t!["products"]?.AsArray() ?? [])
-                .Select(p => new Line(Product(c.Db, (string)p!["productCode"]), Months(p.AsObject(), 12), Quantity(p.AsObject()), null)).ToList();
+                .Select(p => new Line(Product(c.Db, (string)p!["productCode"]), Months(p.AsObject(), defaultMonths), Quantity(p.AsObject()), null)).ToList();
             return new FileReply(Quotation(c.Db, lines, currency), "application/pdf", "Quotation.pdf");
         }, body: true);
 
@@ -133,12 +135,16 @@ static class OrderOps
             var lines = Keys(c.Body?.AsObject() ?? []).Select(k => new { productCode = (string)k["productCode"], months = Months(k, 12), quantity = Quantity(k) }).ToList();
             if (lines.Count == 0) return new JsonObject { ["status"] = "InvalidRequest", ["modificationResult"] = "NotSet", ["message"] = "The order holds no products." };
             foreach (var l in lines) Product(c.Db, l.productCode);
-            var order = c.Db.Add("orders", new JsonObject
+            // An order being modified (orderId) is saved as that order while it waits for approval.
+            var order = c.Body["orderId"] is { } modified ? c.Db.FindOrNull("orders", (int)modified) : null;
+            if (c.Body["orderId"] != null && (order == null || (int)order["vesselId"] != (int)v["id"] || (string)order["state"] != "Pending"))
+                return new JsonObject { ["status"] = "InvalidRequest", ["modificationResult"] = "NotSet", ["message"] = $"Order {c.Body["orderId"]} of this vessel is not pending approval, so it can't be modified." };
+            order ??= c.Db.Add("orders", new JsonObject
             {
                 ["vesselId"] = (int)v["id"], ["userId"] = c.UserId, ["creationDate"] = Store.Iso(DateTime.UtcNow), ["state"] = "Pending",
-                ["po"] = (string)Find(c.Body.AsObject(), "po"), ["information"] = c.Body.DeepClone(),
-                ["lines"] = new JsonArray(lines.Select(l => (JsonNode)JsonSerializerNode(l)).ToArray()),
+                ["po"] = (string)Find(c.Body.AsObject(), "po"),
             });
+            (order["information"], order["lines"]) = (c.Body.DeepClone(), new JsonArray(lines.Select(l => (JsonNode)JsonSerializerNode(l)).ToArray()));
             var result = new JsonObject { ["orderId"] = (int)order["id"] };
             if (permissions.Contains("CanApproveSSA"))
             {
@@ -147,7 +153,7 @@ static class OrderOps
             else
             {
                 (result["status"], result["modificationResult"]) = ("SentForConfirmation", "NotSet");
-                NotificationOps.OrderEvent(c.Db, order, 48);
+                if (c.Body["orderId"] == null) NotificationOps.OrderEvent(c.Db, order, 48);
             }
             return result;
         }, body: true);
@@ -169,6 +175,7 @@ static class OrderOps
             foreach (var attributes in items.SelectMany(g => g!["types"]!.AsArray()).SelectMany(t => t!["products"]!.AsArray()).Select(p => p!["attributes"]!))
                 (attributes["OrderingPeriodInMonth"], attributes["OrderingQuantity"]) = (attributes["LicensingPeriod"]!.DeepClone(), attributes["Quantity"]!.DeepClone());
             full["items"] = items;
+            full["deliveryInformation"] = Delivery(c.Db, order);
             return full;
         });
         app.Op("UpdateOrderState", c =>
@@ -228,7 +235,19 @@ static class OrderOps
         app.Op("GetVesselPortfolio", c =>
         {
             var v = c.Db.Vessel(c, c.Int("vesselId"));
-            return Groups(c.Db, v, Portfolio(c.Db, v).Select(p => new Line(p.Product, 12, 1, null)).ToList(), "USD");
+            var portfolio = Portfolio(c.Db, v);
+            var groups = Groups(c.Db, v, portfolio.Select(p => new Line(p.Product, 12, 1, null)).ToList(), "USD");
+            // Each licence under the names of the program's PortfolioProductInfo: a time-limited one (not
+            // paper, not PAYS) can be renewed, expired or not.
+            foreach (var product in groups.SelectMany(g => g!["types"]!.AsArray()).SelectMany(t => t!["products"]!.AsArray()))
+            {
+                var owned = portfolio.First(p => (string)p.Product["productCode"] == (string)product!["productCode"]);
+                var attributes = product!["attributes"]!;
+                (attributes["ExpiryDate"], attributes["IsExpired"], attributes["IsPays"]) = (owned.Expiry, !owned.Valid, owned.Pays);
+                attributes["IsRenewable"] = owned.Expiry != null && !owned.Pays;
+                attributes["Status"] = new JsonObject { [owned.Valid ? "Valid" : "Expired"] = 1 };
+            }
+            return groups;
         });
         app.Op("GetVesselPortfolioReport", c =>
         {
@@ -315,12 +334,12 @@ static class OrderOps
 
     static double Rate(Store db, string currency) => (double?)db.Data["exchangeRates"]?[currency] ?? throw Fail.Bad($"Unknown currency {currency}.");
 
-    static List<(JsonObject Product, string GroupCode, string TypeCode, string Expiry, bool Valid)> Portfolio(Store db, JsonObject v) =>
+    static List<(JsonObject Product, string GroupCode, string TypeCode, string Expiry, bool Valid, bool Pays)> Portfolio(Store db, JsonObject v) =>
         (v["portfolio"]?.AsArray() ?? []).Select(p =>
         {
             var x = Item(db, Product(db, (string)p!["productCode"]));
             var expiry = (string)p["expiry"];
-            return (x.Product, (string)x.Group["groupCode"], (string)x.Type["typeCode"], expiry, expiry == null || Store.ParseDate(expiry) > DateTime.UtcNow);
+            return (x.Product, (string)x.Group["groupCode"], (string)x.Type["typeCode"], expiry, expiry == null || Store.ParseDate(expiry) > DateTime.UtcNow, (bool?)p["pays"] == true);
         }).ToList();
 
     static JsonObject Group(JsonObject group, IEnumerable<(JsonObject Type, List<JsonObject> Products)> types) => new()
@@ -392,8 +411,10 @@ static class OrderOps
         _ => [],
     };
 
+    /// <summary>The months of a product in a request; a quotation's product names them as the key of its one price.</summary>
     static int Months(JsonObject k, int fallback) =>
-        (int?)k["attributes"]?["OrderingPeriodInMonth"] ?? (int?)k["attributes"]?["LicensingPeriod"] ?? (int?)k["licensePeriod"] ?? (int?)k["months"] ?? fallback;
+        (int?)k["attributes"]?["OrderingPeriodInMonth"] ?? (int?)k["attributes"]?["LicensingPeriod"] ?? (int?)k["licensePeriod"] ?? (int?)k["months"]
+        ?? (k["attributes"]?["Price"] is JsonObject { Count: 1 } price ? int.Parse(price.Single().Key, CultureInfo.InvariantCulture) : fallback);
     static int Quantity(JsonObject k) => (int?)k["attributes"]?["OrderingQuantity"] ?? (int?)k["attributes"]?["Quantity"] ?? (int?)k["quantity"] ?? 1;
 
     static HashSet<string> Codes(JsonNode keys) => (keys as JsonArray ?? []).Select(k => (string)k!["productCode"]).ToHashSet();
@@ -500,6 +521,24 @@ static class OrderOps
         }
         NotificationOps.OrderEvent(db, order, 0);
         return FleetOps.HasFeature(v, "NavBox") ? "SetAutoNavBox" : "Set";
+    }
+
+    /// <summary>Where the order's paper products go: the seed's delivery agent in the port the vessel was bound for when
+    /// the order was made, with its arrival there; null for an order of licences alone or a port without an agent.</summary>
+    static JsonObject Delivery(Store db, JsonObject order)
+    {
+        if (!order["lines"]!.AsArray().Any(l => (bool?)Product(db, (string)l!["productCode"])["physical"] == true)) return null;
+        var v = db.Find("vessels", (int)order["vesselId"]);
+        var created = Store.ParseDate((string)order["creationDate"]);
+        var voyage = new Voyage(v["voyage"]!.AsObject());
+        var at = voyage.At(created);
+        var port = voyage.Destination(at.Outbound);
+        var agent = db.All("deliveryAgents").FirstOrDefault(a => (string)a["port"] == port);
+        if (agent == null) return null;
+        var delivery = Store.Pick(agent, "address", "addressAttention", "zipCode", "email", "telephoneNumber");
+        (delivery["city"], delivery["estimatedTimeOfArrival"]) = (port, Store.Iso(created.AddHours(at.HoursLeft)));
+        delivery["country"] = new JsonObject { ["name"] = (string)db.All("ports").FirstOrDefault(p => (string)p["name"] == port)?["country"] };
+        return delivery;
     }
 
     static byte[] OrderReport(Store db, JsonObject order)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -31,6 +32,7 @@ namespace ZalroVan.UI.Models
         private ProductCatalogVisualState _productCatalogVisualState;
         private OrderModelModifier _orderModelModifier;
         private OrderSubViewModel _cart;
+        private ModifyOrderModel _cartModification;
         private List<OrderInformationShortViewModel> _orders;
         private bool _isLoading;
         private SelectedProductsViewModel _productSelection;
@@ -49,14 +51,14 @@ namespace ZalroVan.UI.Models
             RegisterOrderCommand = new DelegateCommand(p => RunAndUpdate(RegisterOrder));
             ApproveOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.ApproveOrder((int)p, out var message) != ModificationResultEnum.NotSet, "approved", message)));
             RejectOrderCommand = new DelegateCommand(p => RunAndUpdate(() => ShowResult(OrderingSubModel.RejectOrder((int)p, out var message), "rejected", message)));
-            ProductClickCommand = new DelegateCommand(p => _orderModelModifier?.ProcessElement(((global::ProductCatalog.Product)p).ProductKey));
+            ProductClickCommand = new DelegateCommand(p => CartModifier().ProcessElement(((global::ProductCatalog.Product)p).ProductKey));
             OrderByRouteCommand = new DelegateCommand(p => RunAndUpdate(OrderByRoute));
-            AddProductsFromFileCommand = new DelegateCommand(AddProductsFromFile, p => Cart != null);
+            AddProductsFromFileCommand = new DelegateCommand(AddProductsFromFile);
             AddProductsFromCatalogCommand = new DelegateCommand(p => ShowProductList(new ProductFromCatalogViewModel(_selectionCompleteCommand, AddToCart,
-                () => SelectedProductsModel.GetProductsFromCatalog(_vesselViewModel, IsProductInCart), _vesselViewModel)), p => Cart != null);
+                () => SelectedProductsModel.GetProductsFromCatalog(_vesselViewModel, IsProductInCart), _vesselViewModel)));
             AddRenewableProductsCommand = new DelegateCommand(p => ShowProductList(new ProductsFromRenewableViewModel(_selectionCompleteCommand,
                 () => SelectedProductsModel.GeVesselRenewableProductByGroups(_vesselViewModel, OrderingSubModel.ProductCategoriesAvailableForOrdering.AvailableGroups.ToList(), IsProductInCart),
-                _vesselViewModel, "Products to renew")), p => Cart != null);
+                _vesselViewModel, "Products to renew")));
             AddProductsInRectangleCommand = new DelegateCommand(p => AddProductsInRectangle((LocationRect)p));
             ShowOrderDetailsCommand = new DelegateCommand(p => RunAndUpdate(() => ShowOrderDetails((int)p)));
             CloseOrderDetailsCommand = new DelegateCommand(p => ShowOrderDetails(null, null));
@@ -216,6 +218,19 @@ namespace ZalroVan.UI.Models
             private set
             {
                 _cart = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Include and Exclude for the products selected in the cart's groups.
+        /// </summary>
+        public ModifyOrderModel CartModification
+        {
+            get { return _cartModification; }
+            private set
+            {
+                _cartModification = value;
                 RaisePropertyChanged();
             }
         }
@@ -388,7 +403,21 @@ namespace ZalroVan.UI.Models
 
         private void AddToCart(List<GroupOnRouteViewModel> groups, int licensingPeriod, int quantity, string currency)
         {
-            _orderModelModifier?.AddProductsToOrder(groups, null, licensingPeriod, quantity, currency);
+            CartModifier().AddProductsToOrder(groups, null, licensingPeriod, quantity, currency);
+        }
+
+        /// <summary>
+        /// Where there is no cart yet, an empty one is started for the products chosen.
+        /// </summary>
+        private OrderModelModifier CartModifier()
+        {
+            if (_orderModelModifier == null)
+            {
+                var model = new NewOrderSubModel();
+                model.Initialize();
+                SetCart(model);
+            }
+            return _orderModelModifier;
         }
 
         private bool IsProductInCart(global::ProductCatalog.Product.Key key)
@@ -398,7 +427,15 @@ namespace ZalroVan.UI.Models
 
         private void SetCart(OrderSubModel model)
         {
-            Cart = new OrderSubViewModel(model, null);
+            var cart = new OrderSubViewModel(model, null);
+            Cart = cart;
+            // Include and Exclude follow the groups the cart holds, also those that join it later.
+            CartModification = new ModifyOrderModel(cart);
+            cart.Groups.ListChanged += (sender, e) =>
+            {
+                if (e.ListChangedType == ListChangedType.ItemAdded && Cart == cart)
+                    CartModification = new ModifyOrderModel(cart);
+            };
             _orderModelModifier = new OrderModelModifier(Cart, _vesselViewModel,
                 key =>
                 {
@@ -414,9 +451,9 @@ namespace ZalroVan.UI.Models
         }
 
         /// <summary>
-        /// Registers the cart (with its routes when it came from them); the user is told the
-        /// order's number and may have its details sent to the vessel and the charts' update
-        /// requested.
+        /// Registers the cart (with its routes when it came from them), as the order it was loaded
+        /// from when that is being modified; the user is told the order's number and may have its
+        /// details sent to the vessel and the charts' update requested.
         /// </summary>
         private void RegisterOrder()
         {
@@ -426,7 +463,7 @@ namespace ZalroVan.UI.Models
             var routeIds = cart.SubModel.Routes?.Select(r => r.ID).ToList();
             // The routes keep the products the user excluded or added, for their next order.
             (cart.SubModel as OrderByRouteSubModel)?.SaveRouteLicensingDataForOrder(cart.Groups);
-            var status = OrderingSubModel.RegisterOrder(cart.Groups, routeIds, null);
+            var status = OrderingSubModel.RegisterOrder(cart.Groups, routeIds, null, (cart.SubModel as EditOrderModel)?.EditingOrder?.OrderId);
             // An order that waits for approval is registered as well.
             var isWaitingForApproval = status?.LicensesOrderingStatus == LicensesOrderingStatusEnum.SentForConfirmation;
             if (status == null || status.LicensesOrderingStatus != LicensesOrderingStatusEnum.Succeeded && !isWaitingForApproval)
@@ -438,6 +475,7 @@ namespace ZalroVan.UI.Models
             Application.Current.Dispatcher.Invoke(() =>
             {
                 Cart = null;
+                CartModification = null;
                 _orderModelModifier = null;
                 var vesselDetail = _vesselViewModel.VesselModel.VesselDetail;
                 var box = new OrderCompletionMessageBox
