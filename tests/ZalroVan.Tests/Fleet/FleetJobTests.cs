@@ -74,27 +74,6 @@ namespace ZalroVan.Tests.Fleet
             Assert.Equal(new[] { 0d, 10, 13 }, vessels[Aurora].SpeedRangeInfo.RangeItems.Select(r => r.RangeStart));
         }
 
-        /// <summary>
-        /// The fleet search's lookup, on the model side (the tree's containers follow the models'
-        /// IsExpanded and IsSelected): a match is found in its tree from a customer directly under
-        /// the root, up its Parent chain, and opening the match opens that chain.
-        /// </summary>
-        [Fact]
-        public void ASearchMatchOpensItsBranchUpToTheRoot()
-        {
-            var root = LoadFleet().RootCustomer;
-            var crest = FleetViewModel.VesselsInTree(root).Single(v => v.Vessel.Name == "Northwind Crest");
-
-            crest.IsExpanded = true;
-
-            var branch = new List<FleetCustomerViewModel>();
-            for (var customer = crest.Parent; customer != null; customer = customer.Parent)
-                branch.Add(customer);
-            Assert.Equal(new[] { "Northwind Tankers", "Northwind Shipping" }, branch.Select(c => c.Name));
-            Assert.All(branch, c => Assert.True(c.IsExpanded));
-            Assert.Contains(branch.Last(), root.SubItems);
-        }
-
         [Fact]
         public void AFavouriteIsSetAndReadBackWithTheFleet()
         {

@@ -23,6 +23,9 @@ namespace ZalroVan.UI.Models
         public ICommand GoToOnlineModeCommand { get; }
         public ICommand GoToOfflineModeCommand { get; }
 
+        // Set while the NavStick wait page is shown; a choice of mode ends the wait.
+        private bool _isWaitingForNavStick;
+
         public StartViewModel()
         {
             GoToOnlineModeCommand = new DelegateCommand(GoToOnlineMode);
@@ -112,6 +115,7 @@ namespace ZalroVan.UI.Models
             }
 
             // Online ends the wait for the NavStick.
+            _isWaitingForNavStick = false;
             OfflineTransportManager.Instance.TransportReady -= OnNavStickTransportReady;
             OfflineTransportManager.Instance.StopWaitingForNavStick();
 
@@ -140,6 +144,8 @@ namespace ZalroVan.UI.Models
                 return;
             }
 
+            _isWaitingForNavStick = false;
+
             // Mode and map type are set before Initialize so that configuration starts up with
             // offline settings. This path does not store PreviousMode.
             CurrentConfiguration.Instance.Mode = ApplicationWorkingMode.Offline;
@@ -162,12 +168,18 @@ namespace ZalroVan.UI.Models
             }
 
             // The page gets this view model as its DataContext so it can bind to the online and
-            // offline commands. It goes on to the map once the NavStick's transport is ready.
+            // offline commands. It goes on to the map once the NavStick's transport is ready,
+            // which it may already be.
+            _isWaitingForNavStick = true;
             OfflineTransportManager.Instance.TransportReady += OnNavStickTransportReady;
             navigationService.Navigate(new OfflineModeInitialPage
                 {
                     DataContext = this
                 });
+            if (OfflineTransportManager.Instance.CurrentTransport != null)
+            {
+                OnNavStickTransportReady(this, EventArgs.Empty);
+            }
         }
 
         private void OnNavStickTransportReady(object sender, EventArgs e)
@@ -175,7 +187,10 @@ namespace ZalroVan.UI.Models
             Application.Current.Dispatcher.BeginInvoke((Action)(() =>
             {
                 OfflineTransportManager.Instance.TransportReady -= OnNavStickTransportReady;
-                GoToOfflineMode(null);
+                if (_isWaitingForNavStick)
+                {
+                    GoToOfflineMode(null);
+                }
             }));
         }
 

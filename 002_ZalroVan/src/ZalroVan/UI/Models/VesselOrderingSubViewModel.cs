@@ -271,9 +271,19 @@ namespace ZalroVan.UI.Models
             }
             RunAndUpdate(() =>
             {
-                OrderingSubModel.Update();
-                if (storedOrderId.HasValue)
-                    EditOrder(storedOrderId.Value);
+                try
+                {
+                    OrderingSubModel.Update();
+                    if (storedOrderId.HasValue)
+                        EditOrder(storedOrderId.Value);
+                }
+                finally
+                {
+                    // The action shown from a notification ends once its order is in the cart (or
+                    // failed to load): the UI locked for it is let go, on the UI thread.
+                    if (storedOrderId.HasValue)
+                        Application.Current.Dispatcher.BeginInvoke(new Action(() => AutoStatesStorage.Instance.IsShowingAction = false));
+                }
             });
             // The routes list follows the vessel's routes sub-model from a fresh load on.
             RoutesViewModel.SubscribeToRoutesChangedEvent();

@@ -772,6 +772,7 @@ namespace ZalroVan.UI.Models
                             // The stored order is applied only once; a previously used order
                             // parameter is ignored. The current category is deactivated first, and
                             // only on success is the selection switched to ordering (index 3).
+                            var isOrderHandedOn = false;
                             if (AutoStatesStorage.Instance.OrderId.HasValue && !AutoStatesStorage.Instance.IsOrderParameterUsed)
                             {
                                 if (DeactivateActivatedSubModel(null, out Action reactivationAction))
@@ -784,6 +785,7 @@ namespace ZalroVan.UI.Models
                                     }
                                     RaisePropertyChanged("VesselCategoriesCheckStates");
                                     VesselOrderingSubViewModel.Activate();
+                                    isOrderHandedOn = true;
                                 }
                                 else if(reactivationAction != null)
                                 {
@@ -791,10 +793,11 @@ namespace ZalroVan.UI.Models
                                 }
                             }
 
-                            // The stored action has been shown: the vessel is open and the ordering
-                            // tab has taken its order, so the UI locked for it is let go (on the UI
-                            // thread, where the lock was taken).
-                            if (AutoStatesStorage.Instance.IsShowingAction)
+                            // The stored action has been shown: the vessel is open, and an order is
+                            // left to the ordering tab, which lets the UI go once the order is in its
+                            // cart. Otherwise the UI locked for it is let go here (on the UI thread,
+                            // where the lock was taken).
+                            if (!isOrderHandedOn && AutoStatesStorage.Instance.IsShowingAction)
                                 Application.Current.Dispatcher.BeginInvoke(new Action(() => AutoStatesStorage.Instance.IsShowingAction = false));
                         }
                     }
@@ -802,6 +805,8 @@ namespace ZalroVan.UI.Models
                 catch (Exception ex)
                 {
                     Logger.Log(Logger.LoggingType.Error, "[VesselViewModel.UpdateVesselData.Task]", string.Empty, ex);
+                    if (AutoStatesStorage.Instance.IsShowingAction)
+                        Application.Current.Dispatcher.BeginInvoke(new Action(() => AutoStatesStorage.Instance.IsShowingAction = false));
                 }
             });
             t.Start();
