@@ -16,7 +16,8 @@ namespace NavTrackerBackEnd;
 
 static class CatalogFile
 {
-    static readonly int[] LicensingPeriods = [3, 6, 12];
+    /// <summary>The licensing periods offered, in months.</summary>
+    internal static readonly int[] LicensingPeriods = [3, 6, 12];
     /// <summary>The key of Product.Costs that marks a product available for PAYS (pay as you sail).</summary>
     const int Pays = int.MaxValue;
 
@@ -39,6 +40,10 @@ static class CatalogFile
             return group;
         }));
 
+    /// <summary>The price of <paramref name="months"/> of a licence (the seed price is for 12), in USD; a
+    /// physical product's is the same for any period.</summary>
+    internal static double Price(JsonObject product, int months) => (bool?)product["physical"] == true ? (double)product["price"] : Math.Round((double)product["price"] * months / 12, 2);
+
     static Product Product(ProductGroup group, ProductType type, JsonObject p)
     {
         var price = (double)p["price"];
@@ -48,7 +53,7 @@ static class CatalogFile
             DateTime.Parse((string)p["editionDate"], CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal))
         {
             Name = (string)p["title"],
-            Costs = LicensingPeriods.ToDictionary(m => m, m => physical ? price : Math.Round(price * m / 12, 2)),
+            Costs = LicensingPeriods.ToDictionary(m => m, m => Price(p, m)),
         };
         if (p["bbox"] is JsonArray b)
         {

@@ -11,7 +11,6 @@ namespace NavTrackerBackEnd;
 static class OrderOps
 {
     const double DefaultCorridorNm = 5;
-    static readonly int[] LicensingPeriods = [3, 6, 12];
 
     public static void Map(WebApplication app)
     {
@@ -32,7 +31,7 @@ static class OrderOps
         {
             ["databases"] = new JsonArray(c.Db.All("catalogue").Where(g => (string)g["groupCode"] == "ENC").SelectMany(g => g["types"]!.AsArray()).Select(t => (JsonNode)(string)t!["typeCode"]).ToArray()),
             ["currencies"] = new JsonArray(c.Db.Data["exchangeRates"]!.AsObject().Select(r => (JsonNode)r.Key).ToArray()),
-            ["licensingPeriods"] = new JsonArray(LicensingPeriods.Select(m => (JsonNode)m).ToArray()),
+            ["licensingPeriods"] = new JsonArray(CatalogFile.LicensingPeriods.Select(m => (JsonNode)m).ToArray()),
         });
 
         app.Op("GetProducts", c =>
@@ -242,7 +241,8 @@ static class OrderOps
             foreach (var product in groups.SelectMany(g => g!["types"]!.AsArray()).SelectMany(t => t!["products"]!.AsArray()))
             {
                 var owned = portfolio.First(p => (string)p.Product["productCode"] == (string)product!["productCode"]);
-                var attributes = product!["attributes"]!;
+                var attributes = new JsonObject();
+                product!["attributes"] = attributes;
                 (attributes["ExpiryDate"], attributes["IsExpired"], attributes["IsPays"]) = (owned.Expiry, !owned.Valid, owned.Pays);
                 attributes["IsRenewable"] = owned.Expiry != null && !owned.Pays;
                 attributes["Status"] = new JsonObject { [owned.Valid ? "Valid" : "Expired"] = 1 };
@@ -329,8 +329,6 @@ static class OrderOps
         return database is not (null or "NoENC") && (type == null || string.Equals(database, (string)type["typeCode"], StringComparison.OrdinalIgnoreCase));
     }
 
-    /// <summary>The price of <paramref name="months"/> of a licence (the seed price is for 12), in USD.</summary>
-    static double Price(JsonObject product, int months) => (bool?)product["physical"] == true ? (double)product["price"] : Math.Round((double)product["price"] * months / 12, 2);
 
     static double Rate(Store db, string currency) => (double?)db.Data["exchangeRates"]?[currency] ?? throw Fail.Bad($"Unknown currency {currency}.");
 
@@ -363,7 +361,7 @@ static class OrderOps
             var attributes = new JsonObject
             {
                 // The price of each licensing period offered, so that the period can be changed in the cart.
-                ["Price"] = new JsonObject(LicensingPeriods.Append(l.Months).Distinct().Select(m => KeyValuePair.Create(m.ToString(CultureInfo.InvariantCulture), (JsonNode)Math.Round(Price(l.Product, m) * rate, 2)))),
+                ["Price"] = new JsonObject(CatalogFile.LicensingPeriods.Append(l.Months).Distinct().Select(m => KeyValuePair.Create(m.ToString(CultureInfo.InvariantCulture), (JsonNode)Math.Round(CatalogFile.Price(l.Product, m) * rate, 2)))),
                 ["Quantity"] = l.Quantity, ["LicensingPeriod"] = l.Months, ["Title"] = (string)l.Product["title"],
                 ["IsInPortfolio"] = owned.Product != null, ["Licensed"] = owned.Valid, ["Expiry"] = owned.Expiry,
                 ["Expiring"] = owned.Expiry != null && owned.Valid && Store.ParseDate(owned.Expiry) < DateTime.UtcNow.AddDays(30),
@@ -389,7 +387,7 @@ static class OrderOps
     static byte[] Quotation(Store db, List<Line> lines, string currency)
     {
         var rate = Rate(db, currency);
-        var rows = lines.Select(l => (Text: $"{l.Product["productCode"]}  {l.Product["title"]}  {l.Months} months x {l.Quantity}", Amount: Math.Round(Price(l.Product, l.Months) * l.Quantity * rate, 2))).ToList();
+        var rows = lines.Select(l => (Text: $"{l.Product["productCode"]}  {l.Product["title"]}  {l.Months} months x {l.Quantity}", Amount: Math.Round(CatalogFile.Price(l.Product, l.Months) * l.Quantity * rate, 2))).ToList();
         return Files.Pdf("Quotation", rows.Select(r => $"{r.Text}  {r.Amount.ToString("0.00", CultureInfo.InvariantCulture)} {currency}")
             .Append($"Total {rows.Sum(r => r.Amount).ToString("0.00", CultureInfo.InvariantCulture)} {currency}").ToList());
     }
@@ -545,7 +543,7 @@ static class OrderOps
     {
         var v = db.Find("vessels", (int)order["vesselId"]);
         var lines = order["lines"]!.AsArray().Select(l => (Code: (string)l!["productCode"], Months: (int)l["months"], Qty: (int)l["quantity"])).ToList();
-        var amounts = lines.Select(l => Price(Product(db, l.Code), l.Months) * l.Qty).ToList();
+        var amounts = lines.Select(l => CatalogFile.Price(Product(db, l.Code), l.Months) * l.Qty).ToList();
         return Files.Pdf($"Order {order["id"]} for {v["name"]}", new[] { $"Created {order["creationDate"]}, PO {order["po"]}, status {order["state"]}" }
             .Concat(lines.Select((l, i) => $"{l.Code}  {l.Months} months x {l.Qty}  {amounts[i].ToString("0.00", CultureInfo.InvariantCulture)} USD"))
             .Append($"Total {amounts.Sum().ToString("0.00", CultureInfo.InvariantCulture)} USD").ToList());

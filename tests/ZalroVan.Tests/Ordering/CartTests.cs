@@ -31,7 +31,7 @@ namespace ZalroVan.Tests.Ordering
 
         /// <summary>
         /// The Northwind Aurora's time-limited licences are offered for renewal, the expired
-        /// DE2DE10M among them with its expiry and state; its paper NP1 is not.
+        /// DE2DE10M among them with its expiry and state; its PAYS DE4DE22M and paper NP1 are not.
         /// </summary>
         [Fact]
         public void RenewalCandidatesComeFromThePortfolio()
@@ -43,6 +43,7 @@ namespace ZalroVan.Tests.Ordering
             Assert.Contains("DE2DE10M", candidates);
             Assert.Contains("NL1NL01M", candidates);
             Assert.DoesNotContain("NP1", candidates);
+            Assert.DoesNotContain("DE4DE22M", candidates);
             var expired = products.Single(p => p.ProductCode == "DE2DE10M");
             Assert.Equal(true, expired.GetValue(nameof(ZalroVan.PortalService.PortfolioProductInfo.IsExpired)));
             Assert.Equal(new DateTime(2025, 1, 31), expired.GetValue(nameof(ZalroVan.PortalService.PortfolioProductInfo.ExpiryDate)));
@@ -82,13 +83,12 @@ namespace ZalroVan.Tests.Ordering
         {
             var order = _transport.GetOrderFullInformation(Crest, 2);
             Assert.Contains(order.DeliveryInformation.City, new[] { "Genoa", "Marseille" });
-            var editing = new EditOrderModel(order);
             var groups = order.Items.ToList();
             groups.Single(g => g.GroupCode == "ENC").Types.Single().Products.Add(new ProductInformationViewModel(
                 new Dictionary<string, object> { { ProductInOrderPropertyNamesEnum.OrderingPeriodInMonth.ToString(), 6 } }, "NL3NL05M", null));
             var ordersBefore = _transport.GetOrdersInformationForVessel(Crest).Count;
 
-            var status = _transport.RegisterOrder(Crest, new OrderingInformation(groups, null, null) { OrderId = editing.EditingOrder.OrderId });
+            var status = _transport.RegisterOrder(Crest, new OrderingInformation(groups, null, null) { OrderId = order.OrderId });
 
             Assert.Equal(2, status.OrderId);
             Assert.Equal(ordersBefore, _transport.GetOrdersInformationForVessel(Crest).Count);

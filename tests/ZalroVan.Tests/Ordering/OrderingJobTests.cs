@@ -136,8 +136,8 @@ namespace ZalroVan.Tests.Ordering
         }
 
         /// <summary>
-        /// The cart's cost: unlicensed products count, an excluded one doesn't, nor does one the
-        /// vessel holds (the seed's paper chart NP1).
+        /// The cart's cost: unlicensed products count, an excluded one doesn't, nor do those the
+        /// vessel holds (the seed's PAYS licence DE4DE22M and paper chart NP1).
         /// </summary>
         [Fact]
         public void CartCostSumsTheProductsToOrder()
@@ -149,7 +149,7 @@ namespace ZalroVan.Tests.Ordering
             cost.RecalculateCostCommand.Execute(null);
 
             Assert.True(SpinWait.SpinUntil(() => !cost.IsCalculatingCost, TimeSpan.FromSeconds(10)));
-            Assert.Equal("145 USD", cost.CostString);
+            Assert.Equal("85 USD", cost.CostString);
         }
 
         /// <summary>
