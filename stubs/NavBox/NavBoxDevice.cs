@@ -110,6 +110,19 @@ public class NavBoxDevice
         }
     }
 
+    /// <summary>
+    /// Sets the NavTracker mode that the device tells the program ("NavBox", "NavStick" or "Online"),
+    /// as its configuration does.
+    /// </summary>
+    public void SetMode(string mode)
+    {
+        lock (_sync)
+        {
+            _data["mode"] = mode;
+            _data["modeUpdateDate"] = DateTime.UtcNow;
+        }
+    }
+
     public JsonObject GetPaperPortfolio()
     {
         lock (_sync)

@@ -72,6 +72,38 @@ namespace ZalroVan.Tests.OfflineTransport
             }
         }
 
+        /// <summary>
+        /// A NavBox set to online mode, found after the wait for the NavStick, is not taken: the
+        /// start page goes online, as it does when the stick is in at the start.
+        /// </summary>
+        [Fact]
+        public void NavStickWaitHandsOnTheNavBoxsOnlineMode()
+        {
+            var manager = OfflineTransportManager.Instance;
+            _navBox.Device.SetMode("Online");
+            using (var ready = new ManualResetEventSlim())
+            {
+                EventHandler onReady = (sender, e) => ready.Set();
+                manager.TransportReady += onReady;
+                try
+                {
+                    Assert.Equal(OfflineTransportManager.InitializationResult.WaitingForNavStickNeeded, manager.Initialize(ApplicationMode.NavStick, null));
+                    manager.StopWaitingForNavStick();
+                    manager.WaitForNavStick(new NavBoxRestApiTransport(new NavBoxInfo { HostName = "127.0.0.1", Token = _navBox.Device.NavBoxToken }), ApplicationMode.NavStick);
+                    Assert.True(ready.Wait(TimeSpan.FromSeconds(30)));
+
+                    Assert.Equal(OfflineTransportManager.InitializationResult.OfflineTransportNotAvailable, manager.NavStickWaitResult);
+                    Assert.Null(manager.CurrentTransport);
+                }
+                finally
+                {
+                    manager.TransportReady -= onReady;
+                    manager.StopWaitingForNavStick();
+                    manager.CurrentTransport?.Uninitialize();
+                }
+            }
+        }
+
         [Theory]
         [InlineData("NavBox", null, null, "FailedToFindNavBoxInfo")]
         [InlineData("NavStick", null, null, "WaitingForNavStickNeeded")]

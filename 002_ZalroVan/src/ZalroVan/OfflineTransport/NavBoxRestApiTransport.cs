@@ -1946,6 +1946,7 @@ namespace ZalroVan.OfflineTransport
                 // A mode that cannot be read leaves mode null and the timestamp at MinValue; this
                 // does not fail initialization.
                 GetNavTrackerMode(out mode, out settingsTimeStamp);
+                this.NavTrackerMode = mode;
 
                 StatusInfo = new TransportStatusInfo($"Connected to NavBox {NavBoxHostName}", TransportStatusInfo.StatusTypes.Normal);
                 this.Connected?.Invoke(this, EventArgs.Empty);
@@ -1984,6 +1985,11 @@ namespace ZalroVan.OfflineTransport
             {
             }
         }
+
+        /// <summary>
+        /// The NavTracker mode that the NavBox sets, as the last initialization read it.
+        /// </summary>
+        public ApplicationMode? NavTrackerMode { get; private set; }
 
         /// <summary>
         /// Without NavBoxInfo, looks for the NavStick every 3 s until it is plugged in or

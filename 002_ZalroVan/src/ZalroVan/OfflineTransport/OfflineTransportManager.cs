@@ -46,10 +46,16 @@ namespace ZalroVan.OfflineTransport
         public OfflineTransportType TransportType { get; private set; }
 
         /// <summary>
-        /// Raised on a worker thread when the transport that waited for the NavStick has connected
-        /// and become CurrentTransport.
+        /// Raised on a worker thread when the transport that waited for the NavStick has connected:
+        /// then NavStickWaitResult tells whether it became CurrentTransport.
         /// </summary>
         public event EventHandler TransportReady;
+
+        /// <summary>
+        /// Success when the transport found after the wait for the NavStick became CurrentTransport,
+        /// OfflineTransportNotAvailable when its NavBox sets NavTracker to online mode; null before.
+        /// </summary>
+        public InitializationResult? NavStickWaitResult { get; private set; }
 
         private readonly object _navStickWaitLock = new object();
         private NavBoxRestApiTransport _navStickTransport;
@@ -78,6 +84,7 @@ namespace ZalroVan.OfflineTransport
             try
             {
                 StopWaitingForNavStick();
+                NavStickWaitResult = null;
                 CurrentTransport?.Uninitialize();
                 CurrentTransport = null;
 
@@ -129,7 +136,8 @@ namespace ZalroVan.OfflineTransport
 
         /// <summary>
         /// The transport looks for the NavStick until it is found and connected; then it becomes
-        /// CurrentTransport and TransportReady is raised, unless StopWaitingForNavStick came first.
+        /// CurrentTransport, unless its NavBox sets NavTracker to online mode, and TransportReady
+        /// is raised, unless StopWaitingForNavStick came first.
         /// </summary>
         internal void WaitForNavStick(NavBoxRestApiTransport transport, ApplicationMode previousMode)
         {
@@ -138,12 +146,21 @@ namespace ZalroVan.OfflineTransport
             {
                 lock (_navStickWaitLock)
                 {
-                    if (result != OfflineTransportInitializationResult.Succeeded || _navStickTransport != transport || !Accept(transport, null, previousMode))
+                    if (result != OfflineTransportInitializationResult.Succeeded || _navStickTransport != transport)
                     {
                         transport.Uninitialize();
                         return;
                     }
                     _navStickTransport = null;
+                    if (Accept(transport, transport.NavTrackerMode, previousMode))
+                    {
+                        NavStickWaitResult = InitializationResult.Success;
+                    }
+                    else
+                    {
+                        transport.Uninitialize();
+                        NavStickWaitResult = InitializationResult.OfflineTransportNotAvailable;
+                    }
                 }
                 TransportReady?.Invoke(this, EventArgs.Empty);
             });

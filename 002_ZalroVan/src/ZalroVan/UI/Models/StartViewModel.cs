@@ -176,7 +176,7 @@ namespace ZalroVan.UI.Models
                 {
                     DataContext = this
                 });
-            if (OfflineTransportManager.Instance.CurrentTransport != null)
+            if (OfflineTransportManager.Instance.NavStickWaitResult != null)
             {
                 OnNavStickTransportReady(this, EventArgs.Empty);
             }
@@ -187,9 +187,19 @@ namespace ZalroVan.UI.Models
             Application.Current.Dispatcher.BeginInvoke((Action)(() =>
             {
                 OfflineTransportManager.Instance.TransportReady -= OnNavStickTransportReady;
-                if (_isWaitingForNavStick)
+                if (!_isWaitingForNavStick)
+                {
+                    return;
+                }
+
+                // A NavBox that sets NavTracker to online mode sends the user to the login page.
+                if (OfflineTransportManager.Instance.NavStickWaitResult == OfflineTransportManager.InitializationResult.Success)
                 {
                     GoToOfflineMode(null);
+                }
+                else
+                {
+                    GoToOnlineMode(null);
                 }
             }));
         }
