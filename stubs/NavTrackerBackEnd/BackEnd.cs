@@ -25,6 +25,8 @@ public static class BackEnd
         PaperOps.Map(app);
         PortOps.Map(app);
         PortalData.Map(app);
+        // The connection check that the program's proxy detection makes, through the proxy, before it logs in.
+        app.MapGet("api/v1/diagnostic/check-connection", () => Results.Ok());
         return app;
     }
 }
