@@ -62,13 +62,11 @@ static class AccountOps
             if ((string)c.Body?["fullName"] is { Length: > 0 } fullName) user["fullName"] = fullName;
             if (c.Body?["customerPermissions"] is JsonArray permissions)
             {
-                user["customerPermissions"] = new JsonArray(permissions.Select(p =>
-                {
-                    CheckManages(c, (int)p!["customerId"]);
-                    return (JsonNode)Store.Pick(p.AsObject(), "customerId", "permissions", "vesselPermissions", "canEditUsers");
-                }).ToArray());
+                // The editor sets the rows of the customers it manages; the user's rights on others stay as they were.
+                user["customerPermissions"] = new JsonArray(user["customerPermissions"]!.AsArray().Where(p => !Manages(c, (int)p!["customerId"])).Select(p => p!.DeepClone())
+                    .Concat(permissions.Where(p => Manages(c, (int)p!["customerId"])).Select(p => (JsonNode)Store.Pick(p!.AsObject(), "customerId", "permissions", "vesselPermissions", "canEditUsers"))).ToArray());
                 // The user's right to manage users is the one the Users column grants on any customer.
-                (user["flags"] ??= new JsonObject())["CanEditUser"] = permissions.Any(p => (bool?)p!["canEditUsers"] == true);
+                (user["flags"] ??= new JsonObject())["CanEditUser"] = user["customerPermissions"]!.AsArray().Any(p => (bool?)p!["canEditUsers"] == true);
             }
             return null;
         }, body: true);
@@ -104,7 +102,8 @@ static class AccountOps
                 || c.Db.VisibleVessels(c.User).Any(v => (int)v["customerId"] == (int)k["id"]))
             .Select(k => k.DeepClone()).ToList());
 
-        app.Op("GetUserCustomerPermissions", c => CustomerPermissions(c.Db, ManagedUser(c, c.Int("userId"), allowSelf: true)));
+        // The editor sees every customer that it manages, with all of its vessels, ticked where the user has rights.
+        app.Op("GetUserCustomerPermissions", c => CustomerPermissions(c.Db, ManagedUser(c, c.Int("userId"), allowSelf: true), k => Manages(c, (int)k["id"])));
 
         app.Op("GetUserPermissionsOnFleet", c => new JsonObject
         {
@@ -153,9 +152,10 @@ static class AccountOps
     }
 
     /// <summary>What the user may do on each customer and vessel that they can reach (a customer
-    /// granted only some of its vessels included); the right to manage its users is the user's own.</summary>
-    static JsonArray CustomerPermissions(Store db, JsonObject u) => new(db.All("customers")
-        .Where(k => db.PermissionsOn(u, (int)k["id"]).Count > 0 || db.All("vessels").Any(v => (int)v["customerId"] == (int)k["id"] && db.PermissionsOnVessel(u, v).Count > 0))
+    /// granted only some of its vessels included), and on the customers <paramref name="shown"/>
+    /// also where it is nothing; the right to manage its users is the user's own.</summary>
+    static JsonArray CustomerPermissions(Store db, JsonObject u, Func<JsonObject, bool> shown = null) => new(db.All("customers")
+        .Where(k => db.PermissionsOn(u, (int)k["id"]).Count > 0 || db.All("vessels").Any(v => (int)v["customerId"] == (int)k["id"] && db.PermissionsOnVessel(u, v).Count > 0) || shown?.Invoke(k) == true)
         .Select(k => (JsonNode)new JsonObject
         {
             ["customerId"] = (int)k["id"],
@@ -189,7 +189,9 @@ static class AccountOps
     static void CheckManages(Call c, int customerId)
     {
         c.Db.Find("customers", customerId);
-        if (!c.IsAdmin && !((bool?)c.User["flags"]?["CanEditUser"] == true && c.Db.CustomerAndChildren((int)c.User["customerId"]).Contains(customerId)))
-            throw Fail.Forbidden("You may not manage users of this customer.");
+        if (!Manages(c, customerId)) throw Fail.Forbidden("You may not manage users of this customer.");
     }
+
+    static bool Manages(Call c, int customerId) =>
+        c.IsAdmin || (bool?)c.User["flags"]?["CanEditUser"] == true && c.Db.CustomerAndChildren((int)c.User["customerId"]).Contains(customerId);
 }

@@ -11,7 +11,7 @@ namespace ZalroVan.Tests.Users
     [Collection(OnlineCollection.Name)]
     public class UserManagementTests
     {
-        private const int Northwind = 2, NorthwindTankers = 3, NorthwindCrest = 103, Borealis = 102, Baltic = 4, BalticOfficeUser = 4;
+        private const int Northwind = 2, NorthwindTankers = 3, NorthwindCrest = 103, Aurora = 101, Borealis = 102, Baltic = 4, NorthwindOps = 2, BalticOfficeUser = 4;
 
         /// <summary>
         /// A new user of Northwind gets, in the dialog's customers tree, the finance permission on
@@ -38,7 +38,7 @@ namespace ZalroVan.Tests.Users
                 var tankers = Assert.Single(saved, p => p.CustomerId == NorthwindTankers);
                 Assert.True(tankers.CanViewFinanceInfo && tankers.CanAccess);
                 Assert.True(tankers.VesselPermissions.Single(v => v.VesselId == NorthwindCrest).CanViewFinanceInfo);
-                Assert.DoesNotContain(saved, p => p.CustomerId == Baltic);
+                Assert.DoesNotContain(saved, p => p.CustomerId == Baltic && p.CanAccess);
             }
             finally
             {
@@ -79,6 +79,39 @@ namespace ZalroVan.Tests.Users
 
                 OnlineSession.AsUser(id.Value, user =>
                     Assert.Equal(new[] { "Northwind Aurora", "Northwind Crest" }, user.GetFleet(null, null).Select(v => v.Name).OrderBy(n => n)));
+            }
+            finally
+            {
+                Assert.True(transport.DeleteUser(id.Value));
+            }
+        }
+
+        /// <summary>
+        /// A new user of Northwind Tankers is given, in one save of the dialog's tree, only the
+        /// Aurora of Northwind, where he had no rights, and sees only it. Granted Baltic Coasters
+        /// too, he is saved by the manager of Northwind with a change on Northwind: the save goes
+        /// through and the Baltic rights stay.
+        /// </summary>
+        [Fact]
+        public void OneVesselGrantedInOneSaveAndRightsElsewhereKept()
+        {
+            var transport = OnlineSession.SignedIn();
+            var id = transport.CreateUser(new CreateUserRequest(NorthwindTankers, "one.vessel@northwind.test", "One Vessel"), out var error);
+            Assert.True(id.HasValue, error);
+            try
+            {
+                Save(transport, id.Value, customers =>
+                {
+                    var northwind = customers.Single(c => c.Id == Northwind);
+                    northwind.Children.Single(c => c.Id == NorthwindTankers).IsViewPermitted = false;
+                    northwind.VesselElements.Single(v => v.VesselPermission.VesselId == Aurora).IsViewPermitted = true;
+                });
+                OnlineSession.AsUser(id.Value, user => Assert.Equal(new[] { "Northwind Aurora" }, user.GetFleet(null, null).Select(v => v.Name)));
+
+                Save(transport, id.Value, customers => customers.Single(c => c.Id == Baltic).IsViewPermitted = true);
+                OnlineSession.AsUser(NorthwindOps, manager => Save(manager, id.Value, customers =>
+                    customers.Single(c => c.Id == Northwind).VesselElements.Single(v => v.VesselPermission.VesselId == Borealis).IsViewPermitted = true));
+                Assert.True(transport.GetUserCustomerPermissions(id.Value).Single(p => p.CustomerId == Baltic).CanAccess);
             }
             finally
             {
