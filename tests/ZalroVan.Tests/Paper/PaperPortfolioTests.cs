@@ -1,9 +1,13 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using Xunit;
+using ZalroVan.BL;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Enums;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.Tests.Online;
+using ZalroVan.UI.Models;
 
 namespace ZalroVan.Tests.Paper
 {
@@ -13,7 +17,29 @@ namespace ZalroVan.Tests.Paper
     [Collection(OnlineCollection.Name)]
     public class PaperPortfolioTests
     {
+        private const int Aurora = 101;
         private const int Crest = 103;
+
+        /// <summary>
+        /// The paper tab shows each item of the Northwind Aurora with its title from the served
+        /// chart catalog's paper groups. (Its ShowPortfolio runs without WPF; the tab itself, and the
+        /// sub-model's load, which reads CurrentConfiguration, can't be made here.)
+        /// </summary>
+        [Fact]
+        public void PaperItemsShowTheirCatalogTitles()
+        {
+            ZalroVan.Tests.ProductCatalog.ProductCatalogLoaderTests.LoadServedCatalog();
+            var portfolio = OnlineSession.SignedIn().GetVesselPaperPortfolio(Aurora).ToList();
+            var model = new VesselPaperProductsSubModel();
+            typeof(VesselPaperProductsSubModel).GetProperty(nameof(model.PaperChartsPortfolio)).SetValue(model, portfolio.Where(p => p.ProductType == 1).ToList());
+            typeof(VesselPaperProductsSubModel).GetProperty(nameof(model.PaperPublicationsPortfolio)).SetValue(model, portfolio.Where(p => p.ProductType == 2).ToList());
+            var tab = (VesselPaperProductsSubViewModel)RuntimeHelpers.GetUninitializedObject(typeof(VesselPaperProductsSubViewModel));
+
+            typeof(VesselPaperProductsSubViewModel).GetMethod("ShowPortfolio", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, new object[] { model });
+
+            Assert.Equal("Dover Strait", Assert.Single(tab.PaperCharts).Title);
+            Assert.Equal("Sailing directions", Assert.Single(tab.PaperPublications).Title);
+        }
 
         /// <summary>
         /// A chart added in the editor is in the portfolio after the save; saving the portfolio
