@@ -47,6 +47,7 @@ static class OrderOps
                 foreach (var routeId in routeIds.Select(r => (int)r))
                 {
                     var route = RouteOps.Route(c, routeId);
+                    vessel ??= c.Db.Vessel(c, (int)route["vesselId"]);
                     var licensing = route["licensing"];
                     var corridor = (double?)request["corridorWidth"] ?? (double?)licensing?["corridorWidth"] ?? DefaultCorridorNm;
                     var excluded = Codes(licensing?["excludedProducts"]);

@@ -56,6 +56,20 @@ namespace ZalroVan.Tests.Ordering
         }
 
         /// <summary>
+        /// A route's products, quoted without a vessel id, are marked for the vessel the route
+        /// belongs to: the Northwind Aurora's PAYS licence DE4DE22M is licensed, its expired
+        /// DE2DE10M is not.
+        /// </summary>
+        [Fact]
+        public void RouteProductsAreLicensedForTheRoutesVessel()
+        {
+            var products = Products(_transport.GetRouteQuotation(1));
+
+            Assert.True(products.Single(p => p.ProductCode == "DE4DE22M").Licensed);
+            Assert.False(products.Single(p => p.ProductCode == "DE2DE10M").Licensed);
+        }
+
+        /// <summary>
         /// The quotation tool's route file quotation: the products along the file's route priced for
         /// the period and currency chosen (the seed's 120 USD a year, for 6 months in EUR at 0.92).
         /// </summary>
