@@ -81,7 +81,7 @@ static class OrderOps
             else if (Keys(request).ToList() is { Count: > 0 } keys)
                 lines.AddRange(keys.Select(k => new Line(Product(c.Db, (string)k["productCode"]), Months(k, defaultMonths), Quantity(k), null)));
             else if ((Find(request, "basketContent") ?? Find(request, "content") ?? Find(request, "basket")) is JsonValue basket)
-                lines.AddRange(Basket(c.Db, Text(basket.GetValue<string>()), defaultMonths));
+                lines.AddRange(Basket(c.Db, basket.GetValue<string>(), defaultMonths));
             else throw Fail.Bad("The products request names no routes, areas, products or files.");
             lines = lines.GroupBy(l => (string)l.Product["productCode"]).Select(g => g.Aggregate((a, b) => a with { Routes = a.Routes.Union(b.Routes).ToList(), Excluded = a.Excluded && b.Excluded })).ToList();
             return Result(c, vessel, lines, currency, routes);
