@@ -256,7 +256,7 @@ static class OrderOps
             var (valid, cancelled) = (c.Bool("isIncludeValid") ?? true, c.Bool("isIncludeCancelled") ?? true);
             var groups = (c.Body as JsonArray)?.Select(g => (string)g!["groupCode"]).ToHashSet();
             var rows = Portfolio(c.Db, v).Where(p => groups == null || groups.Contains(p.GroupCode))
-                .Where(p => p.Valid ? valid : cancelled).Select(p => $"{p.Product["productCode"]}  {p.Product["title"]}  {(p.Valid ? "valid" : "expired")} {p.Expiry}").ToList();
+                .Where(p => (bool?)p.Product["cancelled"] == true ? cancelled : valid).Select(p => $"{p.Product["productCode"]}  {p.Product["title"]}  {((bool?)p.Product["cancelled"] == true ? "cancelled" : p.Valid ? "valid" : "expired")} {p.Expiry}").ToList();
             return new FileReply(Files.Pdf($"Portfolio of {v["name"]}", rows), "application/pdf");
         }, body: true);
         app.Op("GetVesselLicensedEncReport", c =>
