@@ -47,6 +47,7 @@ static class OrderOps
                 foreach (var routeId in routeIds.Select(r => (int)r))
                 {
                     var route = RouteOps.Route(c, routeId);
+                    vessel ??= c.Db.Vessel(c, (int)route["vesselId"]);
                     var licensing = route["licensing"];
                     var corridor = (double?)request["corridorWidth"] ?? (double?)licensing?["corridorWidth"] ?? DefaultCorridorNm;
                     var excluded = Codes(licensing?["excludedProducts"]);
@@ -80,7 +81,7 @@ static class OrderOps
             else if (Keys(request).ToList() is { Count: > 0 } keys)
                 lines.AddRange(keys.Select(k => new Line(Product(c.Db, (string)k["productCode"]), Months(k, defaultMonths), Quantity(k), null)));
             else if ((Find(request, "basketContent") ?? Find(request, "content") ?? Find(request, "basket")) is JsonValue basket)
-                lines.AddRange(Basket(c.Db, Text(basket.GetValue<string>()), defaultMonths));
+                lines.AddRange(Basket(c.Db, basket.GetValue<string>(), defaultMonths));
             else throw Fail.Bad("The products request names no routes, areas, products or files.");
             lines = lines.GroupBy(l => (string)l.Product["productCode"]).Select(g => g.Aggregate((a, b) => a with { Routes = a.Routes.Union(b.Routes).ToList(), Excluded = a.Excluded && b.Excluded })).ToList();
             return Result(c, vessel, lines, currency, routes);
@@ -255,7 +256,7 @@ static class OrderOps
             var (valid, cancelled) = (c.Bool("isIncludeValid") ?? true, c.Bool("isIncludeCancelled") ?? true);
             var groups = (c.Body as JsonArray)?.Select(g => (string)g!["groupCode"]).ToHashSet();
             var rows = Portfolio(c.Db, v).Where(p => groups == null || groups.Contains(p.GroupCode))
-                .Where(p => p.Valid ? valid : cancelled).Select(p => $"{p.Product["productCode"]}  {p.Product["title"]}  {(p.Valid ? "valid" : "expired")} {p.Expiry}").ToList();
+                .Where(p => (bool?)p.Product["cancelled"] == true ? cancelled : valid).Select(p => $"{p.Product["productCode"]}  {p.Product["title"]}  {((bool?)p.Product["cancelled"] == true ? "cancelled" : p.Valid ? "valid" : "expired")} {p.Expiry}").ToList();
             return new FileReply(Files.Pdf($"Portfolio of {v["name"]}", rows), "application/pdf");
         }, body: true);
         app.Op("GetVesselLicensedEncReport", c =>
