@@ -104,6 +104,39 @@ namespace ZalroVan.Tests.OfflineTransport
             }
         }
 
+        /// <summary>
+        /// A stick whose NavBox refuses its token, found after the wait, ends the wait with the
+        /// error a start with the stick in gives.
+        /// </summary>
+        [Fact]
+        public void NavStickWaitWithARefusedTokenEndsWithTheStartsError()
+        {
+            var manager = OfflineTransportManager.Instance;
+            var raised = 0;
+            using (var ready = new ManualResetEventSlim())
+            {
+                EventHandler onReady = (sender, e) => { Interlocked.Increment(ref raised); ready.Set(); };
+                manager.TransportReady += onReady;
+                try
+                {
+                    Assert.Equal(OfflineTransportManager.InitializationResult.WaitingForNavStickNeeded, manager.Initialize(ApplicationMode.NavStick, null));
+                    manager.StopWaitingForNavStick();
+                    manager.WaitForNavStick(new NavBoxRestApiTransport(new NavBoxInfo { HostName = "127.0.0.1", Token = "wrong token" }), ApplicationMode.NavStick);
+                    Assert.True(ready.Wait(TimeSpan.FromSeconds(30)));
+
+                    Assert.Equal(OfflineTransportManager.InitializationResult.NavBoxInInvalidState, manager.NavStickWaitResult);
+                    Assert.Equal(1, raised);
+                    Assert.Null(manager.CurrentTransport);
+                }
+                finally
+                {
+                    manager.TransportReady -= onReady;
+                    manager.StopWaitingForNavStick();
+                    manager.CurrentTransport?.Uninitialize();
+                }
+            }
+        }
+
         [Theory]
         [InlineData("NavBox", null, null, "FailedToFindNavBoxInfo")]
         [InlineData("NavStick", null, null, "WaitingForNavStickNeeded")]

@@ -46,14 +46,15 @@ namespace ZalroVan.OfflineTransport
         public OfflineTransportType TransportType { get; private set; }
 
         /// <summary>
-        /// Raised on a worker thread when the transport that waited for the NavStick has connected:
-        /// then NavStickWaitResult tells whether it became CurrentTransport.
+        /// Raised on a worker thread when the wait for the NavStick has ended with the stick found:
+        /// then NavStickWaitResult tells whether its transport became CurrentTransport.
         /// </summary>
         public event EventHandler TransportReady;
 
         /// <summary>
         /// Success when the transport found after the wait for the NavStick became CurrentTransport,
-        /// OfflineTransportNotAvailable when its NavBox sets NavTracker to online mode; null before.
+        /// OfflineTransportNotAvailable when its NavBox sets NavTracker to online mode, else the error
+        /// that Initialize gives for its transport's result; null before.
         /// </summary>
         public InitializationResult? NavStickWaitResult { get; private set; }
 
@@ -110,22 +111,7 @@ namespace ZalroVan.OfflineTransport
                     return InitializationResult.OfflineTransportNotAvailable;
                 }
 
-                if (previousMode == ApplicationMode.Online)
-                {
-                    return InitializationResult.OfflineTransportNotAvailable;
-                }
-
-                switch (initializationResult)
-                {
-                    case OfflineTransportInitializationResult.FailedToFindPathToTransport:
-                        return previousMode == ApplicationMode.NavStick ? InitializationResult.NavStickInInvalidState : InitializationResult.FailedToFindNavBoxInfo;
-                    case OfflineTransportInitializationResult.HasInvalidState:
-                        return InitializationResult.NavBoxInInvalidState;
-                    case OfflineTransportInitializationResult.Failed:
-                        return InitializationResult.FailedToFindNavBox;
-                    default:
-                        return InitializationResult.UnexpectedNavBoxError;
-                }
+                return FailureResult(initializationResult, previousMode);
             }
             catch (Exception ex)
             {
@@ -135,9 +121,32 @@ namespace ZalroVan.OfflineTransport
         }
 
         /// <summary>
-        /// The transport looks for the NavStick until it is found and connected; then it becomes
-        /// CurrentTransport, unless its NavBox sets NavTracker to online mode, and TransportReady
-        /// is raised, unless StopWaitingForNavStick came first.
+        /// What a transport that could not be initialized means for the start.
+        /// </summary>
+        private static InitializationResult FailureResult(OfflineTransportInitializationResult initializationResult, ApplicationMode previousMode)
+        {
+            if (previousMode == ApplicationMode.Online)
+            {
+                return InitializationResult.OfflineTransportNotAvailable;
+            }
+
+            switch (initializationResult)
+            {
+                case OfflineTransportInitializationResult.FailedToFindPathToTransport:
+                    return previousMode == ApplicationMode.NavStick ? InitializationResult.NavStickInInvalidState : InitializationResult.FailedToFindNavBoxInfo;
+                case OfflineTransportInitializationResult.HasInvalidState:
+                    return InitializationResult.NavBoxInInvalidState;
+                case OfflineTransportInitializationResult.Failed:
+                    return InitializationResult.FailedToFindNavBox;
+                default:
+                    return InitializationResult.UnexpectedNavBoxError;
+            }
+        }
+
+        /// <summary>
+        /// The transport looks for the NavStick until it is found; then it becomes CurrentTransport
+        /// if it connects and its NavBox does not set NavTracker to online mode, NavStickWaitResult
+        /// tells the outcome and TransportReady is raised, unless StopWaitingForNavStick came first.
         /// </summary>
         internal void WaitForNavStick(NavBoxRestApiTransport transport, ApplicationMode previousMode)
         {
@@ -146,13 +155,18 @@ namespace ZalroVan.OfflineTransport
             {
                 lock (_navStickWaitLock)
                 {
-                    if (result != OfflineTransportInitializationResult.Succeeded || _navStickTransport != transport)
+                    if (_navStickTransport != transport)
                     {
                         transport.Uninitialize();
                         return;
                     }
                     _navStickTransport = null;
-                    if (Accept(transport, transport.NavTrackerMode, previousMode))
+                    if (result != OfflineTransportInitializationResult.Succeeded)
+                    {
+                        transport.Uninitialize();
+                        NavStickWaitResult = FailureResult(result, previousMode);
+                    }
+                    else if (Accept(transport, transport.NavTrackerMode, previousMode))
                     {
                         NavStickWaitResult = InitializationResult.Success;
                     }

@@ -192,14 +192,21 @@ namespace ZalroVan.UI.Models
                     return;
                 }
 
-                // A NavBox that sets NavTracker to online mode sends the user to the login page.
-                if (OfflineTransportManager.Instance.NavStickWaitResult == OfflineTransportManager.InitializationResult.Success)
+                // A NavBox that sets NavTracker to online mode sends the user to the login page;
+                // a stick whose NavBox fails ends on the error page, as it does at the start.
+                var result = OfflineTransportManager.Instance.NavStickWaitResult.Value;
+                if (result == OfflineTransportManager.InitializationResult.Success)
                 {
                     GoToOfflineMode(null);
                 }
-                else
+                else if (result == OfflineTransportManager.InitializationResult.OfflineTransportNotAvailable)
                 {
                     GoToOnlineMode(null);
+                }
+                else
+                {
+                    _isWaitingForNavStick = false;
+                    GoToOfflineModeErrorPage(result);
                 }
             }));
         }
