@@ -132,7 +132,8 @@ static class OrderOps
             var v = c.Db.Vessel(c, c.Int("vesselId"));
             var permissions = c.Db.PermissionsOnVessel(c.User, v);
             if (!permissions.Contains("CanOrderProducts")) return new JsonObject { ["status"] = "NotPermitted", ["modificationResult"] = "NotSet", ["message"] = "You may not order products for this vessel." };
-            var lines = Keys(c.Body?.AsObject() ?? []).Select(k => new { productCode = (string)k["productCode"], months = Months(k, 12), quantity = Quantity(k) }).ToList();
+            // A product that the vessel holds and that is not expiring is not ordered.
+            var lines = Keys(c.Body?.AsObject() ?? []).Select(k => new { productCode = (string)k["productCode"], months = Months(k, 12), quantity = Quantity(k) }).Where(l => !Held(c.Db, v, l.productCode)).ToList();
             if (lines.Count == 0) return new JsonObject { ["status"] = "InvalidRequest", ["modificationResult"] = "NotSet", ["message"] = "The order holds no products." };
             foreach (var l in lines) Product(c.Db, l.productCode);
             // An order being modified (orderId) is saved as that order while it waits for approval.
@@ -341,6 +342,13 @@ static class OrderOps
             return (x.Product, (string)x.Group["groupCode"], (string)x.Type["typeCode"], expiry, expiry == null || Store.ParseDate(expiry) > DateTime.UtcNow, (bool?)p["pays"] == true);
         }).ToList();
 
+    /// <summary>Whether a valid licence runs out within 30 days: the quotation marks it Expiring.</summary>
+    static bool Expiring(string expiry, bool valid) => expiry != null && valid && Store.ParseDate(expiry) < DateTime.UtcNow.AddDays(30);
+
+    /// <summary>Whether the vessel holds the product with a valid licence that is not expiring (what the quotation marks
+    /// Licensed and not Expiring): an order neither charges nor extends it.</summary>
+    static bool Held(Store db, JsonObject v, string code) => Portfolio(db, v).Any(p => (string)p.Product["productCode"] == code && p.Valid && !Expiring(p.Expiry, p.Valid));
+
     static JsonObject Group(JsonObject group, IEnumerable<(JsonObject Type, List<JsonObject> Products)> types) => new()
     {
         ["groupCode"] = (string)group["groupCode"], ["attributes"] = new JsonObject { ["Name"] = (string)group["name"] },
@@ -365,7 +373,7 @@ static class OrderOps
                 ["Price"] = new JsonObject(CatalogFile.LicensingPeriods.Append(l.Months).Distinct().Select(m => KeyValuePair.Create(m.ToString(CultureInfo.InvariantCulture), (JsonNode)Math.Round(CatalogFile.Price(l.Product, m) * rate, 2)))),
                 ["Quantity"] = l.Quantity, ["LicensingPeriod"] = l.Months, ["Title"] = (string)l.Product["title"],
                 ["IsInPortfolio"] = owned.Product != null, ["Licensed"] = owned.Valid, ["Expiry"] = owned.Expiry,
-                ["Expiring"] = owned.Expiry != null && owned.Valid && Store.ParseDate(owned.Expiry) < DateTime.UtcNow.AddDays(30),
+                ["Expiring"] = Expiring(owned.Expiry, owned.Valid),
                 ["Excluded"] = l.Excluded, ["IsAdditional"] = l.Additional,
             };
             if (l.Subscribed != null) attributes["IsSubscriptionActive"] = l.Subscribed;
@@ -503,15 +511,17 @@ static class OrderOps
         };
     }
 
-    /// <summary>Approves the order: its products join the vessel's portfolio; the result tells whether a NavBox takes them on board.</summary>
+    /// <summary>Approves the order: its products join the vessel's portfolio, and those the vessel holds by now leave the order; the result tells whether a NavBox takes them on board.</summary>
     static string Approve(Store db, JsonObject approver, JsonObject order)
     {
         (order["state"], order["approverUserId"], order["processedDate"]) = ("Approved", (int)approver["id"], Store.Iso(DateTime.UtcNow));
         var v = db.Find("vessels", (int)order["vesselId"]);
         var portfolio = v["portfolio"] as JsonArray ?? (JsonArray)(v["portfolio"] = new JsonArray());
-        foreach (var line in order["lines"]!.AsArray())
+        var lines = order["lines"]!.AsArray();
+        foreach (var line in lines.ToList())
         {
             var code = (string)line!["productCode"];
+            if (Held(db, v, code)) { lines.Remove(line); continue; }
             var entry = portfolio.FirstOrDefault(p => (string)p!["productCode"] == code);
             if (entry == null) portfolio.Add(entry = new JsonObject { ["productCode"] = code });
             if ((bool?)Product(db, code)["physical"] == true) { entry["expiry"] = null; continue; }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -25,6 +26,7 @@ namespace ZalroVan.Tests.Ordering
     public class OrderingJobTests
     {
         private const int Aurora = 101;
+        private const int Borealis = 102;
         private readonly IOnlineTransport _transport = OnlineSession.SignedIn();
 
         public OrderingJobTests()
@@ -125,15 +127,7 @@ namespace ZalroVan.Tests.Ordering
         {
             var cart = Cart(Aurora, "FR4FR301", "FI3FI401");
             cart.SelectMany(g => g.Products).Single(p => p.Code == "FI3FI401").LicensingPeriodInMonths = 6;
-            var groups = GroupsForOrderViewHelper.GetGroupsInfo(cart, product => new ProductInformationViewModel(
-                new Dictionary<string, object>
-                {
-                    { ProductInOrderPropertyNamesEnum.OrderingPeriodInMonth.ToString(), product.LicensingPeriodInMonths },
-                    { ProductInOrderPropertyNamesEnum.OrderingQuantity.ToString(), product.Quantity },
-                },
-                product.ProductInformation.ProductCode, product.ProductInformation.EditionDate));
-
-            var status = _transport.RegisterOrder(Aurora, new OrderingInformation(groups, null, null));
+            var status = _transport.RegisterOrder(Aurora, new OrderingInformation(Ordered(cart), null, null));
 
             Assert.Equal(LicensesOrderingStatusEnum.Succeeded, status.LicensesOrderingStatus);
             var orderId = status.OrderId.Value;
@@ -147,6 +141,30 @@ namespace ZalroVan.Tests.Ordering
             Assert.True(Assert.Single(_transport.GetOrdersInformationForVessel(103), o => o.OrderId == 1).CanApprove);
             Assert.Equal(ModificationResultEnum.Set, _transport.ApproveOrder(103, 1, out _));
             Assert.StartsWith("Approved", Assert.Single(_transport.GetOrdersInformationForVessel(103), o => o.OrderId == 1).Status);
+        }
+
+        /// <summary>
+        /// A route's cart ordered as VesselOrderingSubModel registers it: the Northwind Borealis
+        /// holds route 3's GB40001A, so the order holds, and charges, only the product added to the
+        /// route (SE3SE601), as the cart shows.
+        /// </summary>
+        [Fact]
+        public void RouteCartOrderLeavesOutTheLicencesHeld()
+        {
+            Assert.True(_transport.SetRouteLicensingData(new RouteLicensingDataViewModel
+                { RouteId = 3, CorridorWidth = 10, AdditionalProducts = new List<ProductKeyViewModel> { new ProductKeyViewModel("SE3SE601") } }));
+            var cart = Cart(_transport.GetRouteQuotation(3));
+            Assert.Contains("GB40001A", cart.SelectMany(g => g.Products).Select(p => p.Code));
+            var toOrder = cart.SelectMany(g => g.ProductsForOrder).ToList();
+
+            var status = _transport.RegisterOrder(Borealis, new OrderingInformation(Ordered(cart), new List<int?> { 3 }, null));
+
+            Assert.Equal(LicensesOrderingStatusEnum.Succeeded, status.LicensesOrderingStatus);
+            var order = _transport.GetOrderFullInformation(Borealis, status.OrderId.Value);
+            Assert.Equal(new[] { "SE3SE601" }, toOrder.Select(p => p.Code));
+            Assert.Equal(new[] { "SE3SE601" }, order.Items.SelectMany(g => g.Types).SelectMany(t => t.Products).Select(p => p.ProductCode));
+            var report = Encoding.Latin1.GetString(_transport.GetVesselOrderReport(Borealis, status.OrderId.Value));
+            Assert.Contains($"Total {toOrder.Sum(p => p.Price.Value).ToString("0.00", CultureInfo.InvariantCulture)} USD", report);
         }
 
         /// <summary>
@@ -164,6 +182,21 @@ namespace ZalroVan.Tests.Ordering
 
             Assert.True(SpinWait.SpinUntil(() => !cost.IsCalculatingCost, TimeSpan.FromSeconds(10)));
             Assert.Equal("85 USD", cost.CostString);
+        }
+
+        /// <summary>
+        /// The cart's products to order, each with its period and quantity, as VesselOrderingSubModel
+        /// sends them.
+        /// </summary>
+        private static GroupInfoViewModel[] Ordered(List<GroupForOrderView> cart)
+        {
+            return GroupsForOrderViewHelper.GetGroupsInfo(cart, product => new ProductInformationViewModel(
+                new Dictionary<string, object>
+                {
+                    { ProductInOrderPropertyNamesEnum.OrderingPeriodInMonth.ToString(), product.LicensingPeriodInMonths },
+                    { ProductInOrderPropertyNamesEnum.OrderingQuantity.ToString(), product.Quantity },
+                },
+                product.ProductInformation.ProductCode, product.ProductInformation.EditionDate));
         }
 
         /// <summary>
