@@ -102,8 +102,13 @@ static class AccountOps
                 || c.Db.VisibleVessels(c.User).Any(v => (int)v["customerId"] == (int)k["id"]))
             .Select(k => k.DeepClone()).ToList());
 
-        // The editor sees every customer that it manages, with all of its vessels, ticked where the user has rights.
-        app.Op("GetUserCustomerPermissions", c => CustomerPermissions(c.Db, ManagedUser(c, c.Int("userId"), allowSelf: true), k => Manages(c, (int)k["id"])));
+        // The editor sees every customer that it manages, and those only, with all of its vessels, ticked where the user has
+        // rights; the user reading his own rights sees them all.
+        app.Op("GetUserCustomerPermissions", c =>
+        {
+            var user = ManagedUser(c, c.Int("userId"), allowSelf: true);
+            return CustomerPermissions(c.Db, user, k => Manages(c, (int)k["id"]), onlyShown: user != c.User);
+        });
 
         app.Op("GetUserPermissionsOnFleet", c => new JsonObject
         {
@@ -153,9 +158,10 @@ static class AccountOps
 
     /// <summary>What the user may do on each customer and vessel that they can reach (a customer
     /// granted only some of its vessels included), and on the customers <paramref name="shown"/>
-    /// also where it is nothing; the right to manage its users is the user's own.</summary>
-    static JsonArray CustomerPermissions(Store db, JsonObject u, Func<JsonObject, bool> shown = null) => new(db.All("customers")
-        .Where(k => db.PermissionsOn(u, (int)k["id"]).Count > 0 || db.All("vessels").Any(v => (int)v["customerId"] == (int)k["id"] && db.PermissionsOnVessel(u, v).Count > 0) || shown?.Invoke(k) == true)
+    /// also where it is nothing, or on those only (<paramref name="onlyShown"/>); the right to
+    /// manage its users is the user's own.</summary>
+    static JsonArray CustomerPermissions(Store db, JsonObject u, Func<JsonObject, bool> shown = null, bool onlyShown = false) => new(db.All("customers")
+        .Where(k => shown?.Invoke(k) == true || !onlyShown && (db.PermissionsOn(u, (int)k["id"]).Count > 0 || db.All("vessels").Any(v => (int)v["customerId"] == (int)k["id"] && db.PermissionsOnVessel(u, v).Count > 0)))
         .Select(k => (JsonNode)new JsonObject
         {
             ["customerId"] = (int)k["id"],

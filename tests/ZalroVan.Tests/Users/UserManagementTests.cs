@@ -89,8 +89,8 @@ namespace ZalroVan.Tests.Users
         /// <summary>
         /// A new user of Northwind Tankers is given, in one save of the dialog's tree, only the
         /// Aurora of Northwind, where he had no rights, and sees only it. Granted Baltic Coasters
-        /// too, he is saved by the manager of Northwind with a change on Northwind: the save goes
-        /// through and the Baltic rights stay.
+        /// too, he is saved by the manager of Northwind, who doesn't see Baltic, with a change on
+        /// Northwind: the save goes through and the Baltic rights stay.
         /// </summary>
         [Fact]
         public void OneVesselGrantedInOneSaveAndRightsElsewhereKept()
@@ -109,8 +109,12 @@ namespace ZalroVan.Tests.Users
                 OnlineSession.AsUser(id.Value, user => Assert.Equal(new[] { "Northwind Aurora" }, user.GetFleet(null, null).Select(v => v.Name)));
 
                 Save(transport, id.Value, customers => customers.Single(c => c.Id == Baltic).IsViewPermitted = true);
-                OnlineSession.AsUser(NorthwindOps, manager => Save(manager, id.Value, customers =>
-                    customers.Single(c => c.Id == Northwind).VesselElements.Single(v => v.VesselPermission.VesselId == Borealis).IsViewPermitted = true));
+                OnlineSession.AsUser(NorthwindOps, manager =>
+                {
+                    Assert.DoesNotContain(manager.GetUserCustomerPermissions(id.Value), p => p.CustomerId == Baltic);
+                    Save(manager, id.Value, customers =>
+                        customers.Single(c => c.Id == Northwind).VesselElements.Single(v => v.VesselPermission.VesselId == Borealis).IsViewPermitted = true);
+                });
                 Assert.True(transport.GetUserCustomerPermissions(id.Value).Single(p => p.CustomerId == Baltic).CanAccess);
             }
             finally
