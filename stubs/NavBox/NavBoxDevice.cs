@@ -146,15 +146,16 @@ public class NavBoxDevice
 
     /// <summary>
     /// The chart catalog file of that name (for example "ProductCatalog"), made from its catalogue
-    /// in "productCatalogs" as the catalog server publishes it: the version, then the catalog
-    /// LZMA-compressed; null when the device has no such catalog.
+    /// in "productCatalogs" and the paper corrections, as the catalog server publishes it: the
+    /// version, then the catalog LZMA-compressed; null when the device has no such catalog.
     /// </summary>
     public byte[] GetProductCatalog(string name)
     {
         lock (_sync)
         {
             var catalog = _data["productCatalogs"]?[name];
-            return catalog == null ? null : NavTrackerBackEnd.CatalogFile.Compressed(catalog["catalogue"].AsArray(), (uint)catalog["version"]);
+            return catalog == null ? null : NavTrackerBackEnd.CatalogFile.Compressed(catalog["catalogue"].AsArray(), (uint)catalog["version"],
+                _data["paperCorrections"].AsArray().SelectMany(p => p["Corrections"].AsArray().Select(c => (Product: (string)p["ProductId"], Correction: c))).ToLookup(x => x.Product, x => x.Correction));
         }
     }
 

@@ -1,12 +1,15 @@
 // Stand-in for the chart catalog server's publishing (the NavBox stand-in serves the same file): the
 // chart catalog file ProductCatalog.lzma made from a seed catalogue (groups, types, products with
-// their bounding box, edition, price and flags) with the program's own ProductCatalog library, and the
+// their bounding box, edition, price and flags) and the seed's paper corrections with the program's own
+// ProductCatalog library, and the
 // deltas between its versions. The file is the version (4 bytes, little-endian), then the serialized
 // catalog LZMA-compressed (SevenZipHelper); a delta turns the version and serialized catalog of one
 // version into those of the next (the program's Auxiliary.Delta: the length of the old data, then
 // copy (0, offset, length) and insert (1, length, bytes) commands).
 using System.Globalization;
+using System.Text.Json;
 using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
 using MapControl;
 using ProductCatalog;
 using ProductCatalog.Serializer;
@@ -20,13 +23,16 @@ static class CatalogFile
     internal static readonly int[] LicensingPeriods = [3, 6, 12];
     /// <summary>The key of Product.Costs that marks a product available for PAYS (pay as you sail).</summary>
     const int Pays = int.MaxValue;
+    /// <summary>A correction as the seeds write it, its field names in either case and its type by name.</summary>
+    static readonly JsonSerializerOptions CorrectionOptions = new() { PropertyNameCaseInsensitive = true, Converters = { new JsonStringEnumConverter() } };
 
     /// <summary>The catalog of <paramref name="version"/>: the products whose catalogVersion (1 when not set)
     /// is no later. Each product has its bounding box [south, west, north, east] as coverage, its price
     /// (for 12 months; a physical product's is the same for any period) by licensing period, and the flags
     /// that the program reads: IsCancelled, CanBeOrdered (unless cancelled or orderable is false),
-    /// IsPhysical, and the PAYS cost.</summary>
-    public static global::ProductCatalog.ProductCatalog Catalog(JsonArray catalogue, uint version) =>
+    /// IsPhysical, and the PAYS cost; a paper product has its notices to mariners (<paramref name="corrections"/>,
+    /// by product code) as Corrections.</summary>
+    public static global::ProductCatalog.ProductCatalog Catalog(JsonArray catalogue, uint version, ILookup<string, JsonNode> corrections) =>
         new(catalogue.Select(g =>
         {
             var group = new ProductGroup((string)g!["groupCode"], (string)g["name"]);
@@ -34,7 +40,7 @@ static class CatalogFile
             {
                 var type = new ProductType(group, (string)t!["typeCode"], (string)t["name"]);
                 foreach (var p in t["products"]!.AsArray().Where(p => ((uint?)p!["catalogVersion"] ?? 1) <= version))
-                    type.AddProduct(Product(group, type, p!.AsObject()));
+                    type.AddProduct(Product(group, type, p!.AsObject(), corrections[(string)p["productCode"]]));
                 group.AddProductType(type);
             }
             return group;
@@ -44,7 +50,7 @@ static class CatalogFile
     /// physical product's is the same for any period.</summary>
     internal static double Price(JsonObject product, int months) => (bool?)product["physical"] == true ? (double)product["price"] : Math.Round((double)product["price"] * months / 12, 2);
 
-    static Product Product(ProductGroup group, ProductType type, JsonObject p)
+    static Product Product(ProductGroup group, ProductType type, JsonObject p, IEnumerable<JsonNode> corrections)
     {
         var price = (double)p["price"];
         var physical = (bool?)p["physical"] == true;
@@ -61,6 +67,7 @@ static class CatalogFile
             product.Coverage = new MultiPolygon { Polygons = [new Polygon { ExteriorRing = [new(south, west), new(north, west), new(north, east), new(south, east), new(south, west)] }] };
         }
         if ((bool?)p["pays"] == true) product.Costs[Pays] = price;
+        if (corrections.Any()) product.Corrections = corrections.Select(c => c.Deserialize<ProductItemCorrectionInfo>(CorrectionOptions)).ToArray();
         product.SetFlag(nameof(global::ProductCatalog.Product.KnownFlags.IsCancelled), cancelled);
         product.SetFlag(nameof(global::ProductCatalog.Product.KnownFlags.CanBeOrdered), (bool?)p["orderable"] ?? !cancelled);
         product.SetFlag(nameof(global::ProductCatalog.Product.KnownFlags.IsPhysical), physical);
@@ -68,18 +75,18 @@ static class CatalogFile
     }
 
     /// <summary>The version, then the serialized catalog: the data that deltas apply to.</summary>
-    public static byte[] Serialized(JsonArray catalogue, uint version)
+    public static byte[] Serialized(JsonArray catalogue, uint version, ILookup<string, JsonNode> corrections)
     {
         using var stream = new MemoryStream();
         stream.Write(BitConverter.GetBytes(version));
-        ProductCatalogSerializer.SerializeCatalog(Catalog(catalogue, version), stream);
+        ProductCatalogSerializer.SerializeCatalog(Catalog(catalogue, version, corrections), stream);
         return stream.ToArray();
     }
 
     /// <summary>The published file: the version, then the serialized catalog LZMA-compressed.</summary>
-    public static byte[] Compressed(JsonArray catalogue, uint version)
+    public static byte[] Compressed(JsonArray catalogue, uint version, ILookup<string, JsonNode> corrections)
     {
-        var serialized = Serialized(catalogue, version);
+        var serialized = Serialized(catalogue, version, corrections);
         using var stream = new MemoryStream();
         stream.Write(serialized, 0, 4);
         SevenZipHelper.Compress(new MemoryStream(serialized, 4, serialized.Length - 4), stream);
@@ -88,10 +95,10 @@ static class CatalogFile
 
     /// <summary>The delta of <paramref name="version"/>: from the data of the version before to its own,
     /// the common head and tail copied and the rest inserted.</summary>
-    public static byte[] Delta(JsonArray catalogue, uint version)
+    public static byte[] Delta(JsonArray catalogue, uint version, ILookup<string, JsonNode> corrections)
     {
-        var from = Serialized(catalogue, version - 1);
-        var to = Serialized(catalogue, version);
+        var from = Serialized(catalogue, version - 1, corrections);
+        var to = Serialized(catalogue, version, corrections);
         var head = 0;
         while (head < from.Length && head < to.Length && from[head] == to[head]) head++;
         var tail = 0;

@@ -1,7 +1,7 @@
 // Stand-in for the outside servers that publish the files NavTracker fetches (under /portaldata/, where
 // the program's appSettings ProductCatalogBaseAddress, NewsAddress, UserManualAddress, PiracyDataAddress
 // and WeatherEstimationTableAddress point): the chart catalog ProductCatalog.lzma and its deltas
-// ProductCatalog-delta-N (CatalogFile), the news banner's text ("text;url"), the user manual (PDF), the
+// ProductCatalog-delta-N (CatalogFile, with the seed's paperCorrections), the news banner's text ("text;url"), the user manual (PDF), the
 // piracy incidents (bzip2 of a 32-bit length and the JSON) and the weather package estimation table (a
 // bzip2 tar whose first file is the JSON table). Each is made from the seed (catalogue, portalData,
 // weatherParameters) when asked; GET and HEAD, with byte ranges and the file's date as Last-Modified.
@@ -17,11 +17,11 @@ static class PortalData
 {
     public static void Map(WebApplication app)
     {
-        Serve(app, "ProductCatalog.lzma", "application/octet-stream", (db, _) => (CatalogFile.Compressed(db.List("catalogue"), Version(db)), Published(db, Version(db))));
+        Serve(app, "ProductCatalog.lzma", "application/octet-stream", (db, _) => (CatalogFile.Compressed(db.List("catalogue"), Version(db), Corrections(db)), Published(db, Version(db))));
         Serve(app, "ProductCatalog-delta-{version:int}", "application/octet-stream", (db, request) =>
         {
             var version = uint.Parse((string)request.RouteValues["version"]);
-            return version < 2 || version > Version(db) ? (null, null) : (CatalogFile.Delta(db.List("catalogue"), version), Published(db, version));
+            return version < 2 || version > Version(db) ? (null, null) : (CatalogFile.Delta(db.List("catalogue"), version, Corrections(db)), Published(db, version));
         });
         Serve(app, "navtrackernews.txt", "text/plain; charset=utf-8", (db, _) =>
         {
@@ -54,6 +54,9 @@ static class PortalData
     static JsonObject Section(Store db) => db.Data["portalData"].AsObject();
 
     /// <summary>The catalog's version: one for each publication date in portalData.catalogPublished.</summary>
+    /// <summary>The seed's paper corrections by product.</summary>
+    static ILookup<string, JsonNode> Corrections(Store db) => db.All("paperCorrections").ToLookup(x => (string)x["productId"], x => (JsonNode)x);
+
     static uint Version(Store db) => (uint)Section(db)["catalogPublished"].AsArray().Count;
 
     static DateTime Published(Store db, uint version) => Store.ParseDate((string)Section(db)["catalogPublished"][(int)version - 1]);

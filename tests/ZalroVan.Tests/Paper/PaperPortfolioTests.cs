@@ -22,23 +22,36 @@ namespace ZalroVan.Tests.Paper
 
         /// <summary>
         /// The paper tab shows each item of the Northwind Aurora with its title from the served
-        /// chart catalog's paper groups. (Its ShowPortfolio runs without WPF; the tab itself, and the
-        /// sub-model's load, which reads CurrentConfiguration, can't be made here.)
+        /// chart catalog's paper groups, and chart 1406's last applied correction with the type the
+        /// catalog gives it (an Update, so with no tag). (Its ShowPortfolio runs without WPF; the
+        /// tab itself, and the sub-model's load, which reads CurrentConfiguration, can't be made here.)
         /// </summary>
         [Fact]
-        public void PaperItemsShowTheirCatalogTitles()
+        public void PaperItemsShowTheirCatalogTitlesAndCorrections()
         {
             ZalroVan.Tests.ProductCatalog.ProductCatalogLoaderTests.LoadServedCatalog();
-            var portfolio = OnlineSession.SignedIn().GetVesselPaperPortfolio(Aurora).ToList();
-            var model = new VesselPaperProductsSubModel();
-            typeof(VesselPaperProductsSubModel).GetProperty(nameof(model.PaperChartsPortfolio)).SetValue(model, portfolio.Where(p => p.ProductType == 1).ToList());
-            typeof(VesselPaperProductsSubModel).GetProperty(nameof(model.PaperPublicationsPortfolio)).SetValue(model, portfolio.Where(p => p.ProductType == 2).ToList());
-            var tab = (VesselPaperProductsSubViewModel)RuntimeHelpers.GetUninitializedObject(typeof(VesselPaperProductsSubViewModel));
+            var transport = OnlineSession.SignedIn();
+            var edition = new DateTime(2022, 5, 12, 0, 0, 0, DateTimeKind.Utc);
+            Assert.True(transport.SetPaperCorrectionState(Aurora, PaperProductTypeEnum.PaperChart, "1406", edition, 2025, 1201, true));
+            try
+            {
+                var portfolio = transport.GetVesselPaperPortfolio(Aurora).ToList();
+                var model = new VesselPaperProductsSubModel();
+                typeof(VesselPaperProductsSubModel).GetProperty(nameof(model.PaperChartsPortfolio)).SetValue(model, portfolio.Where(p => p.ProductType == 1).ToList());
+                typeof(VesselPaperProductsSubModel).GetProperty(nameof(model.PaperPublicationsPortfolio)).SetValue(model, portfolio.Where(p => p.ProductType == 2).ToList());
+                var tab = (VesselPaperProductsSubViewModel)RuntimeHelpers.GetUninitializedObject(typeof(VesselPaperProductsSubViewModel));
 
-            typeof(VesselPaperProductsSubViewModel).GetMethod("ShowPortfolio", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, new object[] { model });
+                typeof(VesselPaperProductsSubViewModel).GetMethod("ShowPortfolio", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, new object[] { model });
 
-            Assert.Equal("Dover Strait", Assert.Single(tab.PaperCharts).Title);
-            Assert.Equal("Sailing directions", Assert.Single(tab.PaperPublications).Title);
+                var chart = Assert.Single(tab.PaperCharts);
+                Assert.Equal("Dover Strait", chart.Title);
+                Assert.Equal("1201/25", chart.CorrectionString);
+                Assert.Equal("Sailing directions", Assert.Single(tab.PaperPublications).Title);
+            }
+            finally
+            {
+                transport.SetPaperCorrectionState(Aurora, PaperProductTypeEnum.PaperChart, "1406", edition, 2025, 1201, false);
+            }
         }
 
         /// <summary>
