@@ -73,7 +73,7 @@ namespace ZalroVan.Tests.Users
                 var status = master.RegisterOrder(Crest, new OrderingInformation(new List<GroupInfoViewModel>
                 {
                     new GroupInfoViewModel(null, "ENC", new List<TypeInfoViewModel>
-                        { new TypeInfoViewModel(null, "ENC", new List<ProductInformationViewModel> { new ProductInformationViewModel("FR4FR301", null) }) })
+                        { new TypeInfoViewModel(null, "ENC", new List<ProductInformationViewModel> { new ProductInformationViewModel("GB40001A", null) }) })
                 }));
                 Assert.Equal(LicensesOrderingStatusEnum.SentForConfirmation, status.LicensesOrderingStatus);
                 orderId = status.OrderId.Value;
