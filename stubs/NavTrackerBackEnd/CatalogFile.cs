@@ -1,11 +1,10 @@
 // Stand-in for the chart catalog server's publishing (the NavBox stand-in serves the same file): the
 // chart catalog file ProductCatalog.lzma made from a seed catalogue (groups, types, products with
 // their bounding box, edition, price and flags) and the seed's paper corrections with the program's own
-// ProductCatalog library, and the
-// deltas between its versions. The file is the version (4 bytes, little-endian), then the serialized
-// catalog LZMA-compressed (SevenZipHelper); a delta turns the version and serialized catalog of one
-// version into those of the next (the program's Auxiliary.Delta: the length of the old data, then
-// copy (0, offset, length) and insert (1, length, bytes) commands).
+// ProductCatalog library, and the deltas between its versions. The file is the version (4 bytes,
+// little-endian), then the serialized catalog LZMA-compressed (SevenZipHelper); a delta turns the
+// version and serialized catalog of one version into those of the next (the program's Auxiliary.Delta:
+// the length of the old data, then copy (0, offset, length) and insert (1, length, bytes) commands).
 using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Nodes;

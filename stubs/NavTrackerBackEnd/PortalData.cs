@@ -1,10 +1,11 @@
 // Stand-in for the outside servers that publish the files NavTracker fetches (under /portaldata/, where
 // the program's appSettings ProductCatalogBaseAddress, NewsAddress, UserManualAddress, PiracyDataAddress
 // and WeatherEstimationTableAddress point): the chart catalog ProductCatalog.lzma and its deltas
-// ProductCatalog-delta-N (CatalogFile, with the seed's paperCorrections), the news banner's text ("text;url"), the user manual (PDF), the
-// piracy incidents (bzip2 of a 32-bit length and the JSON) and the weather package estimation table (a
-// bzip2 tar whose first file is the JSON table). Each is made from the seed (catalogue, portalData,
-// weatherParameters) when asked; GET and HEAD, with byte ranges and the file's date as Last-Modified.
+// ProductCatalog-delta-N (CatalogFile, with the seed's paperCorrections), the news banner's text
+// ("text;url"), the user manual (PDF), the piracy incidents (bzip2 of a 32-bit length and the JSON) and
+// the weather package estimation table (a bzip2 tar whose first file is the JSON table). Each is made
+// from the seed (catalogue, portalData, weatherParameters) when asked; GET and HEAD, with byte ranges
+// and the file's date as Last-Modified.
 using System.Formats.Tar;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -53,10 +54,10 @@ static class PortalData
 
     static JsonObject Section(Store db) => db.Data["portalData"].AsObject();
 
-    /// <summary>The catalog's version: one for each publication date in portalData.catalogPublished.</summary>
     /// <summary>The seed's paper corrections by product.</summary>
     static ILookup<string, JsonNode> Corrections(Store db) => db.All("paperCorrections").ToLookup(x => (string)x["productId"], x => (JsonNode)x);
 
+    /// <summary>The catalog's version: one for each publication date in portalData.catalogPublished.</summary>
     static uint Version(Store db) => (uint)Section(db)["catalogPublished"].AsArray().Count;
 
     static DateTime Published(Store db, uint version) => Store.ParseDate((string)Section(db)["catalogPublished"][(int)version - 1]);
