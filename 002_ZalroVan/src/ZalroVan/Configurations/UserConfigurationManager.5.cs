@@ -1506,6 +1506,9 @@ namespace ZalroVan.Configurations
                     {
                         // The device has the corrections of the products it got from the server.
                         var corrections = transport.GetPaperCorrections(i.ProductId, (PaperProductTypeEnum)i.ProductType, i.EditionDate);
+                        // The latest applied one, ordered as the corrections models order them.
+                        var last = corrections?.Where(c => c.DateApplied != null).OrderBy(c => c.PublicationYear)
+                            .ThenBy(c => c.PublicationWeekNumber).ThenBy(c => c.NmNumber).LastOrDefault();
                         return new PaperPortfolioItemModel
                         {
                             ProductId = i.ProductId,
@@ -1515,7 +1518,10 @@ namespace ZalroVan.Configurations
                             InitialCorrectionWeek = i.InitialCorrectionWeek,
                             InitialCorrectionYear = i.InitialCorrectionYear,
                             IsNotSynchronized = corrections == null,
-                            IsUpToDate = corrections?.All(c => c.DateApplied != null)
+                            IsUpToDate = corrections?.All(c => c.DateApplied != null),
+                            LastAppliedCorrectionNumber = last?.NmNumber,
+                            LastAppliedCorrectionWeek = last?.PublicationWeekNumber,
+                            LastAppliedCorrectionYear = last?.PublicationYear
                         };
                     }).ToList();
                 }
