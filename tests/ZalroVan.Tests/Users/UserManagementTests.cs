@@ -89,8 +89,9 @@ namespace ZalroVan.Tests.Users
         /// <summary>
         /// A new user of Northwind Tankers is given, in one save of the dialog's tree, only the
         /// Aurora of Northwind, where he had no rights, and sees only it. Granted Baltic Coasters
-        /// too, he is saved by the manager of Northwind, who doesn't see Baltic, with a change on
-        /// Northwind: the save goes through and the Baltic rights stay.
+        /// too, he is saved by the manager of Northwind, who sees Baltic but doesn't manage it and
+        /// finds no Baltic row in the tree, with a change on Northwind: the save goes through and
+        /// the Baltic rights stay.
         /// </summary>
         [Fact]
         public void OneVesselGrantedInOneSaveAndRightsElsewhereKept()
@@ -109,9 +110,10 @@ namespace ZalroVan.Tests.Users
                 OnlineSession.AsUser(id.Value, user => Assert.Equal(new[] { "Northwind Aurora" }, user.GetFleet(null, null).Select(v => v.Name)));
 
                 Save(transport, id.Value, customers => customers.Single(c => c.Id == Baltic).IsViewPermitted = true);
+                Save(transport, NorthwindOps, customers => customers.Single(c => c.Id == Baltic).IsViewPermitted = true);
                 OnlineSession.AsUser(NorthwindOps, manager =>
                 {
-                    Assert.DoesNotContain(manager.GetUserCustomerPermissions(id.Value), p => p.CustomerId == Baltic);
+                    Assert.DoesNotContain(UserManagementModel.BuildCustomersTree(manager.GetCustomers(), manager.GetUserCustomerPermissions(id.Value)), c => c.Id == Baltic);
                     Save(manager, id.Value, customers =>
                         customers.Single(c => c.Id == Northwind).VesselElements.Single(v => v.VesselPermission.VesselId == Borealis).IsViewPermitted = true);
                 });
@@ -119,6 +121,7 @@ namespace ZalroVan.Tests.Users
             }
             finally
             {
+                Save(transport, NorthwindOps, customers => customers.Single(c => c.Id == Baltic).IsViewPermitted = false);
                 Assert.True(transport.DeleteUser(id.Value));
             }
         }

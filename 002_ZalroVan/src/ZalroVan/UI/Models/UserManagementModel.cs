@@ -107,21 +107,14 @@ namespace ZalroVan.UI.Models
 
         /// <summary>
         /// The customers tree of a user: every customer that can be managed, with the user's
-        /// permissions on it (none where the user has none), the grants of a customer passed on
-        /// to its sub-customers and vessels.
+        /// permissions on it (none where the user has none), as the server gives them; the
+        /// customers seen place them under their parents, and the grants of a customer are passed
+        /// on to its sub-customers and vessels.
         /// </summary>
         public static List<CustomerPermissionsViewModel> BuildCustomersTree(IList<CustomerViewModel> customers, IList<CustomerPermissionViewModel> userPermissions)
         {
-            var permissions = (userPermissions ?? new List<CustomerPermissionViewModel>()).ToList();
-            foreach (var customer in customers ?? new List<CustomerViewModel>())
-            {
-                if (permissions.All(p => p.CustomerId != customer.Id))
-                {
-                    permissions.Add(new CustomerPermissionViewModel(new List<string>(), customer.Id, customer.Name, false, new List<VesselPermissionViewModel>()));
-                }
-            }
-
-            var tree = CustomersTree.ConstructTree((customers ?? new List<CustomerViewModel>()).ToList(), permissions.ToArray());
+            var permissions = (userPermissions ?? new List<CustomerPermissionViewModel>()).ToArray();
+            var tree = CustomersTree.ConstructTree((customers ?? new List<CustomerViewModel>()).ToList(), permissions);
             return tree.RootNode.Children.OrderBy(n => n.CustomerPermission.CustomerName).Select(n => CreateCustomerViewModel(n, 0, null)).ToList();
         }
 
