@@ -331,7 +331,6 @@ static class OrderOps
         return database is not (null or "NoENC") && (type == null || string.Equals(database, (string)type["typeCode"], StringComparison.OrdinalIgnoreCase));
     }
 
-
     static double Rate(Store db, string currency) => (double?)db.Data["exchangeRates"]?[currency] ?? throw Fail.Bad($"Unknown currency {currency}.");
 
     static List<(JsonObject Product, string GroupCode, string TypeCode, string Expiry, bool Valid, bool Pays)> Portfolio(Store db, JsonObject v) =>
