@@ -132,6 +132,20 @@ public class NavBoxDevice
     }
 
     /// <summary>
+    /// The paper corrections of the products in the paper portfolio (product, type and edition as it
+    /// holds them); the others stay for the catalog's notices.
+    /// </summary>
+    public JsonArray GetPaperCorrections()
+    {
+        lock (_sync)
+        {
+            var portfolio = _data["paperPortfolio"].AsArray();
+            return new JsonArray(_data["paperCorrections"].AsArray().Where(p => portfolio.Any(i => (string)i["ProductId"] == (string)p["ProductId"]
+                && (int?)i["ProductType"] == (int?)p["ProductType"] && (DateTimeOffset?)i["EditionDate"] == (DateTimeOffset?)p["EditionDate"])).Select(p => p.DeepClone()).ToArray());
+        }
+    }
+
+    /// <summary>
     /// The bytes of a named file of the seed's part, for example the weekly NtM "2024-18" of
     /// "weeklyNtmFiles"; null when the device has no such file.
     /// </summary>

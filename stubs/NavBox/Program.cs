@@ -79,7 +79,7 @@ public static class Program
         navTracker.MapPost("OrderChartLicensesForRoutes", ([FromBody] JsonObject request) => Json(device.OrderChartLicensesForRoutes(request)));
         navTracker.MapGet("GetPaperPortfolio", () => Json(device.GetPaperPortfolio()));
         navTracker.MapPost("SavePaperPortfolio", ([FromBody] JsonArray paperPortfolio) => Json(device.SavePaperPortfolio(paperPortfolio)));
-        navTracker.MapGet("GetPaperCorrections", () => Json(device.Get("paperCorrections")));
+        navTracker.MapGet("GetPaperCorrections", () => Json(device.GetPaperCorrections()));
         navTracker.MapGet("GetPaperProductCorrectionFiles", (string productId, string productType, DateTimeOffset editionDate, int nmYear, int nmNumber) =>
             Json(device.GetPaperProductCorrectionFiles(productId, productType, editionDate, nmYear, nmNumber)));
         navTracker.MapPost("SetPaperCorrectionState", (string productId, string productType, DateTimeOffset editionDate, int nmYear, int nmNumber, bool isApplied) =>

@@ -99,7 +99,7 @@ namespace ZalroVan.Tests.OfflineTransport
         [Fact]
         public void PaperPortfolioSavedIsReadBack()
         {
-            Assert.Contains(_transport.GetPaperCorrectionsForVessel(PaperProductTypeEnum.PaperChart, false), p => p.Name == "2301");
+            Assert.Equal("2301", _transport.GetPaperCorrectionsForVessel(PaperProductTypeEnum.PaperChart, false).Single().Name);
             _transport.GetVesselDetails();
             var portfolio = _transport.GetPaperPortfolio();
             Assert.Equal(new[] { "2301", "NP100" }, portfolio.Select(i => i.ProductId));
