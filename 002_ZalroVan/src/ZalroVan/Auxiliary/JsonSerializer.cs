@@ -93,12 +93,15 @@ namespace ZalroVan.Auxiliary
 				if (obj == null)
 					return null;
 
-				(from p in obj.GetType().GetProperties()
+				var props = (from p in obj.GetType().GetProperties()
 				 where (p.PropertyType == typeof(DateTime)) && ((DateTime) p.GetValue(obj, null) == DateTime.MinValue)
 						||	  (p.PropertyType == typeof(DateTime?)) 
 							&& ((DateTime?) p.GetValue(obj, null)).HasValue
 							&& ((DateTime?) p.GetValue(obj, null)).Value == DateTime.MinValue
-				 select p).ToList().ForEach(p =>
+				 select p).ToList();
+				if (props.Count > 0)
+					obj = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, null);
+				props.ForEach(p =>
 				 {
 					 p.SetValue(obj, MinDateTime, null);
 				 });
