@@ -266,7 +266,7 @@ namespace ZalroVan.BL
                 {
                     // For example, 10:00 to 11:00 over legs of 2, 1 and 3 units gives the inner
                     // points 10:20 and 10:30.
-                    currentTime += TimeSpan.FromMilliseconds(timeDelta.TotalMilliseconds * (distances[i] / totalDistance));
+                    currentTime += TimeSpan.FromMilliseconds(timeDelta.TotalMilliseconds * (totalDistance > 0 ? distances[i] / totalDistance : 1.0 / (curve.Count - 1)));
                     curve[i + 1].TimeStamp = currentTime;
                 }
 
