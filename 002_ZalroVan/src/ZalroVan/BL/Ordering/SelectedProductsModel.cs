@@ -240,9 +240,9 @@ namespace ZalroVan.BL.Ordering
                                 new List<ProductOnRouteViewModel>();
                     }
 
-                    // The portfolio is assumed to be non-null at this point, because
-                    // FirstOrDefault is called on it without a check.
-                    var portfolioInfo = portfolio.FirstOrDefault(x => string.CompareOrdinal(x.GroupCode, availableGroup.GroupCode) == 0);
+                    // The portfolio may be null, in which case no product is marked as
+                    // held by the vessel.
+                    var portfolioInfo = portfolio?.FirstOrDefault(x => string.CompareOrdinal(x.GroupCode, availableGroup.GroupCode) == 0);
                     foreach (var product in type.Products)
                     {
                         if (product == null)
