@@ -98,10 +98,9 @@ namespace ZalroVan.BL
                 // Update paper chart or paper pub model 'UpToDate' flag
                 if (PaperPortfolioItem != null && Corrections != null)
                 {
-                    // This only ever sets the flag to true; a list where any correction is
-                    // unapplied leaves the earlier value. An empty list counts as all applied.
-                    if (Corrections.All(c => c.IsApplied))
-                        PaperPortfolioItem.IsUpToDate = true;
+                    // The flag is true only when every correction is applied. An empty list
+                    // counts as all applied.
+                    PaperPortfolioItem.IsUpToDate = Corrections.All(c => c.IsApplied);
                 }
 
             }
@@ -166,7 +165,7 @@ namespace ZalroVan.BL
                 bool result = UserConfigurationManager.Instance.SetPaperCorrectionState(VesselId, Name,
                     PaperProductTypeEnum.PaperChart, EditionDate ?? DateTime.MinValue, correction.CorrectionYear, correction.Number, isApplied);
                 // Update 'last applied correction week', 'last applied correction year' and 'last applied correction number'
-                if (result && PaperPortfolioItem != null)
+                if (result && isApplied && PaperPortfolioItem != null)
                 {
                     // A value of -1 stands in for an unset year or week, so any real correction
                     // counts as newer.
