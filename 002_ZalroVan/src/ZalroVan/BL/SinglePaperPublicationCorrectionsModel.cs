@@ -96,10 +96,9 @@ namespace ZalroVan.BL
                 // Update paper chart or paper pub model 'UpToDate' flag
                 if (PaperPortfolioItem != null && Corrections != null)
                 {
-                    // The flag is only ever raised here, never cleared. An empty list counts as
-                    // fully applied.
-                    if (Corrections.All(c => c.IsApplied))
-                        PaperPortfolioItem.IsUpToDate = true;
+                    // The flag is true only when every correction is applied. An empty list
+                    // counts as all applied.
+                    PaperPortfolioItem.IsUpToDate = Corrections.All(c => c.IsApplied);
                 }
 
             }
@@ -170,7 +169,7 @@ namespace ZalroVan.BL
                                 || (lastWeek == correction.WeekNumber
                                     && PaperPortfolioItem.LastAppliedCorrectionNumber < correction.Number)));
                     // An older correction, or one being cleared, keeps the latest recorded values.
-                    if (!isNewer)
+                    if (!isApplied || !isNewer)
                     {
                         // Paper product model already holds this or a later correction
                         return result;
