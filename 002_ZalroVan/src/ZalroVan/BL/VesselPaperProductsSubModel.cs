@@ -97,6 +97,9 @@ namespace ZalroVan.BL
         /// </summary>
         public void Update()
         {
+            if(_vesselModel == null)
+                return;
+
             if(PaperChartsPortfolio != null || PaperPublicationsPortfolio != null)
                 UpdatePortfolio();
 
@@ -203,7 +206,7 @@ namespace ZalroVan.BL
                 // Clears the ENC portfolio cache too, so its next GetPortfolio refetches along
                 // with the paper holdings.
                 _vesselModel.VesselPortfolioSubModel.Reset();
-                var portfolio = UserConfigurationManager.Instance.GetPaperPortfolio(_vesselModel.VesselDetail.Id ?? 0);
+                var portfolio = UserConfigurationManager.Instance.GetPaperPortfolio(_vesselId);
                 if(portfolio == null)
                 {
                     PaperChartsPortfolio = null;
