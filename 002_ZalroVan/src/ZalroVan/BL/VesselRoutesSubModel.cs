@@ -159,6 +159,7 @@ namespace ZalroVan.BL
                 catch (Exception ex)
                 {
                     Logger.Log(Logger.LoggingType.Error, "[VesselRouteSubModel.UpdateRoutes.Task]", String.Empty, ex);
+                    IsLoadingRoutes = false;
                 }
             });
             task.Start();
@@ -184,6 +185,7 @@ namespace ZalroVan.BL
                 catch (Exception ex)
                 {
                     Logger.Log(Logger.LoggingType.Error, "[VesselRouteSubModel.UpdatePassagePlans.Task]", String.Empty, ex);
+                    IsLoadingPassagePlans = false;
                 }
             });
             task.Start();
