@@ -629,6 +629,8 @@ namespace ZalroVan.Configurations
                 catch (Exception ex)
                 {
                     Logger.Log(Logger.LoggingType.Error, "[UserConfigurationManager.LoadOfflineFleet.Task]", string.Empty, ex);
+                    _isLoadingOfflineData = false;
+                    RaiseFleetUpdated(_vessels, _rootCustomer);
                 }
             }));
             taskLoadOfflineVessels.Start();
