@@ -71,8 +71,8 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
                     if (_isTrackVisible && Track == null)
                     {
                         // This runs before the visibility event fires, so IsLoadingTrack changes
-                        // first. If there is no VesselId, Track stays null and the next switch-on
-                        // tries again.
+                        // first. If there is no VesselId or no time of the last position, Track
+                        // stays null and the next switch-on tries again.
                         LoadTrackData();
                     }
                     RaisePropertyChanged();
@@ -121,15 +121,15 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
 
         private void LoadTrackData()
         {
-            // Can't load track without vessel id.
-            if (!VesselId.HasValue)
+            // Can't load track without vessel id or the time of the last position.
+            if (!VesselId.HasValue || LastPosition?.TimeStamp == null)
                 return;
 
             // Stays true until the callback runs. The callback assigns Track before clearing the
             // flag, so the track is present when loading ends.
             IsLoadingTrack = true;
-            // A missing Mmsi is sent as 0. A missing timestamp is sent as DateTime.MinValue.
-            BL.AisData.AisDataLoadManager.LoadTargetTrackData(new BL.AisData.AisDataLoadManager.TargetTrackDataLoadInfo(VesselId.Value, Mmsi.GetValueOrDefault(), LastPosition.TimeStamp.GetValueOrDefault(), (track => { Track = track; IsLoadingTrack = false; })));
+            // A missing Mmsi is sent as 0.
+            BL.AisData.AisDataLoadManager.LoadTargetTrackData(new BL.AisData.AisDataLoadManager.TargetTrackDataLoadInfo(VesselId.Value, Mmsi.GetValueOrDefault(), LastPosition.TimeStamp.Value, (track => { Track = track; IsLoadingTrack = false; })));
         }
 
         #region Constructors
