@@ -22,10 +22,9 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             get => DynamicHighRangeNm * 2 ?? 0;
             set
             {
-                // The check compares with the last width written here, not with the width derived
-                // from the range. float.Epsilon is far below double precision, so only exactly
-                // equal values are skipped.
-                if (Math.Abs(_dynamicHighAreaWidth - value) > float.Epsilon)
+                // The check compares with the width derived from the current range. float.Epsilon
+                // is far below double precision, so only exactly equal values are skipped.
+                if (Math.Abs(DynamicHighAreaWidth - value) > float.Epsilon)
                 {
                     _dynamicHighAreaWidth = value;
                     // This stores half the width, so 20 becomes a range of 10. That setter raises
@@ -44,7 +43,7 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             get => DynamicLowRangeNm * 2 ?? 0;
             set
             {
-                if (Math.Abs(_dynamicLowAreaWidth - value) > float.Epsilon)
+                if (Math.Abs(DynamicLowAreaWidth - value) > float.Epsilon)
                 {
                     _dynamicLowAreaWidth = value;
                     DynamicLowRangeNm = value / 2;
