@@ -9,17 +9,12 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd
     /// </summary>
     public class RestApiResponseHandler : DelegatingHandler
     {
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            // Runs the inner send on a pool thread and blocks on its Result there, so the caller's
-            // thread is not held.
-            return Task.Run(() =>
-            {
-                request.Headers.Add("Accept-Encoding", "gzip, deflate");
+            // Awaits the inner send, so no thread is held while it runs.
+            request.Headers.Add("Accept-Encoding", "gzip, deflate");
 
-                return base.SendAsync(request, cancellationToken).Result;
-
-            }, cancellationToken);
+            return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
         }
     }
 }
