@@ -112,7 +112,7 @@ namespace ZalroVan.PortalService {
         public string GroupCode {
             get {
                 GroupInfo group;
-                if (string.IsNullOrWhiteSpace(_groupCode) && Parent.TryGetTarget(out group)) {
+                if (string.IsNullOrWhiteSpace(_groupCode) && Parent != null && Parent.TryGetTarget(out group)) {
                     _groupCode = group.Code;
                 }
                 return _groupCode;
@@ -123,7 +123,7 @@ namespace ZalroVan.PortalService {
         public string Name {
             get {
                 GroupInfo group;
-                if (string.IsNullOrWhiteSpace(_name) && Parent.TryGetTarget(out group)) {
+                if (string.IsNullOrWhiteSpace(_name) && Parent != null && Parent.TryGetTarget(out group)) {
                     _name = CatalogHelper.GetTypeNameByCode(group.Code, Code);
                 }
                 return _name;
@@ -236,7 +236,7 @@ namespace ZalroVan.PortalService {
 
         private TypeInfo GetTypeInfo() {
             TypeInfo typeInfo;
-            return Parent.TryGetTarget(out typeInfo) ? typeInfo : null;
+            return Parent != null && Parent.TryGetTarget(out typeInfo) ? typeInfo : null;
             
         }
         
