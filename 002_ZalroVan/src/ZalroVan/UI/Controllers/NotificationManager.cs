@@ -524,7 +524,7 @@ namespace ZalroVan.UI.Controllers
                                             if (!isNewPopUplActivity)
                                             {
                                                 // if new popup activity
-                                                isNewPopUplActivity = updatedActions.Any(a => a != null && a.IsPopUp && !a.IsCanceled);
+                                                isNewPopUplActivity = notAdded.Any(a => a != null && a.IsPopUp && !a.IsCanceled);
                                             }
                                         }
 
