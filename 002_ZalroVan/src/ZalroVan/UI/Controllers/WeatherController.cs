@@ -89,6 +89,11 @@ namespace ZalroVan.UI.Controllers
                 weatherState.ForecastAvailableEnd = baseTime + this._weatherAvailabilityTimeSpan;
                 weatherState.ForecastAvailableStart = baseTime;
 
+                // The layers left from before the switch-off are rebuilt, so they set the times again.
+                this.RemoveLayer(WeatherLayer.WeatherMode.Waves);
+                this.RemoveLayer(WeatherLayer.WeatherMode.Pressure);
+                this.RemoveLayer(WeatherLayer.WeatherMode.Wind);
+
                 // The description is reused for up to 30 minutes; after that it is loaded again.
                 if (this._weatherDataDescription == null || this._weatherDataDescriptionUpdateTime + this._weatherDataDescriptionUpdateInterval < DateTime.UtcNow)
                 {
@@ -117,6 +122,10 @@ namespace ZalroVan.UI.Controllers
 
                                 this.UpdateWeatherLayers();
                             });
+                }
+                else
+                {
+                    this.UpdateWeatherLayers();
                 }
             }
             else if (String.CompareOrdinal(e.PropertyName, "SelectedTimeForForecast") == 0)
