@@ -16,6 +16,7 @@ namespace ZalroVan.UI.Controls
 			InitializeComponent();
 
 			_timer.Tick += OnTimerTick;
+			Closed += (sender, e) => _timer.Stop();
 		}
 
 		public override void OnApplyTemplate()
