@@ -485,7 +485,7 @@ namespace ZalroVan.UI.Controls
                                 }
                                 else
                                     if (_posBegSelection == _posBegMinFrac)
-                                        _minutesValue -= 0.0001;
+                                        _minutesValue = System.Math.Max(0, _minutesValue - 0.0001);
 
                         Format(true);
                         break;
@@ -616,10 +616,9 @@ namespace ZalroVan.UI.Controls
                                         _posLenSelection = _posLenHemi;
                                     }
 
-                                    // Rounding first keeps only the whole minutes before the new
-                                    // fraction is added. A fraction of 0.5 or more would round the
-                                    // minutes up at this step.
-                                    _minutesValue = System.Math.Round(_minutesValue) + _minFract;
+                                    // Flooring first keeps only the whole minutes before the new
+                                    // fraction is added.
+                                    _minutesValue = System.Math.Floor(System.Math.Round(_minutesValue, 4)) + _minFract;
                                     Format(true);
                                 }
                         break;
@@ -750,7 +749,12 @@ namespace ZalroVan.UI.Controls
                             }
                             else
                                 if (_posBegSelection == _posBegMin)
+                                {
                                     _minutesValue += 1;
+
+                                    if (_minutesValue + 0.00000000001 >= MaxMin + 1)
+                                        _minutesValue = System.Math.Max(0, _minutesValue - (MaxMin + 1));
+                                }
                                 else
                                     if (_posBegSelection == _posBegMinFrac)
                                         _minutesValue += (1.0 / 60);
@@ -804,10 +808,10 @@ namespace ZalroVan.UI.Controls
                                 }
                                 else
                                     if (_posBegSelection == _posBegMinFrac)
-                                        _minutesValue -= (1.0 / 60);
+                                        _minutesValue = System.Math.Max(0, _minutesValue - (1.0 / 60));
                                     else
                                         if (_posBegSelection == _posBegMinFrac2)
-                                            _minutesValue -= (1.0 / 600);
+                                            _minutesValue = System.Math.Max(0, _minutesValue - (1.0 / 600));
 
                         Format(true);
                         break;
@@ -904,8 +908,8 @@ namespace ZalroVan.UI.Controls
                                     // the new digit is shifted in, and the result is stored back.
                                     // For example, 30.2' holds 12 seconds, and typing 3 gives 123.
                                     // That is over 59, so the seconds become 3, giving 30 + 3/60.
-                                    int intPart = (int)System.Math.Round(_minutesValue);
-                                    int iMinut = -(int)System.Math.Round((-_minutesValue + intPart) * 60) * 10 + value;
+                                    int intPart = (int)System.Math.Floor(_minutesValue + 0.00000000001);
+                                    int iMinut = (int)System.Math.Floor(System.Math.Round((_minutesValue - intPart) * 600) / 10.0) * 10 + value;
 
                                     _minutesValue = intPart + iMinut / 60.0;
 
@@ -929,10 +933,10 @@ namespace ZalroVan.UI.Controls
                                     if (_posBegSelection == _posBegMinFrac2)
                                     {
                                         // Adds the typed digit as tenths of a second to the
-                                        // rounded whole seconds. For example, 12 s plus 5 gives
+                                        // whole seconds. For example, 12 s plus 5 gives
                                         // 12.5 s, stored as 12.5/60 minute.
                                         int iPart = (int)System.Math.Floor(_minutesValue);
-                                        double fract = System.Math.Round((_minutesValue - iPart) * 60) + value / 10.0;
+                                        double fract = System.Math.Floor(System.Math.Round((_minutesValue - iPart) * 600) / 10.0) + value / 10.0;
                                         _minutesValue = iPart + (double)fract / 60.0;
 
                                         _posBegSelection = _posBegHemi;
