@@ -115,7 +115,7 @@ namespace ZalroVan.UI.Controls
             double width = RangesGrid.ActualWidth;
             // Before the first layout ActualWidth is 0, so nothing is drawn until
             // OnControlSizeChanged runs with a real width.
-            if (double.IsNaN(width) || width < EllipseSize)
+            if (double.IsNaN(width) || width < EllipseSize || null == Ranges)
             {
                 return;
             }
@@ -517,7 +517,7 @@ namespace ZalroVan.UI.Controls
         /// </summary>
         private void OnMouseRightButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if(IsOneRange)
+            if(IsOneRange || null == Ranges)
             {
                 return;
             }
