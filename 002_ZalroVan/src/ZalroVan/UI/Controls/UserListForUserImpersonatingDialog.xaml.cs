@@ -62,6 +62,8 @@ namespace ZalroVan.UI.Controls
 
         private void ContinueButtonClick(object sender, RoutedEventArgs e)
         {
+            // A load already running owns the result; further requests wait for it.
+            if (this.IsLoadingUserDetails) return;
             var obj = this.DataContext as UserImpersonatingModel;
             // Without a bound model, Continue just closes with a true result.
             if (obj == null)
