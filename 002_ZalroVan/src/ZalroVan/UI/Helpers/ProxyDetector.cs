@@ -24,10 +24,10 @@ namespace ZalroVan.UI.Helpers
         }
 
         /// <summary>
-        /// The probe address is built once from app settings; Path.Combine adds a separator only
-        /// when the base lacks a trailing slash.
+        /// The probe address is built once from app settings; a single slash separates the base
+        /// from the relative path, whether or not the base has a trailing slash.
         /// </summary>
-        static string _serverAddress = Path.Combine (System.Configuration.ConfigurationManager.AppSettings ["NavtrackerBackEndApiBaseAddress"], "api/v1/diagnostic/check-connection");
+        static string _serverAddress = System.Configuration.ConfigurationManager.AppSettings ["NavtrackerBackEndApiBaseAddress"].TrimEnd ('/') + "/" + "api/v1/diagnostic/check-connection";
         /// <summary>
         /// Called off the UI thread, since it blocks on network requests and marshals the dialog
         /// through the dispatcher. Returns an empty result when no proxy is used or the connection
