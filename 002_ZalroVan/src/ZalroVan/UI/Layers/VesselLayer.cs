@@ -153,6 +153,24 @@ namespace ZalroVan.UI.Layers
                 Redraw();
             };
 
+            // привязка, установленная до загрузки слоя
+            var currentVesselModel = DataContext as VesselViewModel;
+            if (null != currentVesselModel)
+            {
+                currentVesselModel.PropertyChanged -= OnVesselViewModelPropertyChanged;
+                currentVesselModel.PropertyChanged += OnVesselViewModelPropertyChanged;
+                if (null != _previousVesselDetail)
+                {
+                    _previousVesselDetail.PropertyChanged -= OnVesselDetailPropertyChanged;
+                    _previousVesselDetail = null;
+                }
+                if (null != currentVesselModel.VesselModel && null != currentVesselModel.VesselModel.VesselDetail)
+                {
+                    _previousVesselDetail = currentVesselModel.VesselModel.VesselDetail;
+                    _previousVesselDetail.PropertyChanged += OnVesselDetailPropertyChanged;
+                }
+            }
+
             // смена режима карты (aerial/обычный)
             WeakEventManager<CurrentConfiguration, PropertyChangedEventArgs>.AddHandler(CurrentConfiguration.Instance, "PropertyChanged", (sender, args) =>
             {
@@ -288,7 +306,12 @@ namespace ZalroVan.UI.Layers
             var vesselModel = DataContext as VesselViewModel;
             // Position может быть null, если вдруг у судна не отображается текущая позиция
             if (null == vesselModel || null==vesselModel.VesselModel || null == vesselModel.VesselModel.Vessel || null == vesselModel.VesselModel.Vessel.Position)
+            {
+                _drawingQueue.SetParameters(null);
+                Children.Clear();
+                _lastImageArguments = null;
                 return;
+            }
 
             var drawArguments = new DrawVesselArguments
             {
@@ -390,7 +413,7 @@ namespace ZalroVan.UI.Layers
                 bool? nameDrawState = null;
                 // The name's rectangle is added to controlRectsList. The track labels drawn later
                 // check against these rectangles to avoid overlap.
-                vesselName = VesselDrawingHelper.DrawVesselName(vesselMapPoint, arguments.VesselVisualInfo.VesselName, new Rect(ParentMap.RenderSize), vesselOutlineColor, isSattelliteMap, controlRectsList, ref nameDrawState);
+                vesselName = VesselDrawingHelper.DrawVesselName(vesselMapPoint, arguments.VesselVisualInfo.VesselName, new Rect(arguments.MapSize), vesselOutlineColor, isSattelliteMap, controlRectsList, ref nameDrawState);
 
                 // The marker's footprint, 18 px square and centred on the vessel, grows by 20 px
                 // on each side. This keeps labels clear of the marker.
@@ -641,6 +664,14 @@ namespace ZalroVan.UI.Layers
                 // проверка точек на логичность перехода по курсу и времени
                 if (legFilter.IsLegSkipped(currentPoint, nextPoint))
                 {
+                    // точки в буфере остаются в предыдущей кривой
+                    if (0 < tempPoints.Count)
+                        filteredPoints.AddRange(tempPoints.Select(tuple => new Tuple<TrackPoint, int>(tuple.Item1, (int)ConstColorIndices.NoColor)));
+                    tempTrackLength = 0;
+                    speedArray = new List<double>();
+                    trackDuration = new TimeSpan();
+                    tempPoints.Clear();
+
                     // добавлю результат и объявлю новый путь
                     if (2 <= filteredPoints.Count)
                         filteredCurves.Add(filteredPoints);
