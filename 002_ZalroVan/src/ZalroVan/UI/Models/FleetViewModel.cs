@@ -907,10 +907,14 @@ namespace ZalroVan.UI.Models
 
                         vessel.SetIsFavoriteState(newFavoriteState);
 
-                        // Drops the subscription on the selected vessel before the rebuild. It is
-                        // created again by the next SelectVessel.
-                        UnsubscribeSelectedVessel();
-                        UpdateInternalFleet();
+                        // The rebuild runs on the UI thread, where the tree is read and replaced.
+                        Application.Current.Dispatcher.Invoke(new Action(() =>
+                        {
+                            // Drops the subscription on the selected vessel before the rebuild. It is
+                            // created again by the next SelectVessel.
+                            UnsubscribeSelectedVessel();
+                            UpdateInternalFleet();
+                        }));
                     }
                 }
                 catch (Exception)
