@@ -229,7 +229,7 @@ namespace ZalroVan.UI.Models.Notifications
 
             foreach(NotificationServiceView serviceView in ServicesInfo)
             {
-                NotificationServiceInfoViewModel serviceInfo = notificationsInfo.FirstOrDefault(x => x.ServiceId == serviceView.ServiceId);
+                NotificationServiceInfoViewModel serviceInfo = notificationsInfo.FirstOrDefault(x => x?.ServiceId == serviceView.ServiceId);
 
                 // A service is dropped when it is missing from the server list or none of its
                 // types has at least one action. For example, two types with zero actions each
@@ -255,7 +255,7 @@ namespace ZalroVan.UI.Models.Notifications
 
                 foreach(NotificationActionTypeView typeView in serviceView.TypesInfo)
                 {
-                    NotificationActionTypeInfoViewModel typeInfo = typesInfo.FirstOrDefault(x => x.ActionTypeId == typeView.ActionTypeId);
+                    NotificationActionTypeInfoViewModel typeInfo = typesInfo.FirstOrDefault(x => x?.ActionTypeId == typeView.ActionTypeId);
                     if(typeInfo is null)
                     {
                         types.Add(typeView);
@@ -280,7 +280,7 @@ namespace ZalroVan.UI.Models.Notifications
                     {
                         // Matches by Id only, so an action whose content changed under the same Id
                         // keeps its existing view.
-                        if (notifications.FirstOrDefault(x => x.Id == actionView.Id) is null)
+                        if (notifications.FirstOrDefault(x => x?.Id == actionView.Id) is null)
                         {
                             actions.Add(actionView);
                         }
