@@ -60,7 +60,7 @@ namespace ZalroVan.UI.Models.Ordering
             get
             {
                 var products = new List<ProductForOrderViewModel>();
-                foreach (var  t in Types)
+                foreach (var  t in Types ?? Enumerable.Empty<TypeForOrderingView>())
                 {
                     if (t.ProductsForOrder != null)
                     {
@@ -76,7 +76,7 @@ namespace ZalroVan.UI.Models.Ordering
             get
             {
                 var products = new List<ProductForOrderViewModel>();
-                foreach (var  t in Types)
+                foreach (var  t in Types ?? Enumerable.Empty<TypeForOrderingView>())
                 {
                     products.AddRange(t.Products);
                 }
@@ -209,7 +209,7 @@ namespace ZalroVan.UI.Models.Ordering
             var isPhysical = false;
             var isElectronic = false;
 
-            foreach (var type in Types)
+            foreach (var type in Types ?? Enumerable.Empty<TypeForOrderingView>())
             {
                 if (type == null || type.Products == null)
                 {
