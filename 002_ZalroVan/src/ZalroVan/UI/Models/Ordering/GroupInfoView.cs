@@ -63,6 +63,10 @@ namespace ZalroVan.UI.Models.Ordering
             {
                 return null;
             }
+            if (TypeInfoViews == null)
+            {
+                return null;
+            }
             var typeView = TypeInfoViews.FirstOrDefault(x => (string.Compare(x.TypeInfo.TypeCode, productKey.ProductTypeCode, System.StringComparison.OrdinalIgnoreCase) == 0));
             if (typeView != null)
             {
