@@ -82,6 +82,7 @@ namespace ZalroVan.UI.Models
                 UpdateRoutesValues();
             });
 
+            SubscribeToActivePassagePlanChangedEvent();
             ReinitializeValues();
 
             SetAsActiveCommand = new DelegateCommand(SetAsActive);
