@@ -53,12 +53,13 @@ namespace ZalroVan.UI.Models
                 }
 
                 // A render failure is swallowed inside RenderData. In that case the missing pages
-                // keep ActiveImage returning null, with IsRendering true.
+                // keep ActiveImage returning null, with IsRendering false once the failure is recorded.
                 Task.Run(RenderData);
             }
             catch (Exception)
             {
                 _pages = new ReportPage[0];
+                _isEverythingRendered = true;
             }
         }
 
@@ -164,7 +165,7 @@ namespace ZalroVan.UI.Models
                         return bitmapImage;
                     }
 
-                    IsRendering = true;
+                    IsRendering = !_isEverythingRendered;
 
                     return null;
                 }
@@ -186,7 +187,7 @@ namespace ZalroVan.UI.Models
                     {
                         for (int i = 0; i < _pages.Length; i++)
                         {
-                            System.Drawing.Bitmap bitmap = document.ExportAsImage(i, 300f, 300f);
+                            using (System.Drawing.Bitmap bitmap = document.ExportAsImage(i, 300f, 300f))
                             using (MemoryStream memoryStream = new MemoryStream())
                             {
                                 bitmap.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Png);
@@ -231,6 +232,11 @@ namespace ZalroVan.UI.Models
                 }
                 catch (Exception)
                 {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        _isEverythingRendered = true;
+                        RaisePropertyChanged("ActiveImage");
+                    }));
                 }
             }).Start();
         }
@@ -311,6 +317,11 @@ namespace ZalroVan.UI.Models
 
             try
             {
+                if (_pages.Length == 0 || _pages.Any(page => page == null))
+                {
+                    throw new InvalidOperationException("Passage Plan report pages are not available");
+                }
+
                 string documentName = "Passage Plan";
 
                 PrintDialog printDialog = new PrintDialog();
