@@ -191,6 +191,12 @@ namespace ZalroVan.UI.Models.ProductsSubscriptions
                 }
                 catch (Exception)
                 {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        MessageBoxEx.ShowDialog("Unknown error has happened", "Error", MessageBoxEx.MessageBoxExButton.Ok,
+                            MessageBoxEx.IconType.Error, null);
+                        IsActive = IsActivated;
+                    }));
                 }
                 finally
                 {
@@ -248,6 +254,11 @@ namespace ZalroVan.UI.Models.ProductsSubscriptions
                 }
                 catch (Exception)
                 {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        MessageBoxEx.ShowDialog("Unknown error has happened", "Error", MessageBoxEx.MessageBoxExButton.Ok,
+                            MessageBoxEx.IconType.Error, null);
+                    }));
                 }
                 finally
                 {
