@@ -465,7 +465,7 @@ namespace ZalroVan.UI.Models.UserObjects
                 if (EditedUserObject.UserObject.Id == 0)
                 {
                     var categoryId = EditedUserObject.UserObject.CategoryId;
-                    var categoryViewModel = UserObjectCategories.FirstOrDefault(c => c.UserObjectCategory.Id == categoryId);
+                    var categoryViewModel = UserObjectCategories.Select(c => c?.FindCategoryViewModel(categoryId)).FirstOrDefault(c => c != null);
                     categoryViewModel?.DeleteTempUserObject();
                 }
                 else
@@ -637,7 +637,7 @@ namespace ZalroVan.UI.Models.UserObjects
                         }
 
                         // Refilter so search results and selection follow the deletion.
-                        OnSearchTextChanged();
+                        Application.Current.Dispatcher.BeginInvoke(new System.Action(OnSearchTextChanged));
                     });
                 });
         }
