@@ -435,6 +435,8 @@ namespace ZalroVan.UI.Models
                          catch (Exception e)
                          {
                              Logger.Log(Logger.LoggingType.Error, "[VesselOpAreaSubViewModel.DoSaveChanges.Task]", String.Empty, e);
+                             IsSaving = false;
+                             MessageBoxEx.ShowDialog("Failed to save Operational Area", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error, null, null);
                          }
                      }).Start();
         }
@@ -547,6 +549,8 @@ namespace ZalroVan.UI.Models
             catch (Exception e)
             {
                 Logger.Log(Logger.LoggingType.Error, "[VesselOpAreaSubViewModel.SaveOpArea.Task]", String.Empty, e);
+                IsSaving = false;
+                MessageBoxEx.ShowDialog("Failed to save Operational Area", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error, null, null);
             }
         }
 
