@@ -615,44 +615,53 @@ namespace ZalroVan.UI.Models
             {
                 try
                 {
-                    if (!model.SetWeatherSubscription(vesselId, info))
+                    bool isSaved = model.SetWeatherSubscription(vesselId, info);
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        IsSaving = false;
-                        MessageBoxEx.ShowDialog("Failed to save Weather Operational Area Parameters", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
-                        return;
-                    }
-
-                    IsEditing = false;
-                    _tileEditor = null;
-                    UpdateCursor();
-                    IsSaving = false;
-
-                    // After a successful save, the sent payload becomes the working copy and the
-                    // new server snapshot, so AreSubscriptionsEqual compares against what was just
-                    // stored.
-                    WeatherSubscriptionInfo = info;
-                    ServerSubscriptionInfo = new WeatherSubscriptionInfoViewModel
-                    {
-                        IsStaticWeatherSubscriptionActive = info.IsStaticWeatherSubscriptionActive,
-                        IsDynamicWeatherSubscriptionActive = info.IsDynamicWeatherSubscriptionActive,
-                        DynamicHighRangeNm = info.DynamicHighRangeNm,
-                        DynamicLowRangeNm = info.DynamicLowRangeNm
-                    };
-
-                    MessageBoxEx.ShowDialog("Weather Operational Area Parameters have been saved successfully.\r\nA new Weather forecast will be sent to your Navbox.",
-                        "Succeeded", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.None, button =>
+                        if (!isSaved)
                         {
-                            // The caller's continuation, such as finishing deactivation, runs only
-                            // after the success dialog is closed; it never runs on failure.
-                            if (postSaveAction != null)
+                            IsSaving = false;
+                            MessageBoxEx.ShowDialog("Failed to save Weather Operational Area Parameters", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
+                            return;
+                        }
+
+                        IsEditing = false;
+                        _tileEditor = null;
+                        UpdateCursor();
+                        IsSaving = false;
+
+                        // After a successful save, the sent payload becomes the working copy and the
+                        // new server snapshot, so AreSubscriptionsEqual compares against what was just
+                        // stored.
+                        WeatherSubscriptionInfo = info;
+                        ServerSubscriptionInfo = new WeatherSubscriptionInfoViewModel
+                        {
+                            IsStaticWeatherSubscriptionActive = info.IsStaticWeatherSubscriptionActive,
+                            IsDynamicWeatherSubscriptionActive = info.IsDynamicWeatherSubscriptionActive,
+                            DynamicHighRangeNm = info.DynamicHighRangeNm,
+                            DynamicLowRangeNm = info.DynamicLowRangeNm
+                        };
+
+                        MessageBoxEx.ShowDialog("Weather Operational Area Parameters have been saved successfully.\r\nA new Weather forecast will be sent to your Navbox.",
+                            "Succeeded", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.None, button =>
                             {
-                                postSaveAction();
-                            }
-                        });
+                                // The caller's continuation, such as finishing deactivation, runs only
+                                // after the success dialog is closed; it never runs on failure.
+                                if (postSaveAction != null)
+                                {
+                                    postSaveAction();
+                                }
+                            });
+                    }));
                 }
                 catch (Exception e)
                 {
                     Logger.Log(Logger.LoggingType.Error, "[VesselWeatherOpAreaSubViewModel.DoSaveChanges.Task]", string.Empty, e);
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        IsSaving = false;
+                        MessageBoxEx.ShowDialog("Failed to save Weather Operational Area Parameters", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
+                    }));
                 }
 
             }).Start();
