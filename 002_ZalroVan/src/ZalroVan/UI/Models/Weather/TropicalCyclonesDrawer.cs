@@ -56,6 +56,7 @@ namespace ZalroVan.UI.Models.Weather
                 _lastTrackInfo = trackInfos;
                 _lastHeight = height;
                 _lastWidth = width;
+                _lastForecastCyclonesData = new List<CyclonesViewInfo>();
             }
             else
             {
@@ -305,6 +306,8 @@ namespace ZalroVan.UI.Models.Weather
                     colorInt.CopyTo(imageData, ind);
                 }
             }
+
+            bitmap.Dispose();
         }
 
         private static void DrawCycloneTrack(List<List<Tuple<Point, Point>>> trackInfos, int width, int height, byte[] imageData)
