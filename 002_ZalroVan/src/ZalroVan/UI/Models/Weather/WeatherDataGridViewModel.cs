@@ -143,9 +143,9 @@ namespace ZalroVan.UI.Models.Weather
 
 		public override object GetValue(int x, int y)
 		{
-			// Coordinates are scaled by the same factor as the size, then sampled in the wrapped
-			// view.
-			return _viewModel.GetValue((int)(x * _scaleFactor), (int)(y * _scaleFactor));
+			// Coordinates are divided by the same factor the size was multiplied by, then sampled
+			// in the wrapped view.
+			return _viewModel.GetValue((int)(x / _scaleFactor), (int)(y / _scaleFactor));
 		}
 	}
 }
