@@ -302,12 +302,10 @@ namespace ZalroVan.UI.Panels
             // When there are no extra fields, the template keeps only the 17 fixed columns.
             if (additionalFields == null || additionalFields.Count <= 0) return dataTemplate;
 
-            // Extra fields go in from column 14 onward, while the built-in cells have already run
-            // through column 16. Column definitions added here follow the 17 fixed ones, so they
-            // hold indexes 17 and up. The first extra cells therefore share columns 14 to 16 with
-            // the engine and passage figures, and their own widths apply only from the fourth
-            // extra field on.
-            gridColumn = 14;
+            // Extra fields go in right after the fixed columns. Column definitions added here
+            // follow the 17 fixed ones, so they hold indexes 17 and up, and each extra cell takes
+            // the column whose width was added for it.
+            gridColumn = widths.Count;
             // Sorting by Id, with null counted as 0, gives a stable column order from one report
             // to the next. Each cell looks up its value in AdditionalInfo by that same Id.
             foreach (var field in additionalFields.OrderBy(x=>x.Id.GetValueOrDefault()))
