@@ -1,5 +1,6 @@
 using System.Linq;
 using Xunit;
+using ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models;
 using ZalroVan.Tests.Online;
 
 namespace ZalroVan.Tests.Fleet
@@ -20,6 +21,21 @@ namespace ZalroVan.Tests.Fleet
             Assert.All(objects, o => Assert.NotNull(o.LastPosition));
             Assert.Equal(new[] { "Baltic Star", "Northwind Aurora" }, objects.Where(o => o.IsAisSource == true).Select(o => o.Name).OrderBy(n => n));
             Assert.Equal(new[] { "Elbe Runner", "Gota Express", "Maas Trader" }, objects.Where(o => o.IsAisSource == false).Select(o => o.Name).OrderBy(n => n));
+        }
+
+        /// <summary>
+        /// A target sent without its last position has no time to load a track up to: its track
+        /// is switched on without a load.
+        /// </summary>
+        [Fact]
+        public void ATargetWithoutPositionShowsItsTrackWithoutLoading()
+        {
+            var target = new TargetViewModel { VesselId = 101, Mmsi = 211000001 };
+
+            target.IsTrackVisible = true;
+
+            Assert.True(target.IsTrackVisible);
+            Assert.False(target.IsLoadingTrack);
         }
     }
 }

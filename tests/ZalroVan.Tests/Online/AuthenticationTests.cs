@@ -1,4 +1,5 @@
 using System;
+using System.Net.Http;
 using System.Reflection;
 using System.Threading;
 using Xunit;
@@ -80,6 +81,20 @@ namespace ZalroVan.Tests.Online
 
             Assert.True(header.Wait(TimeSpan.FromSeconds(30)));
             Assert.Equal(2, impersonated.GetTokenUserId());
+        }
+
+        /// <summary>
+        /// A request to the back end that fails on the way fails with its own error, which the
+        /// transport reports as the message of the call.
+        /// </summary>
+        [Fact]
+        public void AFailedRequestKeepsItsOwnError()
+        {
+            var invoker = new HttpMessageInvoker(new RestApiResponseHandler { InnerHandler = new HttpClientHandler() });
+
+            var request = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1:1/api/v1/diagnostic/check-connection");
+
+            Assert.ThrowsAsync<HttpRequestException>(() => invoker.SendAsync(request, CancellationToken.None)).Wait();
         }
     }
 }

@@ -74,6 +74,20 @@ namespace ZalroVan.Tests.Ordering
         }
 
         /// <summary>
+        /// A group that the server sends without types has no products, and a product looked up
+        /// in it is not found there.
+        /// </summary>
+        [Fact]
+        public void AGroupWithoutTypesHoldsNoProducts()
+        {
+            var group = new GroupForOrderView(new GroupOnRouteViewModel("ENC"), null, null);
+
+            Assert.Empty(group.Products);
+            Assert.Empty(group.ProductsForOrder);
+            Assert.Null(group.FindProduct(new global::ProductCatalog.Product.Key("ENC", "AVCS", "GB40001A", null)));
+        }
+
+        /// <summary>
         /// The seed's pending order of the Northwind Crest, loaded for modification and saved with
         /// one more product, stays that order; it is delivered (it holds paper) to the port the
         /// vessel was bound for.

@@ -137,6 +137,22 @@ namespace ZalroVan.Tests.Reports
         }
 
         /// <summary>
+        /// A vessel lying still over its too long leg: the dummy points share its position, so the
+        /// leg's time is split evenly among them (on the prime meridian they share it exactly).
+        /// </summary>
+        [Fact]
+        public void LongGapInspectionOfAVesselLyingStillSplitsTheLegEvenly()
+        {
+            var start = new DateTime(2026, 1, 1, 10, 0, 0, DateTimeKind.Utc);
+            var track = new[] { new TrackPoint(51.5, 0, 0, 0, start), new TrackPoint(51.5, 0, 0, 0, start.AddHours(10)) };
+
+            var editableTrack = new EditableTrack("Still", track, new[] { new TrackLegInfoViewModel(start, start.AddHours(10)) }, TimeSpan.FromHours(2));
+
+            Assert.False(editableTrack.IsHasInvalidLegs);
+            Assert.Equal(start.AddMinutes(100), editableTrack.TrackPoints[1].TimeStamp);
+        }
+
+        /// <summary>
         /// A noon report sent again for its day, as the program does after "rewrite?" Yes, replaces
         /// that day's report; of the extra fields only those given a value are kept (the program
         /// sends an empty one as null, which the report window could not show).

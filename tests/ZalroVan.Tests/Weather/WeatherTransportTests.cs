@@ -61,6 +61,21 @@ namespace ZalroVan.Tests.Weather
         }
 
         /// <summary>
+        /// The weather tab's area widths are twice the ranges: a loaded range whose width is set to
+        /// zero becomes zero too.
+        /// </summary>
+        [Fact]
+        public void AreaWidthSetToZeroClearsTheLoadedRange()
+        {
+            var info = new WeatherSubscriptionInfoViewModel { DynamicHighRangeNm = 50, DynamicLowRangeNm = 250 };
+
+            info.DynamicHighAreaWidth = 0;
+            info.DynamicLowAreaWidth = 0;
+
+            Assert.Equal(new double?[] { 0, 0 }, new[] { info.DynamicHighRangeNm, info.DynamicLowRangeNm });
+        }
+
+        /// <summary>
         /// The weather tab ticks the parameters whose codes the subscription names, and saves the
         /// codes of those ticked, with the high-resolution square inside the low-resolution one.
         /// </summary>
