@@ -445,15 +445,15 @@ namespace ZalroVan.UI.Models.Weather
 
         /// <summary>
         /// Alpha falls linearly from 200 on the axis to 64 at maxDist, e.g. dist 4 with maxDist 8
-        /// gives 132. The constant names are swapped relative to the values they hold.
+        /// gives 132.
         /// </summary>
         private static byte GetAlphaForSegment(double a, double b, double c, double x, double y, double maxDist)
         {
-            const byte maxAlpha = 64;
-            const double minAlpha = 200;
+            const byte minAlpha = 64;
+            const double maxAlpha = 200;
             double dist = GetDistToSegment(a, b, c, x, y);
             double coef = 1 - dist / maxDist;
-            return (byte)((minAlpha - maxAlpha) * coef + maxAlpha);
+            return (byte)((maxAlpha - minAlpha) * coef + minAlpha);
         }
 
         private static double GetDistToSegment(double a, double b, double c, double x, double y)
