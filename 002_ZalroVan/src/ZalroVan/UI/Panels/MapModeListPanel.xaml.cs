@@ -53,10 +53,8 @@ namespace ZalroVan.UI.Panels
 
         private void OnSimplifiedClicked(object sender, RoutedEventArgs e)
         {
-            if (TrafficOptimizedButton.IsChecked.GetValueOrDefault())
+            if (SimplifiedButton.IsChecked.GetValueOrDefault())
             {
-                // The button is named for traffic and labelled "Simplified", but the value it
-                // stores is LocalSimplified.
                 CurrentConfiguration.Instance.MapModeType = MapModeType.LocalSimplified;
             }
         }
