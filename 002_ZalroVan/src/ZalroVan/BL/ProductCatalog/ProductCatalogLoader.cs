@@ -210,9 +210,9 @@ namespace ZalroVan.BL.ProductCatalog
 
             updateTime = null;
 
-            uint v2;
-            byte[] data1;
-            var offlineCatalog = LoadProductCatalogByOfflineTransport(out data1, out v2);
+            uint offlineVersion;
+            byte[] offlineData;
+            var offlineCatalog = LoadProductCatalogByOfflineTransport(out offlineData, out offlineVersion);
 
             if (offlineCatalog == null)
             {
@@ -221,9 +221,9 @@ namespace ZalroVan.BL.ProductCatalog
 
             // Offline media wins only when it is newer than the cache or there is no cache; its
             // bytes are stored as they came, raw or compressed.
-            if (localCatalog == null || localVersion < v2)
+            if (localCatalog == null || localVersion < offlineVersion)
             {
-                SaveChartCatalogToLocalStorage(data1);
+                SaveChartCatalogToLocalStorage(offlineData);
                 return offlineCatalog;
             }
 
