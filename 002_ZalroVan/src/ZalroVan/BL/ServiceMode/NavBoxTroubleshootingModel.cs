@@ -346,12 +346,12 @@ namespace ZalroVan.BL.ServiceMode {
                 // WMI associator queries, to get drive letters. The first drive that has
                 // NavSync.db3 and a loadable NavBoxInfo.xml wins. Drives that fail a step are
                 // reported and skipped.
-                foreach (var ess in new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive where InterfaceType='USB'").Get()) {
-                    foreach (var part in new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + ess["DeviceID"] + "'} " + "WHERE AssocClass = Win32_DiskDriveToDiskPartition").Get()) {
-                        foreach (var log in new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + part["DeviceID"] + "'} " + "WHERE AssocClass = Win32_LogicalDiskToPartition").Get()) {
+                foreach (var drive in new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive where InterfaceType='USB'").Get()) {
+                    foreach (var partition in new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + drive["DeviceID"] + "'} " + "WHERE AssocClass = Win32_DiskDriveToDiskPartition").Get()) {
+                        foreach (var logicalDisk in new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} " + "WHERE AssocClass = Win32_LogicalDiskToPartition").Get()) {
                             // Name is a drive letter such as "E:", so the separator is appended to
                             // make "E:\" before the relative paths are combined with it.
-                            var pathToDisk = log["Name"].ToString() + Path.DirectorySeparatorChar.ToString();
+                            var pathToDisk = logicalDisk["Name"].ToString() + Path.DirectorySeparatorChar.ToString();
                             // The presence of this database file is what marks a drive as a
                             // NavStick.
                             if (File.Exists(pathToDisk + @"INFO\TELROVEL\InternalDB\NavSync.db3")) {
@@ -359,7 +359,7 @@ namespace ZalroVan.BL.ServiceMode {
 
                                 // The serial number is read from the physical disk object, not the
                                 // logical drive. When it is null, this drive is skipped.
-                                var usbSerialNumber = NavSyncTransport.ExtractSerialNumber(ess);
+                                var usbSerialNumber = NavSyncTransport.ExtractSerialNumber(drive);
                                 if (usbSerialNumber == null) {
                                     AddResult(new InfoItem(InfoItemType.Error, "Cannot get USB drive serial number"));
                                     continue;
