@@ -65,9 +65,8 @@ namespace ZalroVan.UI.Models.Ordering
         {
             var productCodeWidth = 0;
 
-            // Holds the longest status text seen, not a number. Measuring that string later gives
-            // the status column its width.
-            var statusWidth = string.Empty;
+            // Measuring the longest status text later gives the status column its width.
+            var longestStatusText = string.Empty;
 
             if (this.Types != null)
             {
@@ -101,9 +100,9 @@ namespace ZalroVan.UI.Models.Ordering
                         // Each product's status is measured against the current longest, and only
                         // status strings wider than it replace it.
                         if (this._isShowStatus &&
-                            this.GetStringWidth(productSelectedForRouteModel.Status) > this.GetStringWidth(statusWidth))
+                            this.GetStringWidth(productSelectedForRouteModel.Status) > this.GetStringWidth(longestStatusText))
                         {
-                            statusWidth = productSelectedForRouteModel.Status;
+                            longestStatusText = productSelectedForRouteModel.Status;
                         }
                     }
                 }
@@ -133,7 +132,7 @@ namespace ZalroVan.UI.Models.Ordering
                                          //status
                                          Tuple.Create(
                                              this._isShowStatus,
-                                             statusWidth,
+                                             longestStatusText,
                                              "Status")
                                      };
 
