@@ -208,7 +208,7 @@ namespace ProductCatalog
             get
             {
                 // use cached bounding
-                if (null != _bounding) return (LocationRect)_bounding;
+                if (null != _bounding) return _bounding;
 
                 // no polygons -> return default rect
                 if (null == Polygons) return new LocationRect();

@@ -294,10 +294,10 @@ namespace ZalroVan.Configurations
             // 1024 × 1024.
             if(userConfiguration == null)
             {
-                (_cache as FileCache.FileCache).Initialize(-1, FileCache.CompressionType.None);
+                _cache.Initialize(-1, FileCache.CompressionType.None);
                 return;
             }
-            (_cache as FileCache.FileCache).Initialize(52428800, FileCache.CompressionType.Gzip, userConfiguration.CacheEncryptionKey);
+            _cache.Initialize(52428800, FileCache.CompressionType.Gzip, userConfiguration.CacheEncryptionKey);
         }
     }
 }

@@ -264,8 +264,7 @@ namespace ZalroVan.OfflineTransport
                     return null;
                 }
 
-                var result2 = this.OrderChartLicensesForRoutes(routeIds, orderingInfos, out orderId, out chartUpdateStatus);
-                return result2;
+                return this.OrderChartLicensesForRoutes(routeIds, orderingInfos, out orderId, out chartUpdateStatus);
             }
             catch (Exception ex)
             {
