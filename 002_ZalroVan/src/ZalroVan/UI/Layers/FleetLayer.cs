@@ -335,7 +335,7 @@ namespace ZalroVan.UI.Layers
 
                     // An 18x18 square around each vessel is reserved before any name is placed, so
                     // names avoid every vessel symbol.
-                    drawnNames.Add(new Rect(new Point(point.X - 9, point.Y - 9), new Size(18, 18)));
+                    drawnNames.Add(new Rect(new Point(point.X - VesselDrawingHelper.VesselSymbolWidth / 2, point.Y - VesselDrawingHelper.VesselSymbolHeight / 2), new Size(VesselDrawingHelper.VesselSymbolWidth, VesselDrawingHelper.VesselSymbolHeight)));
 
                     vesselVisualInfo.Add(new VesselVisualInfo()
                     {
