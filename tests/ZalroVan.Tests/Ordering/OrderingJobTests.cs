@@ -17,7 +17,7 @@ using ZalroVan.UI.Models.Ordering;
 namespace ZalroVan.Tests.Ordering
 {
     /// <summary>
-    /// Issue 13's jobs through the program's transport and ordering models against the back-end
+    /// The ordering jobs through the program's transport and ordering models against the back-end
     /// stand-in: products found along a route and in a rectangle, a quotation of route files, an
     /// order registered, modified and approved, and the cart's cost. The cart keeps only the
     /// products that the chart catalog, loaded from the stand-in, lets be ordered.

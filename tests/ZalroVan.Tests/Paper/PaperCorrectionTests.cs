@@ -10,7 +10,7 @@ using ZalroVan.Tests.Online;
 namespace ZalroVan.Tests.Paper
 {
     /// <summary>
-    /// Paper corrections (J25) through the program's transport against the back-end stand-in, and
+    /// Paper corrections through the program's transport against the back-end stand-in, and
     /// the correction models' rules.
     /// </summary>
     [Collection(OnlineCollection.Name)]

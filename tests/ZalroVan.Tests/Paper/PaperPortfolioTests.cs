@@ -12,7 +12,7 @@ using ZalroVan.UI.Models;
 namespace ZalroVan.Tests.Paper
 {
     /// <summary>
-    /// The paper portfolio (J24) through the program's transport against the back-end stand-in.
+    /// The paper portfolio through the program's transport against the back-end stand-in.
     /// </summary>
     [Collection(OnlineCollection.Name)]
     public class PaperPortfolioTests
