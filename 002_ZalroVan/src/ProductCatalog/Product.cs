@@ -370,10 +370,10 @@ namespace ProductCatalog
 
                 if (typeof(uint?) == propertyType)
                 {
-                    var nullableValue1 = (uint?)propertyValue1;
-                    var nullableValue2 = (uint?)propertyValue2;
+                    var value1 = (uint?)propertyValue1;
+                    var value2 = (uint?)propertyValue2;
 
-                    if (nullableValue1.GetValueOrDefault() == nullableValue2.GetValueOrDefault() && nullableValue1.HasValue == nullableValue2.HasValue)
+                    if (value1.GetValueOrDefault() == value2.GetValueOrDefault() && value1.HasValue == value2.HasValue)
                         continue;
 
                     return false;
@@ -381,10 +381,10 @@ namespace ProductCatalog
 
                 if (typeof(int?) == propertyType)
                 {
-                    var nullableValue1 = (int?)propertyValue1;
-                    var nullableValue2 = (int?)propertyValue2;
+                    var value1 = (int?)propertyValue1;
+                    var value2 = (int?)propertyValue2;
 
-                    if (nullableValue1.GetValueOrDefault() == nullableValue2.GetValueOrDefault() && nullableValue1.HasValue == nullableValue2.HasValue)
+                    if (value1.GetValueOrDefault() == value2.GetValueOrDefault() && value1.HasValue == value2.HasValue)
                         continue;
 
                     return false;
@@ -400,10 +400,10 @@ namespace ProductCatalog
                 
                 if (typeof(int[]) == propertyType)
                 {
-                    var nullableValue1 = (int[])propertyValue1;
-                    var nullableValue2 = (int[])propertyValue2;
+                    var value1 = (int[])propertyValue1;
+                    var value2 = (int[])propertyValue2;
 
-                    if (nullableValue1.Length == nullableValue2.Length && nullableValue1.SequenceEqual(nullableValue2))
+                    if (value1.Length == value2.Length && value1.SequenceEqual(value2))
                         continue;
 
                     return false;
@@ -411,10 +411,10 @@ namespace ProductCatalog
 
                 if (typeof(DateTime) == propertyType)
                 {
-                    var nullableValue1 = (DateTime)propertyValue1;
-                    var nullableValue2 = (DateTime)propertyValue2;
+                    var value1 = (DateTime)propertyValue1;
+                    var value2 = (DateTime)propertyValue2;
 
-                    if (nullableValue1 == nullableValue2)
+                    if (value1 == value2)
                         continue;
 
                     return false;
@@ -422,10 +422,10 @@ namespace ProductCatalog
 
                 if (typeof(DateTime?) == propertyType)
                 {
-                    var nullableValue1 = (DateTime?)propertyValue1;
-                    var nullableValue2 = (DateTime?)propertyValue2;
+                    var value1 = (DateTime?)propertyValue1;
+                    var value2 = (DateTime?)propertyValue2;
 
-                    if (nullableValue1 == nullableValue2 || (nullableValue1 != null && nullableValue2 != null && nullableValue1.Value == nullableValue2.Value))
+                    if (value1 == value2 || (value1 != null && value2 != null && value1.Value == value2.Value))
                         continue;
 
                     return false;
@@ -433,12 +433,12 @@ namespace ProductCatalog
 
                 if (typeof(ProductItemCorrectionInfo[]) == propertyType)
                 {
-                    var nullableValue1 = (ProductItemCorrectionInfo[])propertyValue1;
-                    var nullableValue2 = (ProductItemCorrectionInfo[])propertyValue2;
+                    var value1 = (ProductItemCorrectionInfo[])propertyValue1;
+                    var value2 = (ProductItemCorrectionInfo[])propertyValue2;
 
                     // Compares element by element in order, using
                     // ProductItemCorrectionInfo.Equals.
-                    if (nullableValue1.SequenceEqual(nullableValue2))
+                    if (value1.SequenceEqual(value2))
                         continue;
 
                     return false;
@@ -446,12 +446,12 @@ namespace ProductCatalog
                 
                 if (typeof(Dictionary<int, double>) == propertyType)
                 {
-                    var nullableValue1 = (Dictionary<int, double>)propertyValue1;
-                    var nullableValue2 = (Dictionary<int, double>)propertyValue2;
+                    var value1 = (Dictionary<int, double>)propertyValue1;
+                    var value2 = (Dictionary<int, double>)propertyValue2;
 
                     // The counts must match and every pair in the first dictionary must appear
                     // with the same value in the second. Key order does not matter.
-                    if (nullableValue1.Count == nullableValue2.Count && !nullableValue1.Except(nullableValue2).Any())
+                    if (value1.Count == value2.Count && !value1.Except(value2).Any())
                         continue;
 
                     return false;
@@ -459,11 +459,11 @@ namespace ProductCatalog
 
                 if (typeof(Product[]) == propertyType)
                 {
-                    var nullableValue1 = (Product[])propertyValue1;
-                    var nullableValue2 = (Product[])propertyValue2;
+                    var value1 = (Product[])propertyValue1;
+                    var value2 = (Product[])propertyValue2;
 
                     // Compares in order, pairing items by position.
-                    if (nullableValue1.SequenceEqual(nullableValue2, new ProductEqualityComparer()))
+                    if (value1.SequenceEqual(value2, new ProductEqualityComparer()))
                         continue;
 
                     return false;
@@ -471,10 +471,10 @@ namespace ProductCatalog
                 
                 if (typeof(MultiPolygon) == propertyType)
                 {
-                    var nullableValue1 = (MultiPolygon)propertyValue1;
-                    var nullableValue2 = (MultiPolygon)propertyValue2;
+                    var value1 = (MultiPolygon)propertyValue1;
+                    var value2 = (MultiPolygon)propertyValue2;
 
-                    if (nullableValue1.Equals(nullableValue2))
+                    if (value1.Equals(value2))
                         continue;
 
                     return false;
