@@ -39,7 +39,7 @@ namespace ZalroVan.Tests.NavTools
         }
 
         private static string ResourcePath(string name, [CallerFilePath] string here = null) =>
-            Path.Combine(Path.GetDirectoryName(here), "../../../002_ZalroVan/src/ZalroVan/Assets/Resources", name);
+            Path.Combine(Path.GetDirectoryName(here), "../../../ZalroVan/src/ZalroVan/Assets/Resources", name);
 
         private static string FileId(byte[] data) => HashHelper.ComputeSha256Async(new MemoryStream(data));
 

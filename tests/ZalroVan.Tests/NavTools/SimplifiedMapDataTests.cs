@@ -17,7 +17,7 @@ namespace ZalroVan.Tests.NavTools
     {
         private static JArray Features(string name, [CallerFilePath] string here = null)
         {
-            var path = Path.Combine(Path.GetDirectoryName(here), "../../../002_ZalroVan/src/ZalroVan/Assets/Resources", name);
+            var path = Path.Combine(Path.GetDirectoryName(here), "../../../ZalroVan/src/ZalroVan/Assets/Resources", name);
             using (var reader = new StreamReader(new BZip2InputStream(File.OpenRead(path))))
                 return (JArray)JObject.Parse(reader.ReadToEnd())["features"];
         }
