@@ -2,6 +2,7 @@ using System;
 using System.Net.Http;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using ZalroVan.OnlineTransport;
 using ZalroVan.OnlineTransport.NavtrackerBackEnd;
@@ -88,13 +89,13 @@ namespace ZalroVan.Tests.Online
         /// transport reports as the message of the call.
         /// </summary>
         [Fact]
-        public void AFailedRequestKeepsItsOwnError()
+        public async Task AFailedRequestKeepsItsOwnError()
         {
             var invoker = new HttpMessageInvoker(new RestApiResponseHandler { InnerHandler = new HttpClientHandler() });
 
             var request = new HttpRequestMessage(HttpMethod.Get, "http://127.0.0.1:1/api/v1/diagnostic/check-connection");
 
-            Assert.ThrowsAsync<HttpRequestException>(() => invoker.SendAsync(request, CancellationToken.None)).Wait();
+            await Assert.ThrowsAsync<HttpRequestException>(() => invoker.SendAsync(request, CancellationToken.None));
         }
     }
 }
