@@ -123,14 +123,14 @@ namespace NavBox.ConfigUtil
         /// </summary>
         public static string GetNavstickDrive(out string SerialNumber)
         {
-            var searcher1 = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive where InterfaceType='USB'");
-            foreach (ManagementObject drive in searcher1.Get())
+            var diskSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive where InterfaceType='USB'");
+            foreach (ManagementObject drive in diskSearcher.Get())
             {
-                var searcher2 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + drive["DeviceID"] + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition");
-                foreach (var partition in searcher2.Get().OfType<ManagementObject>())
+                var partitionSearcher = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskDrive.DeviceID='" + drive["DeviceID"] + "'} WHERE AssocClass = Win32_DiskDriveToDiskPartition");
+                foreach (var partition in partitionSearcher.Get().OfType<ManagementObject>())
                 {
-                    var searcher3 = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} WHERE AssocClass = Win32_LogicalDiskToPartition");
-                    foreach (var logicalDisk in searcher3.Get().OfType<ManagementObject>())
+                    var logicalDiskSearcher = new ManagementObjectSearcher("ASSOCIATORS OF {Win32_DiskPartition.DeviceID='" + partition["DeviceID"] + "'} WHERE AssocClass = Win32_LogicalDiskToPartition");
+                    foreach (var logicalDisk in logicalDiskSearcher.Get().OfType<ManagementObject>())
                     {
                         string navstickdrive = logicalDisk["Name"].ToString();
                         if (File.Exists(navstickdrive + @"INFO\TELROVEL\InternalDB\NavSync.db3"))

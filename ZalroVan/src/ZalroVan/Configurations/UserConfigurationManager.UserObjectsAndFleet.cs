@@ -60,21 +60,21 @@ namespace ZalroVan.Configurations
                 // The lambda is declared as null first so it can call itself recursively on the
                 // subcategories.
                 Action<UserObjectCategoryModel> processModel = null;
-                processModel = (tmpModel) =>
+                processModel = (categoryModel) =>
                 {
-                    if (tmpModel != null)
+                    if (categoryModel != null)
                     {
-                        int tmpLayerId = tmpModel.Id;
+                        int layerId = categoryModel.Id;
                         // If an id appears more than once, the first node found in depth-first
                         // order keeps the slot. Objects for that id go only into that node.
-                        if (!flatCategories.ContainsKey(tmpLayerId))
+                        if (!flatCategories.ContainsKey(layerId))
                         {
-                            flatCategories[tmpLayerId] = tmpModel;
+                            flatCategories[layerId] = categoryModel;
                         }
 
-                        if (tmpModel.SubCategoryModels != null)
+                        if (categoryModel.SubCategoryModels != null)
                         {
-                            foreach(var subCat in tmpModel.SubCategoryModels)
+                            foreach(var subCat in categoryModel.SubCategoryModels)
                             {
                                 processModel(subCat);
                             }
@@ -158,14 +158,14 @@ namespace ZalroVan.Configurations
 
                 //check cache
                 DataLayerObjectInfoViewModel apiObject = null;
-                var cachedUserObject2 = cachedUserObject as DataLayerObjectInfoViewModel;
-                if (cachedUserObject2 != null)
+                var cachedApiObject = cachedUserObject as DataLayerObjectInfoViewModel;
+                if (cachedApiObject != null)
                 {
                     // A null UpdateTime becomes DateTime.MinValue here, so it only matches a
                     // caller that passes MinValue.
-                    if (cachedUserObject2.UpdateTime.GetValueOrDefault() == userObjectUpdateTime)
+                    if (cachedApiObject.UpdateTime.GetValueOrDefault() == userObjectUpdateTime)
                     {
-                        apiObject = cachedUserObject2;
+                        apiObject = cachedApiObject;
                     }
                 }
 
