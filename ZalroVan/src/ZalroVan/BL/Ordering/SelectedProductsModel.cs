@@ -327,7 +327,7 @@ namespace ZalroVan.BL.Ordering
         /// </summary>
         private static List<string> GetGeographystring(LocationRect rect)
         {
-            var large = new List<LocationRect>();
+            var bands = new List<LocationRect>();
             // Splits the rectangle into horizontal bands of at most 60 degrees of latitude each,
             // equal in height. Example: a 150-degree-tall rectangle gives ceil(150/60) = 3 bands
             // of 50 degrees, ordered north to south.
@@ -337,45 +337,45 @@ namespace ZalroVan.BL.Ordering
                 var height = rect.Height / count;
                 for (var i = 0; i < count; i++)
                 {
-                    large.Add(new LocationRect(rect.North - (i * height), rect.West, rect.North - ((i + 1) * height), rect.East));
+                    bands.Add(new LocationRect(rect.North - (i * height), rect.West, rect.North - ((i + 1) * height), rect.East));
                 }
             }
             else
             {
-                large.Add(rect);
+                bands.Add(rect);
             }
-            var locs = new List<LocationRect>();
-            foreach (var l in large)
+            var pieces = new List<LocationRect>();
+            foreach (var band in bands)
             {
                 // Bands narrower than 60 degrees of longitude are kept whole. Wider bands are cut
                 // into equal strips in the loop below.
-                if (l.Width < 60)
+                if (band.Width < 60)
                 {
-                    locs.Add(l);
+                    pieces.Add(band);
                     continue;
                 }
 
                 // Example: a width of 130 degrees gives ceil(130/60) = 3 strips of about 43.3
                 // degrees. Each strip edge is wrapped into -180..180, so strips that run past the
                 // antimeridian still have valid longitudes.
-                var lCount = (int)Math.Ceiling(l.Width / 60);
-                var lWidth = l.Width / lCount;
-                for (var i = 0; i < lCount; i++)
+                var stripCount = (int)Math.Ceiling(band.Width / 60);
+                var stripWidth = band.Width / stripCount;
+                for (var i = 0; i < stripCount; i++)
                 {
-                    locs.Add(new LocationRect(l.North, GeoTools.MapLongitudeTo180_180(l.West + (i * lWidth)), l.South, GeoTools.MapLongitudeTo180_180(l.West + ((i + 1) * lWidth))));
+                    pieces.Add(new LocationRect(band.North, GeoTools.MapLongitudeTo180_180(band.West + (i * stripWidth)), band.South, GeoTools.MapLongitudeTo180_180(band.West + ((i + 1) * stripWidth))));
                 }
             }
-            var result = new List<string>(locs.Count);
-            foreach (var loc in locs)
+            var result = new List<string>(pieces.Count);
+            foreach (var piece in pieces)
             {
                 // SRID 4326 puts the points in WGS84 latitude and longitude. Each piece is wrapped
                 // in a GeometryCollection that holds a single polygon.
-                var craft = new SqlGeographyBuilder();
-                craft.SetSrid(4326);
-                craft.BeginGeography(OpenGisGeographyType.GeometryCollection);
-                AddRectFigure(loc, craft);
-                craft.EndGeography();
-                result.Add(craft.ConstructedGeography.ToString());
+                var builder = new SqlGeographyBuilder();
+                builder.SetSrid(4326);
+                builder.BeginGeography(OpenGisGeographyType.GeometryCollection);
+                AddRectFigure(piece, builder);
+                builder.EndGeography();
+                result.Add(builder.ConstructedGeography.ToString());
             }
             return result;
         }

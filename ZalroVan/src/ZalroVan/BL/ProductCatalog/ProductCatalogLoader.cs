@@ -380,11 +380,11 @@ namespace ZalroVan.BL.ProductCatalog
         {
             try
             {
-                uint? serverVerTmp = serverCatalogVersion;
+                uint? latestServerVersion = serverCatalogVersion;
                 byte[] serverData = null;
                 do
                 {
-                    serverCatalogVersion = serverVerTmp;
+                    serverCatalogVersion = latestServerVersion;
 
                     var url = GetCompressedProductCatalogUrl();
 
@@ -420,9 +420,9 @@ namespace ZalroVan.BL.ProductCatalog
                         }
                     }
 
-                    serverVerTmp = GetCatalogVersionOnTheServer();
+                    latestServerVersion = GetCatalogVersionOnTheServer();
 
-                } while (serverVerTmp != null && serverCatalogVersion != null && serverVerTmp.Value != serverCatalogVersion);
+                } while (latestServerVersion != null && serverCatalogVersion != null && latestServerVersion.Value != serverCatalogVersion);
 
                 return serverData;
             }
