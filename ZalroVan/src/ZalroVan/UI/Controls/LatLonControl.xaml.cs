@@ -250,9 +250,9 @@ namespace ZalroVan.UI.Controls
             var deg = _degreesValue;
             var minutes = _minutesValue;
             var sec = 0d;
-            var l = CurrentConfiguration.Instance.SettingsToolsState.IsExtendedCoordinatesFormat;
+            var isExtendedFormat = CurrentConfiguration.Instance.SettingsToolsState.IsExtendedCoordinatesFormat;
             var degS = "";
-            if (l)
+            if (isExtendedFormat)
             {
                 // In the extended format, the fractional minutes are split into minutes and
                 // seconds only for display, using the same 60 factor as degrees to minutes.

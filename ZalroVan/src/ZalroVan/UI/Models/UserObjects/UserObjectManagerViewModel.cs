@@ -570,13 +570,13 @@ namespace ZalroVan.UI.Models.UserObjects
                             {
                                 // Each root is tried in turn because the category may be nested
                                 // anywhere below it.
-                                var tmp = userObjectCategory.FindCategoryViewModel(EditedUserObject.UserObject.CategoryId);
-                                if (tmp == null)
+                                var found = userObjectCategory.FindCategoryViewModel(EditedUserObject.UserObject.CategoryId);
+                                if (found == null)
                                 {
                                     continue;
                                 }
 
-                                cvm = tmp;
+                                cvm = found;
                                 break;
                             }
 
