@@ -433,9 +433,9 @@ namespace ZalroVan.UI.Controls
                             else
                                 if (_posBegSelection == _posBegMin)
                                 {
-                                    // Rounding before stepping drops any fraction, so a step from
+                                    // The fraction is dropped before stepping, so a step from
                                     // 30.1234 gives 31.0000. The value wraps from 59 to 0.
-                                    _minutesValue = System.Math.Round(_minutesValue) + 1;
+                                    _minutesValue = System.Math.Floor(System.Math.Round(_minutesValue, 4)) + 1;
 
                                     if (_minutesValue > MaxMin)
                                         _minutesValue = 0;
@@ -478,7 +478,7 @@ namespace ZalroVan.UI.Controls
                                 {
                                     // Decrementing wraps from 0 to 59 after the fraction is
                                     // dropped.
-                                    _minutesValue = System.Math.Round(_minutesValue) - 1;
+                                    _minutesValue = System.Math.Floor(System.Math.Round(_minutesValue, 4)) - 1;
 
                                     if (_minutesValue < 0)
                                         _minutesValue = MaxMin;
