@@ -139,8 +139,8 @@ namespace ZalroVan.BL
         #region LOAD DATA
         /// <summary>
         /// IsLoadingRoutes guards against parallel loads: a call made while a load runs returns at
-        /// once. The flag drops only after Routes has been assigned, so anyone watching the flag
-        /// sees the new list.
+        /// once. On success the flag drops only after Routes has been assigned, so anyone watching
+        /// the flag sees the new list; a failed load drops it too and leaves Routes as it was.
         /// </summary>
         public void UpdateRoutes()
         {

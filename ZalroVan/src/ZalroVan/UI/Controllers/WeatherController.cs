@@ -89,7 +89,8 @@ namespace ZalroVan.UI.Controllers
                 weatherState.ForecastAvailableEnd = baseTime + this._weatherAvailabilityTimeSpan;
                 weatherState.ForecastAvailableStart = baseTime;
 
-                // The layers left from before the switch-off are rebuilt, so they set the times again.
+                // The layers left from before the switch-off are rebuilt, so they set the times
+                // again.
                 this.RemoveLayer(WeatherLayer.WeatherMode.Waves);
                 this.RemoveLayer(WeatherLayer.WeatherMode.Pressure);
                 this.RemoveLayer(WeatherLayer.WeatherMode.Wind);

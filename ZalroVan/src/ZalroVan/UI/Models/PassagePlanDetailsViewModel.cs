@@ -53,7 +53,8 @@ namespace ZalroVan.UI.Models
                 }
 
                 // A render failure is swallowed inside RenderData. In that case the missing pages
-                // keep ActiveImage returning null, with IsRendering false once the failure is recorded.
+                // keep ActiveImage returning null, with IsRendering false once the failure is
+                // recorded.
                 Task.Run(RenderData);
             }
             catch (Exception)

@@ -65,7 +65,8 @@ namespace ZalroVan.UI.Models.Weather
             }
 
             // With no cyclones the forecast caches are left as they were, so the next call
-            // compares against the last non-empty forecast set.
+            // compares against the last non-empty forecast set, or against none after the track
+            // image was rebuilt above.
             if (data == null || 0 >= data.Count)
             {
                 return outBytes;

@@ -91,7 +91,7 @@ namespace ZalroVan.OnlineTransport.NavtrackerBackEnd.NavtrackerBackEndApi.Models
             IList<WeatherParameterInfoViewModel> allPossibleWeatherParameters = null)
         {
             // The values go through the setters, but nothing is subscribed yet, so no events reach
-            // anyone. The width fields stay 0 until their setters run.
+            // anyone.
             DynamicLowRangeNm = dynamicLowRangeNm;
             DynamicHighRangeNm = dynamicHighRangeNm;
             IsActive = isActive;
