@@ -125,7 +125,7 @@ namespace ZalroVan.UI.Layers
             ParentMap.MouseMove += OnMouseMove;
 
             // изменение привязки к судну
-            DataContextChanged += (sender, args) =>
+            DependencyPropertyChangedEventHandler onDataContextChanged = (sender, args) =>
             {
                 var previousVesselModel = args.OldValue as VesselViewModel;
                 if (null != previousVesselModel)
@@ -152,24 +152,10 @@ namespace ZalroVan.UI.Layers
 
                 Redraw();
             };
+            DataContextChanged += onDataContextChanged;
 
             // привязка, установленная до загрузки слоя
-            var currentVesselModel = DataContext as VesselViewModel;
-            if (null != currentVesselModel)
-            {
-                currentVesselModel.PropertyChanged -= OnVesselViewModelPropertyChanged;
-                currentVesselModel.PropertyChanged += OnVesselViewModelPropertyChanged;
-                if (null != _previousVesselDetail)
-                {
-                    _previousVesselDetail.PropertyChanged -= OnVesselDetailPropertyChanged;
-                    _previousVesselDetail = null;
-                }
-                if (null != currentVesselModel.VesselModel && null != currentVesselModel.VesselModel.VesselDetail)
-                {
-                    _previousVesselDetail = currentVesselModel.VesselModel.VesselDetail;
-                    _previousVesselDetail.PropertyChanged += OnVesselDetailPropertyChanged;
-                }
-            }
+            onDataContextChanged(this, new DependencyPropertyChangedEventArgs(DataContextProperty, DataContext, DataContext));
 
             // смена режима карты (aerial/обычный)
             WeakEventManager<CurrentConfiguration, PropertyChangedEventArgs>.AddHandler(CurrentConfiguration.Instance, "PropertyChanged", (sender, args) =>
