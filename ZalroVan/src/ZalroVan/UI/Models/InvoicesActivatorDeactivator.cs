@@ -18,13 +18,14 @@ namespace ZalroVan.UI.Models
 
         protected override void ActivateInternal()
         {
-            // If any link in the chain is null, nothing loads and no handler is attached, so a
-            // later deactivation only removes a handler that was never added.
-            if (null == _vesselViewModel
-                || null == _vesselViewModel.VesselModel
-                || null == _vesselViewModel.VesselModel.VesselReportsSubModel)
+            // The handler goes on before the vessel's reports are checked, so a module
+            // activated while the vessel's details still load gets its data when they come.
+            if (null == _vesselViewModel)
                 return;
             _vesselViewModel.PropertyChanged += OnVesselViewModelPropertyChanged;
+            if (null == _vesselViewModel.VesselModel
+                || null == _vesselViewModel.VesselModel.VesselReportsSubModel)
+                return;
             _vesselViewModel.VesselModel.VesselReportsSubModel.UpdateInvoices();
         }
 
