@@ -71,7 +71,16 @@ namespace ZalroVan.BL
                         // NotRemovable keeps the content in the cache until it is replaced by
                         // a newer download.
                         CurrentConfiguration.Instance.GlobalCache.Set(new CacheItem(_manualCachedName, manualInfo), new CacheItemPolicy { Priority = CacheItemPriority.NotRemovable });
-                        OpenUserManual(manualInfo);
+                        try
+                        {
+                            OpenUserManual(manualInfo);
+                        }
+                        catch (Exception)
+                        {
+                            // As on the cached path: a manual that can't be written or shown is
+                            // reported, and a later command can try again.
+                            MessageBoxEx.ShowDialog("Failed to open manual", "Error", MessageBoxEx.MessageBoxExButton.Ok, MessageBoxEx.IconType.Error);
+                        }
                         _isManualLoading = false;
                     };
                     client.DownloadDataAsync(new Uri(url));
